@@ -1,0 +1,18 @@
+/*
+ * Shows the engine manager it is given in a configuration control, so edits apply to that same
+ * instance.
+ */
+using System.Windows.Forms;
+using PdfConverter.Engines;
+
+namespace Sample
+{
+	public partial class ConfigForm : Form
+	{
+		public ConfigForm(PdfConverterEngineManager manager)
+		{
+			InitializeComponent();
+			engineManagerConfig.EngineManager = manager;
+		}
+	}
+}
