@@ -42,7 +42,15 @@ namespace OCR
 		/// <summary>
 		/// Recognition process failed
 		/// </summary>
-		RecognitionFailed
+		RecognitionFailed,
+		/// <summary>
+		/// The converter could not recognise or post-process the document into the destination
+		/// </summary>
+		TO_WriteError,
+		/// <summary>
+		/// The converter's recognition job failed
+		/// </summary>
+		TO_RecognitionError
 	}
 
 	/// <summary>
@@ -135,6 +143,8 @@ namespace OCR
 					return OCR.Properties.Resources.strErrOutputFmt;
 
 				case OCREngineError.RecognitionFailed:
+				case OCREngineError.TO_WriteError:
+				case OCREngineError.TO_RecognitionError:
 					return OCR.Properties.Resources.strErrRecognition;
 
 				case OCREngineError.Unknown:

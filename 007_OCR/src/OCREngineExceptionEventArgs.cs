@@ -46,7 +46,11 @@ namespace OCR
 		/// <summary>
 		/// The recognition process has ended
 		/// </summary>
-		End = 9
+		End = 9,
+		/// <summary>
+		/// The recognition result is ready and is about to be checked and post-processed
+		/// </summary>
+		CheckOrientation = 10
 	}
 
 	/// <summary>
@@ -84,6 +88,14 @@ namespace OCR
 			this.percent = percent;
 			this.pagePercent = pagePercent;
 			this.currentPage = currentPage;
+		}
+
+		/// <summary>
+		/// Initializes the instance with no progress data (percent, page percent and page -1)
+		/// </summary>
+		public OCREngineEventArgs(OCREngineEventType type, string srcFile, string dstFile)
+			: this(type, srcFile, dstFile, -1, -1, -1)
+		{
 		}
 
         /// <summary>

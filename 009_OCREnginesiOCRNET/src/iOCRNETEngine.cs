@@ -4,7 +4,7 @@
  * temporary PDF to the caller's destination. iOCRNETEngine owns one BelnolioSettings instance that
  * both the settings dialog and each recognition call read, so changes made in iOCRNETSettingsForm
  * apply to the next Recognize. Callers must call Init before Recognize, and Recognize also
- * requires a non-zero "iOCR" value in the AppDomain data. RecognitionStart and RecognitionEnd
+ * requires a non-zero "iOCR" value in the AppDomain data. Start and End
  * events bracket every Recognize call, whether it succeeds or throws.
  */
 using System;
@@ -383,7 +383,7 @@ namespace OCR.Engines.iOCRNET {
 		/// </summary>
 		public void Init() {
 			if ( !IsAvailable )
-				throw new OCR.OCREngineException( OCR.OCREngineError.NotAvailable );
+				throw new OCR.OCREngineException( OCR.OCREngineError.EngineNotAvailable );
 
 			isInitialized = true;
 		}
@@ -503,14 +503,14 @@ namespace OCR.Engines.iOCRNET {
 		/// failure throws before any process is started.
 		/// </summary>
 		public void Recognize( string srcFilePath, string dstFilePath ) {
-			FireEvent( OCR.OCREngineEventType.RecognitionStart, srcFilePath, dstFilePath );
+			FireEvent( OCR.OCREngineEventType.Start, srcFilePath, dstFilePath );
 
 			try {
 				if ( !this.IsInitialized )
-					  throw new OCR.OCREngineException( OCR.OCREngineError.NotInitialized );
+					  throw new OCR.OCREngineException( OCR.OCREngineError.EngineNotInitialized );
 
 				if ( !Validate() )
-					throw new OCR.OCREngineException( OCR.OCREngineError.NotInitialized );
+					throw new OCR.OCREngineException( OCR.OCREngineError.EngineNotInitialized );
 
 				if ( srcFilePath == null )
 					throw new ArgumentNullException( "srcFilePath" );
@@ -519,13 +519,13 @@ namespace OCR.Engines.iOCRNET {
 					throw new FileNotFoundException("", srcFilePath );
 
 				if ( !caps.IsInputFmtSupported( srcFilePath ) )
-					throw new OCR.OCREngineException( OCR.OCREngineError.InputFmtNotSupported );
+					throw new OCR.OCREngineException( OCR.OCREngineError.EngineUnsupportedInputFormat );
 
 				if ( dstFilePath == null || dstFilePath == string.Empty )
 					throw new ArgumentNullException( "dstFilePath" );
 
                 if ( !caps.IsOutputFmtSupported(dstFilePath) )
-                    throw new OCR.OCREngineException( OCR.OCREngineError.OutputFmtNotSupported );
+                    throw new OCR.OCREngineException( OCR.OCREngineError.EngineUnsupportedOutputFormat );
 
                 // Holds the temporary PDF path so the finally below can delete it whatever
                 // happens. When InternalRecognize fails it is empty, and File.Exists returns
@@ -541,7 +541,7 @@ namespace OCR.Engines.iOCRNET {
                     if (this.OCREngineEvent != null)
                         OCREngineEvent(this, new OCR.OCREngineEventArgs(OCR.OCREngineEventType.CheckOrientation, srcFilePath, dstFilePath, -1, -1, -1));
                     // An optional object stored in the AppDomain under "Engine_iOCR" receives the
-                    // engine and the temporary PDF path through its public InternalBeforeEnd
+                    // engine and the temporary PDF path through its non-public InternalBeforeEnd
                     // method before the copy. Any change it makes to that file therefore ends up
                     // in the destination.
                     object orHelper = System.AppDomain.CurrentDomain.GetData("Engine_iOCR");
@@ -550,7 +550,7 @@ namespace OCR.Engines.iOCRNET {
                         try
                         {
                             var t = orHelper.GetType();
-							t.InvokeMember("InternalBeforeEnd", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Instance, null, orHelper, new object[] { this, dstFile });
+							t.InvokeMember("InternalBeforeEnd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Instance, null, orHelper, new object[] { this, dstFile });
                         }
                         catch (Exception exc)
                         {
@@ -576,10 +576,10 @@ namespace OCR.Engines.iOCRNET {
                     catch { }
                 }
 			} finally {
-                // RecognitionEnd is raised even when a check or the recognition throws, so every
-                // RecognitionStart is paired with an end event.
+                // End is raised even when a check or the recognition throws, so every
+                // Start is paired with an end event.
                 SetDownAppDomain();
-                FireEvent( OCR.OCREngineEventType.RecognitionEnd, srcFilePath, dstFilePath );
+                FireEvent( OCR.OCREngineEventType.End, srcFilePath, dstFilePath );
 			}
 		}
 
