@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using Cuneiform;
+using NETCommon.App;
 
 namespace iOCR
 {

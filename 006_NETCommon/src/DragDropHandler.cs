@@ -67,11 +67,11 @@ namespace NETCommon
         {
             // The extensions are not checked again here, because Windows Forms raises DragDrop
             // only when DragEnter or DragOver left an effect other than None.
-            if (e.Data.GetDataPresent(IxbeVo.FileDrop))
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 try
                 {
-                    string[] files = (string[])e.Data.GetData(IxbeVo.FileDrop);
+                    string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
                     FireDrop(files);
                     e.Effect = DragDropEffects.Copy;
                 }
@@ -84,11 +84,11 @@ namespace NETCommon
 
         void c_DragEnter(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(IxbeVo.FileDrop))
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 try
                 {
-                    string[] files = (string[])e.Data.GetData(IxbeVo.FileDrop);
+                    string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 
                     if (allowedExts.Count > 0)
                     {

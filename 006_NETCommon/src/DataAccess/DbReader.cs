@@ -40,7 +40,7 @@ namespace NETCommon.DataAccess
             }
             // Convert accepts any numeric column type, such as decimal from Oracle, and gets it
             // into an int.
-            return Convert.ToInt32(dbr.GetValue(dbr.GetOrdinal(columnName)));
+            return System.Convert.ToInt32(dbr.GetValue(dbr.GetOrdinal(columnName)));
         }
 
         public DateTime GetDateTime(string columnName, DateTime defaultValue)

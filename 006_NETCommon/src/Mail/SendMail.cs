@@ -29,9 +29,7 @@ namespace NETCommon.Mail
                     int size = Marshal.SizeOf(typeof(MapiRecipient));
 
                     msg.lpRecips = Marshal.AllocHGlobal(size * message.Recipients.Count);
-                    // Pointer arithmetic is done in an int, so every element address must fit in
-                    // 32 bits.
-                    int p = (int)msg.lpRecips;
+                    IntPtr p = msg.lpRecips;
                     for (int i = 0; i < message.Recipients.Count; i++)
                     {
                         MapiRecipient recipient = new MapiRecipient();
@@ -56,7 +54,7 @@ namespace NETCommon.Mail
                     int size = Marshal.SizeOf(typeof(MapiFileDesc));
 
                     msg.lpFileDesc = Marshal.AllocHGlobal(size * message.Attachments.Count);
-                    int p = (int)msg.lpFileDesc;
+                    IntPtr p = msg.lpFileDesc;
                     for (int i = 0; i < message.Attachments.Count; i++)
                     {
                         MapiFileDesc file = new MapiFileDesc();
@@ -74,7 +72,7 @@ namespace NETCommon.Mail
 
                 // 0x00000008 is MAPI_DIALOG, which shows the mail client's compose window instead
                 // of sending directly.
-                MAPI.MAPISendMail(IntPtr.Zero, (uint)(int)parentWindow, ref msg, withDialog ? (uint)0x00000008 : 0, 0);
+                MAPI.MAPISendMail(IntPtr.Zero, (uint)parentWindow.ToInt64(), ref msg, withDialog ? (uint)0x00000008 : 0, 0);
             }
             finally
             {

@@ -63,7 +63,7 @@ namespace NETCommon.Variables
                 dictFolders["DESKTOP_FOLDER"] = this["DESKTOP_FOLDER"] = Folders.GetDesktopFolder();
                 // The variable name is used exactly as written; templates must spell it the same
                 // way.
-                dictFolders["MAYCOMPUTER_FOLDER"] = this["MAYCOMPUTER_FOLDER"] = Folders.GetMAYComputerFolder();
+                dictFolders["MAYCOMPUTER_FOLDER"] = this["MAYCOMPUTER_FOLDER"] = Folders.GetGalviVelFolder();
                 dictFolders["TEMP_FOLDER"] = this["TEMP_FOLDER"] = Folders.GetTempFolder();
                 dictFolders["PROGRAM_FILES_FOLDER"] = this["PROGRAM_FILES_FOLDER"] = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
             }

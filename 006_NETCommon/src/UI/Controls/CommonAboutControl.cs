@@ -25,7 +25,7 @@ namespace NETCommon.UI.Controls
             {
                 try
                 {
-                    string licman = Path.Combine(Folders.GetMAYComputerFolder(), "LicMan.exe");
+                    string licman = Path.Combine(Folders.GetGalviVelFolder(), "LicMan.exe");
                     // The returned Process is disposed at once; launch failures, such as a missing
                     // file, are swallowed.
                     using (Process.Start(licman))

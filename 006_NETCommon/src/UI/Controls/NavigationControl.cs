@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using NETCommon.DataAccess.UI;
 using NETCommon;
 
 namespace NETCommon.UI.Controls

@@ -43,7 +43,7 @@ namespace NETCommon.UI.Controls.TouchScreen
             // control region.
             clientRectangle.Inflate(-2, -2);
 
-            Region region = Utils.CreateRoundRect(clientRectangle);
+            Region region = NETCommon.Utils.CreateRoundRect(clientRectangle);
 
             g.FillRegion(Brushes.Orange, region);
 
@@ -57,7 +57,7 @@ namespace NETCommon.UI.Controls.TouchScreen
                 g.DrawString(key.ToString(), f, Brushes.Black, clientRectangle, format);
             }
 
-            g.DrawPath(clicked ? Pens.Gray : Pens.Orange, Utils.CreateRoundPath(clientRectangle));
+            g.DrawPath(clicked ? Pens.Gray : Pens.Orange, NETCommon.Utils.CreateRoundPath(clientRectangle));
 
             clientRectangle.Inflate(-1, 0);
         }
@@ -134,7 +134,7 @@ namespace NETCommon.UI.Controls.TouchScreen
 
             try
             {
-                this.Region = Utils.CreateRoundRect(this.ClientRectangle);
+                this.Region = NETCommon.Utils.CreateRoundRect(this.ClientRectangle);
             }
             catch
             {

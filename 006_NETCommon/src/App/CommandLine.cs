@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-namespace iOCR
+namespace NETCommon.App
 {
     public class  CommandLine
     {
