@@ -297,7 +297,7 @@ namespace OCR.Engines.FR9
                 // A loader without an engine counts as a load failure, not as an initialised
                 // state.
                 if (loader.Engine == null)
-                    throw new OCREngineException( OCREngineError.CantLoadLibraryOrRegisterControl, "1", new Exception("-"));
+                    throw new OCREngineException( OCREngineError.EngineInitFailed, "1", new Exception("-"));
             }
             catch (OCREngineException ex)
             {
@@ -329,13 +329,13 @@ namespace OCR.Engines.FR9
                     loader = null;
                 }
 
-                throw new OCREngineException( OCREngineError.CantLoadLibraryOrRegisterControl, "2", ex);
+                throw new OCREngineException( OCREngineError.EngineInitFailed, "2", ex);
             }
         }
 
         /// <summary>
         /// Clears loader and the queued temp folders even if Dispose throws. The error is still
-        /// rethrown as CantReleaseLibrary.
+        /// rethrown as EngineTermFailed.
         /// </summary>
         public void Term()
         {
@@ -346,7 +346,7 @@ namespace OCR.Engines.FR9
             }
             catch (Exception ex)
             {
-                throw new OCREngineException( OCREngineError.CantReleaseLibrary, ex);
+                throw new OCREngineException( OCREngineError.EngineTermFailed, ex);
             }
             finally
             {
@@ -357,7 +357,7 @@ namespace OCR.Engines.FR9
 
         /// <summary>
         /// Uses engine defaults for page processing and export, with format value 3. No validation
-        /// is done, and any failure is wrapped as PhysicalFileRecognitionError.
+        /// is done, and any failure is wrapped as RecognitionFailed.
         /// </summary>
         public void Recognize1(string srcFilePath, string dstFilePath)
         {
@@ -373,7 +373,7 @@ namespace OCR.Engines.FR9
             }
             catch (Exception ex)
             {
-                throw new OCREngineException( OCREngineError.PhysicalFileRecognitionError, "1", ex);
+                throw new OCREngineException( OCREngineError.RecognitionFailed, "1", ex);
             }
         }
 
@@ -408,21 +408,21 @@ namespace OCR.Engines.FR9
         /// <summary>
         /// Runs the shared pipeline: check inputs, prepare the page images, recognise each page,
         /// export the main format plus any extras, then release the COM objects and temporary
-        /// files. ProcessingStarted and ProcessingFinished are raised even when the checks fail.
+        /// files. Start and End are raised even when the checks fail.
         /// </summary>
         private void InternalRecognize(string srcFilePath, string dstFilePath, string[] additonalExportFormats)
         {
-            OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.ProcessingStarted, srcFilePath, dstFilePath));
+            OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Start, srcFilePath, dstFilePath));
 
             try
             {
                 if (!this.IsInitialized)
-                    throw new OCREngineException( OCREngineError.OcrNotInitialized);
+                    throw new OCREngineException( OCREngineError.EngineNotInitialized);
 
                 // Validate needs the AppDomain value "FREngine9" to convert to a non-zero int, so
                 // a loaded engine alone is not enough to recognise.
                 if (!Validate())
-                    throw new OCREngineException( OCREngineError.OcrNotInitialized);
+                    throw new OCREngineException( OCREngineError.EngineNotInitialized);
 
                 if ((srcFilePath == null) || (srcFilePath == string.Empty))
                     throw new ArgumentNullException("srcFilePath");
@@ -443,7 +443,7 @@ namespace OCR.Engines.FR9
 
                 try
                 {
-                    OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.PreprocessingStarted, srcFilePath, dstFilePath));
+                    OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Prepare, srcFilePath, dstFilePath));
 
 
                     documentInfo di = null;
@@ -454,7 +454,7 @@ namespace OCR.Engines.FR9
                     // If preparation produces no page images, the call fails before any layouts or
                     // export objects are created.
                     if ((files == null) || (files.Length == 0))
-                        throw new OCREngineException(OCREngineError.PhysicalFileRecognitionError, "2", new Exception("-"));
+                        throw new OCREngineException(OCREngineError.RecognitionFailed, "2", new Exception("-"));
 
                     // prepare layouts collection
                     LayoutsCollection layouts = loader.Engine.CreateLayoutsCollection();
@@ -473,7 +473,7 @@ namespace OCR.Engines.FR9
                     {
                         for (int i = 0; i < files.Length; i++)
                         {
-                            OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.PageRecognitionStarted, srcFilePath, dstFilePath, -1, -1, i + 1));
+                            OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.RecognizePage, srcFilePath, dstFilePath, -1, -1, i + 1));
                             
                             // A null ImageDocument skips the page, so layouts and images stay the
                             // same length and in the same page order.
@@ -494,7 +494,7 @@ namespace OCR.Engines.FR9
                                 images.Add(id);
                             }
                         }
-                        OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.ExportStarted, srcFilePath, dstFilePath));
+                        OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Export, srcFilePath, dstFilePath));
 
                         // define output format
                         string ext = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToUpper();
@@ -680,11 +680,11 @@ namespace OCR.Engines.FR9
             }
             catch (Exception ex)
             {
-                throw new OCREngineException( OCREngineError.PhysicalFileRecognitionError, "3", ex);
+                throw new OCREngineException( OCREngineError.RecognitionFailed, "3", ex);
             }
             finally
             {
-                OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.ProcessingFinished, srcFilePath, dstFilePath));
+                OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.End, srcFilePath, dstFilePath));
             }
         }
 
@@ -717,15 +717,15 @@ namespace OCR.Engines.FR9
         /// </summary>
         public string RecognizeToText(string srcFilePath)
         {
-            OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.ProcessingStarted, srcFilePath, string.Empty));
+            OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Start, srcFilePath, string.Empty));
 
             try
             {
                 if (!this.IsInitialized)
-                    throw new OCREngineException( OCREngineError.OcrNotInitialized);
+                    throw new OCREngineException( OCREngineError.EngineNotInitialized);
 
                 if (!Validate())
-                    throw new OCREngineException( OCREngineError.OcrNotInitialized);
+                    throw new OCREngineException( OCREngineError.EngineNotInitialized);
 
                 if ((srcFilePath == null) || (srcFilePath == string.Empty))
                     throw new ArgumentNullException("srcFilePath");
@@ -739,7 +739,7 @@ namespace OCR.Engines.FR9
                 PlainText t = loader.Engine.RecognizeImageAsPlainText(srcFilePath, null, null);
                 
                 if (t == null)
-                    throw new OCREngineException(OCREngineError.PhysicalFileRecognitionError, "4", new Exception("---"));
+                    throw new OCREngineException(OCREngineError.RecognitionFailed, "4", new Exception("---"));
 
                 return t.Text;                
             }
@@ -749,11 +749,11 @@ namespace OCR.Engines.FR9
             }
             catch (Exception ex)
             {
-                throw new OCREngineException( OCREngineError.PhysicalFileRecognitionError, "5", ex);
+                throw new OCREngineException( OCREngineError.RecognitionFailed, "5", ex);
             }
             finally
             {
-                OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.ProcessingFinished, srcFilePath, string.Empty));
+                OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.End, srcFilePath, string.Empty));
             }
         }
 
@@ -939,7 +939,7 @@ namespace OCR.Engines.FR9
                 }
                 catch (Exception ex1)
                 {
-                    throw new OCREngineException(OCREngineError.PhysicalFileRecognitionError, "6", ex1);
+                    throw new OCREngineException(OCREngineError.RecognitionFailed, "6", ex1);
                 }
                 finally
                 {

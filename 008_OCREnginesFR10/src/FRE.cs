@@ -462,7 +462,7 @@ namespace OCR.Engines.FR10
                 loader = new FREngine10Loader();
 
                 if (loader.Engine == null)
-                    throw new OCREngineException(OCREngineError.CouldNotInitializeProduct, "1", new Exception("-"));
+                    throw new OCREngineException(OCREngineError.EngineInitFailed, "1", new Exception("-"));
 
                 // Failures while setting the multi-processing parameters are ignored, so the
                 // engine still initializes with its default mode. A count greater than zero
@@ -511,7 +511,7 @@ namespace OCR.Engines.FR10
                     }
                     loader = null;
                 }
-                throw new OCREngineException(OCREngineError.CouldNotInitializeProduct, "2", ex);
+                throw new OCREngineException(OCREngineError.EngineInitFailed, "2", ex);
             }
 		}
 
@@ -521,7 +521,7 @@ namespace OCR.Engines.FR10
 
 		/// <summary>
 		/// loader is cleared and the temp folders are cleaned even when disposing the loader
-		/// throws. The failure is still reported as CouldNotTerminateProduct.
+		/// throws. The failure is still reported as EngineTermFailed.
 		/// </summary>
 		public void Term()
 		{
@@ -532,7 +532,7 @@ namespace OCR.Engines.FR10
             }
 			catch (Exception ex)
 			{
-                throw new OCREngineException(OCREngineError.CouldNotTerminateProduct, ex);
+                throw new OCREngineException(OCREngineError.EngineTermFailed, ex);
 			}
             finally
             {
@@ -610,15 +610,15 @@ namespace OCR.Engines.FR10
 			try
 			{
 				// Each guard throws inside the try, so the Start event above is always paired with
-				// the Finish event in the finally block, even when a check rejects the call.
+				// the End event in the finally block, even when a check rejects the call.
 				if (!IsInitialized)
-					throw new OCREngineException(OCREngineError.NotInitialized);
+					throw new OCREngineException(OCREngineError.EngineNotInitialized);
 
 				// Validate succeeds only when the AppDomain holds a nonzero value under
 				// "FREngine10". A missing or unconvertible value is reported the same way as an
 				// engine that was never initialized.
 				if (!Validate())
-					throw new OCREngineException(OCREngineError.NotInitialized);
+					throw new OCREngineException(OCREngineError.EngineNotInitialized);
 
 				if (srcFilePath == null || srcFilePath == String.Empty)
 					throw new ArgumentNullException(@"srcFilePath");
@@ -666,7 +666,7 @@ namespace OCR.Engines.FR10
 					loader.Engine.CreateImageDocumentsInMemory = false;
 					document = loader.Engine.CreateFRDocument();
 
-					OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.InProgress, srcFilePath, dstFilePath));
+					OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Open, srcFilePath, dstFilePath));
 
 					document.AddImageFile(srcFilePath, prepmode, null);
 
@@ -703,7 +703,7 @@ namespace OCR.Engines.FR10
 						}
 					}
 
-					OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.RecognitionInProgress, srcFilePath, dstFilePath));
+					OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Recognize, srcFilePath, dstFilePath));
 					
 					document.Process(pagedetectp, pagep, docp);
 
@@ -762,7 +762,7 @@ namespace OCR.Engines.FR10
 
                     try
                     {
-                        OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.RecognitionInFinished, srcFilePath, dstFilePath));
+                        OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Export, srcFilePath, dstFilePath));
                         // Export goes to a temporary file first, so the InternalBeforeEnd hook can
                         // work on the output before it is copied over dstFilePath with overwrite.
                         document.Export(tmpDst, format, optionstouse);
@@ -867,7 +867,7 @@ namespace OCR.Engines.FR10
 			}
 			finally
 			{
-				OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Finish, srcFilePath, dstFilePath));
+				OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.End, srcFilePath, dstFilePath));
 			}
 		}
 
@@ -944,10 +944,10 @@ namespace OCR.Engines.FR10
 			try
 			{
 				if (!IsInitialized)
-					throw new OCREngineException(OCREngineError.NotInitialized);
+					throw new OCREngineException(OCREngineError.EngineNotInitialized);
 
 				if (!Validate())
-					throw new OCREngineException(OCREngineError.NotInitialized);
+					throw new OCREngineException(OCREngineError.EngineNotInitialized);
 
 				if (srcFilePath == null || srcFilePath == String.Empty)
 					throw new ArgumentNullException(@"srcFilePath");
@@ -988,7 +988,7 @@ namespace OCR.Engines.FR10
 			}
 			finally
 			{
-				OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Finish, srcFilePath, ""));
+				OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.End, srcFilePath, ""));
 			}
 		}
 		#endregion

@@ -73,7 +73,7 @@ namespace OCR.Engines.FR10
 
 		/// <summary>
 		/// Creates the engine through the loader and requires a current licence. Licence failures
-		/// are wrapped as InvalidLicense. Any failure releases the loader and engine before
+		/// are wrapped as EngineNotAvailable. Any failure releases the loader and engine before
 		/// rethrowing, so a later Engine access starts again from scratch.
 		/// </summary>
 		private void InitEngine()
@@ -92,7 +92,7 @@ namespace OCR.Engines.FR10
 					try
 					{
 						// Reading CurrentLicense may itself throw. Both that case and a null
-						// licence end up as the same InvalidLicense error.
+						// licence end up as the same EngineNotAvailable error.
 						if (engine.CurrentLicense == null)
 							throw new Exception(OCR.Engines.FR10.Properties.Resources.strEngineLicense);
 					}
@@ -103,7 +103,7 @@ namespace OCR.Engines.FR10
 				}
 				catch (Exception ex)
 				{
-					throw new OCREngineException(OCREngineError.InvalidLicense, "3", ex);
+					throw new OCREngineException(OCREngineError.EngineNotAvailable, "3", ex);
 				}		
 			}
 			catch (COMException ex)
