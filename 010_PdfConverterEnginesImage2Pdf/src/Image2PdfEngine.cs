@@ -157,7 +157,7 @@ namespace PdfConverter.Engines.Image2Pdf
         try
         {
           // event first
-          FireEngineEvent(PdfConverterEventType.StartConversion, sourceFilePath, destinationFilePath, null);
+          FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
 
           // check
           if (string.IsNullOrEmpty(sourceFilePath))
@@ -222,14 +222,14 @@ namespace PdfConverter.Engines.Image2Pdf
           // the stop event or leave IsRunning set.
           try
           {
-            // Waiters are released before StopConversion fires and before IsRunning is reset, so a
+            // Waiters are released before Finished fires and before IsRunning is reset, so a
             // caller woken here can still observe IsRunning as true.
             finishEvent.Set();
           }
           catch { }
 
           // next event signals stop
-          FireEngineEvent(PdfConverterEventType.StopConversion, sourceFilePath, destinationFilePath, caughtException);
+          FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, caughtException);
 
           // it has stopped now
           IsRunning = false;

@@ -161,7 +161,7 @@ namespace PdfConverter.Engines.Office
 			                                            	
 			                                            	Exception err = null;
                                                             this.IsRunning = true;
-        													this.FireEngineEvent(PdfConverterEventType.ConversionStarted, sourceFilePath, destinationFilePath, null);
+        													this.FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
         					                                try
         					                                {
                                                                 // The running Office process for this extension is
@@ -294,7 +294,7 @@ namespace PdfConverter.Engines.Office
 			                                                    // Fired after the wait handle is set, so a waiter
 			                                                    // may wake before handlers have run and before
 			                                                    // IsRunning is false.
-			                                                    this.FireEngineEvent(PdfConverterEventType.ConversionFinished, sourceFilePath, destinationFilePath, err);
+			                                                    this.FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, err);
                                                                 this.IsRunning = false;
                                                             }
 			                                            });
