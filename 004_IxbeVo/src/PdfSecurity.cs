@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 
-using NETCommon.DataAccessLayer;
+using NETCommon;
 using NETCommon.Shell;
 using PdfNET;
 

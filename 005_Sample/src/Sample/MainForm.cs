@@ -17,6 +17,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 
 using PdfConverter.Engines;
+using IxbeVo;
 
 namespace Sample
 {

@@ -1,4 +1,4 @@
-namespace Sample
+namespace IxbeVo
 {
     partial class ConfigForm
     {

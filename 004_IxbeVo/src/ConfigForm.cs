@@ -5,7 +5,7 @@
 using System.Windows.Forms;
 using PdfConverter.Engines;
 
-namespace Sample
+namespace IxbeVo
 {
 	public partial class ConfigForm : Form
 	{
