@@ -57,24 +57,40 @@ namespace Tests
 			return bmp;
 		}
 
+		// a multi-page grey TIFF, written by hand: the GDI+ of Mono cannot save one
 		static void SaveTiff(string path, int pages)
 		{
-			ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/tiff");
-			EncoderParameters p = new EncoderParameters(1);
-			using (Bitmap first = Image("page 1"))
+			using (BinaryWriter w = new BinaryWriter(File.Create(path)))
 			{
-				p.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
-				first.Save(path, codec, p);
-				for (int i = 2; i <= pages; i++)
+				w.Write(new byte[] { (byte)'I', (byte)'I', 42, 0 });
+				long next = w.BaseStream.Position;
+				w.Write(0);
+				for (int page = 1; page <= pages; page++)
 				{
-					using (Bitmap next = Image("page " + i))
+					using (Bitmap bmp = Image("page " + page))
 					{
-						p.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-						first.SaveAdd(next, p);
+						long strip = w.BaseStream.Position;
+						for (int y = 0; y < bmp.Height; y++)
+							for (int x = 0; x < bmp.Width; x++)
+								w.Write(bmp.GetPixel(x, y).R);
+						long ifd = w.BaseStream.Position;
+						w.BaseStream.Position = next;
+						w.Write((int)ifd);
+						w.BaseStream.Position = ifd;
+						int[,] tags = { { 256, bmp.Width }, { 257, bmp.Height }, { 258, 8 }, { 259, 1 }, { 262, 1 },
+							{ 273, (int)strip }, { 277, 1 }, { 278, bmp.Height }, { 279, bmp.Width * bmp.Height } };
+						w.Write((short)tags.GetLength(0));
+						for (int i = 0; i < tags.GetLength(0); i++)
+						{
+							w.Write((short)tags[i, 0]);
+							w.Write((short)4); // LONG
+							w.Write(1);
+							w.Write(tags[i, 1]);
+						}
+						next = w.BaseStream.Position;
+						w.Write(0);
 					}
 				}
-				p.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.Flush);
-				first.SaveAdd(p);
 			}
 		}
 

@@ -95,11 +95,6 @@ namespace PdfConverter.Engines
 				items.Clear();
 		}
 
-		public int Count
-		{
-			get { lock (items) return items.Count; }
-		}
-
 		public bool HasErrors
 		{
 			get { lock (items) return items.Exists(e => !e.IsWarning); }

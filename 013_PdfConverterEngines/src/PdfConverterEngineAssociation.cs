@@ -24,7 +24,7 @@ namespace PdfConverter.Engines
 		/// Determines if the extension (or the extension of the path) is the one of this association,
 		/// without regard to case.
 		/// </summary>
-		public bool Matches(string pathOrExt)
+		internal bool Matches(string pathOrExt)
 		{
 			int pos = pathOrExt.LastIndexOf('.');
 			if (pos >= 0)

@@ -124,10 +124,7 @@ namespace PdfConverter.Engines
 		{
 			IPdfConverterEngine engine = GetEngine(sourceFilePath);
 			if (engine == null)
-			{
-				AppendDebugLog("No engine can convert " + sourceFilePath, null);
 				return null;
-			}
 
 			if (parentEngine == null)
 			{
