@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml;
 using NETCommon.Diag;
 using NETCommon.Shell;
-using NETCommon.Variables;
 
 namespace PdfConverter.Engines
 {
@@ -42,7 +41,7 @@ namespace PdfConverter.Engines
 		public PdfExportSettings PdfExportSettings { get; private set; }
 
 		/// <summary>
-		/// Gets or sets the host's solver for the variables in strings (such as %DATE%).
+		/// Gets or sets the host's solver for the variables in strings (such as %DATE%), for the engines.
 		/// </summary>
 		public Func<string, string> VariableSolver { get; set; }
 
@@ -57,18 +56,6 @@ namespace PdfConverter.Engines
 		/// conversion starts.
 		/// </summary>
 		public Dictionary<string, object> Session { get; private set; }
-
-		/// <summary>
-		/// Replaces the variables of this manager (%DocumentName%), then those of the host's solver.
-		/// </summary>
-		public string SolveVariables(string template)
-		{
-			VariableSolver solver = new VariableSolver();
-			foreach (KeyValuePair<string, string> variable in Variables)
-				solver.SetVariable(variable.Key, variable.Value);
-			string result = solver.Solve(template);
-			return VariableSolver == null ? result : VariableSolver(result);
-		}
 
 		#region Conversion
 
