@@ -154,9 +154,10 @@ namespace NETCommon.Diag
         static AppDebugLog()
         {
             // The log goes next to the entry executable and is named after it: for Tool.exe the
-            // file is Tool_debug.log in the same folder. CodeBase is a URI, so LocalPath turns it
-            // into a file path.
-            Assembly a = Assembly.GetEntryAssembly();
+            // file is Tool_debug.log in the same folder (a host with no managed entry assembly,
+            // such as a COM client, logs next to this library). CodeBase is a URI, so LocalPath
+            // turns it into a file path.
+            Assembly a = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
             AssemblyName an = a.GetName();
             Uri uri = new Uri(an.CodeBase);
             string path = uri.LocalPath;
