@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using OCR;
+using PdfConverter.Engines;
+using PdfConverter.Engines.OCREng;
 using Xunit;
 
 namespace Tests
@@ -159,7 +161,9 @@ namespace Tests
                 engine.Init();
 
                 engine.Recognize(Tiff(Path.Combine(dir, "a.tif"), "Delivery note 815"), Path.Combine(dir, "a.pdf"));
-                Assert.Contains("Delivery note 815", PdfText(Path.Combine(dir, "a.pdf")));
+                string text = PdfText(Path.Combine(dir, "a.pdf"));
+                Assert.Contains("Delivery note 815", text);
+                Assert.Contains("Evaluation", text);
                 engine.Recognize(Jpeg(Path.Combine(dir, "b.jpg"), "Quarterly report"), Path.Combine(dir, "b.pdf"));
                 Assert.Contains("Quarterly report", PdfText(Path.Combine(dir, "b.pdf")));
 
@@ -252,6 +256,41 @@ namespace Tests
             int rc;
             Assert.Contains("Pages:           2", Run("pdfinfo", "\"" + m + "\"", out rc));
             Assert.False(OCREngineManager.MergeFiles(new[] { a, Path.Combine(dir, "missing.pdf") }, m));
+        }
+    
+        [Fact]
+        public void ConverterEngineRecognizesWithTheSavedSettings()
+        {
+            string dir = TempDir();
+            PdfConverterEngineManager manager = new PdfConverterEngineManager();
+            PdfOCRiOCREngine engine = new PdfOCRiOCREngine();
+            manager.Engines.Add(engine);
+            manager.Associations.Add(new PdfConverterEngineAssociation("tif", "iOCR"));
+            string src = Tiff(Path.Combine(dir, "scan.tif"), "Delivery note 815");
+            string dst = Path.Combine(dir, "scan.pdf");
+
+            // output resolution 100 dpi, saved to the file and read back after a reset
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<iOCR-NET><ResolutionType>0</ResolutionType><Resolution>100</Resolution></iOCR-NET>");
+            engine.Settings.ReadFromXml(doc.DocumentElement);
+            string file = Path.Combine(dir, "settings.xml");
+            manager.ToFile(file);
+            doc.LoadXml("<iOCR-NET/>");
+            engine.Settings.ReadFromXml(doc.DocumentElement);
+            manager.FromFile(file);
+            try
+            {
+                Assert.Same(engine, manager.ConvertToPdfSync(src, dst));
+                Assert.Empty(engine.ConversionErrors);
+                Assert.Contains("Delivery note 815", PdfText(dst));
+                int rc;
+                string images = Run("pdfimages", "-list \"" + dst + "\"", out rc);
+                Assert.Equal("100", images.Split('\n')[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[12]);
+            }
+            finally
+            {
+                engine.Settings.ReadFromXml(doc.DocumentElement);
+            }
         }
     }
 }

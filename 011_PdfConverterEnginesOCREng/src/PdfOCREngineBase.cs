@@ -144,9 +144,10 @@ namespace PdfConverter.Engines.OCREng
                     try
                     {
                         // A new engine instance is created, initialised and terminated for each
-                        // call.
+                        // call; it takes the settings kept on the manager's engine.
                         using (OCREngine engine = OCREngines.OCREngineManager.CreateEngine(Name))
                         {
+                            engine.SettingsFromXml(OCREngines.OCREngineManager[Name].SettingsToXml());
                             engine.Init();
                             try
                             {
