@@ -12,7 +12,7 @@ done
 export MONO_IOMAP=all
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 set +e
-(cd bin && xvfb-run -a mono "$runner" Tests.dll -parallel none) | tee /tmp/xunit.out
+(cd bin && xvfb-run -a mono "$runner" Tests.dll -parallel none -noshadow) | tee /tmp/xunit.out
 rc=${PIPESTATUS[0]}
 line=$(grep -E 'Total: [0-9]+' /tmp/xunit.out | tail -1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$line")
