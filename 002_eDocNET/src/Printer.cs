@@ -367,9 +367,8 @@ namespace eDocNET
 					th.SetApartmentState(ApartmentState.STA);
 					th.IsBackground = true;
 					th.Start();
-					// Spins with 1 ms waits until the STA thread signals eventCreated. The
-					// PortContext constructor shown never sets it, so this loop returns only once
-					// that event is signalled elsewhere.
+					// Spins with 1 ms waits until the STA thread signals eventCreated, which
+					// frm_Load does once the port is created there.
 					while (!eventCreated.WaitOne(1, true))
 					{
 
