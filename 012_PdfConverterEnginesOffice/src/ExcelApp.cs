@@ -274,7 +274,10 @@ namespace PdfConverter.Engines.Office
 	                            eDoc.Dispose();
 	                    }
 	                    // release
-	                    Marshal.FinalReleaseComObject(ws);
+	                    try {
+	                        Marshal.FinalReleaseComObject(ws);
+	                    } catch {
+	                    }
 	                }
 	                
 	                // merge

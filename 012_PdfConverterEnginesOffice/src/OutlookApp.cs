@@ -383,7 +383,13 @@ namespace PdfConverter.Engines.Office
 				}
 				finally
 				{
-					Marshal.FinalReleaseComObject(util);
+					try
+					{
+						Marshal.FinalReleaseComObject(util);
+					}
+					catch
+					{
+					}
 				}
 			}
 			catch 
@@ -410,7 +416,7 @@ namespace PdfConverter.Engines.Office
 				{
 					if(htmlBody.ToLower().IndexOf("cid:" + att.FileName.ToLower()) >= 0)
 					{
-						Marshal.FinalReleaseComObject(att);
+						ReleaseAttachment(att);
 						continue;
 					}
 					string attCID = GetAttCID(att.MAPIOBJECT);
@@ -418,7 +424,7 @@ namespace PdfConverter.Engines.Office
 						htmlBody.ToLower().IndexOf("cid:" + attCID.ToLower()) >= 0)
 					{
 						// This is an inline attachment skip it
-						Marshal.FinalReleaseComObject(att);
+						ReleaseAttachment(att);
 						continue;
 					}
 				}
@@ -434,10 +440,24 @@ namespace PdfConverter.Engines.Office
 								Position = position
 							});
 
-				Marshal.FinalReleaseComObject(att);
+				ReleaseAttachment(att);
 			}
 
 			return result.ToArray();
+		}
+
+		/// <summary>
+		/// Releases an attachment; an object that is no COM object is left to the collector.
+		/// </summary>
+		static void ReleaseAttachment(Outlook.Attachment att)
+		{
+			try
+			{
+				Marshal.FinalReleaseComObject(att);
+			}
+			catch
+			{
+			}
 		}
 
 		#endregion
