@@ -183,12 +183,16 @@ namespace EDocPort
 				if (fontsSet)
 					return;
 				fontsSet = true;
-				// Another part of the program may have set PDFsharp's resolver first; then this
-				// one only serves the faces that one does not.
-				if (GlobalFontSettings.FontResolver == null)
-					GlobalFontSettings.FontResolver = new DejaVuFontResolver();
-				else if (GlobalFontSettings.FallbackFontResolver == null)
-					GlobalFontSettings.FallbackFontResolver = new DejaVuFontResolver();
+				// PDFsharp takes one resolver a process, set before any font is used; another part
+				// of the program may have set its own first, which then serves "DejaVu Sans".
+				try
+				{
+					if (GlobalFontSettings.FontResolver == null)
+						GlobalFontSettings.FontResolver = new DejaVuFontResolver();
+				}
+				catch (InvalidOperationException)
+				{
+				}
 			}
 		}
 
