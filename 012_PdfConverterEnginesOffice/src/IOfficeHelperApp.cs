@@ -1,9 +1,6 @@
 using System;
-using NETCommon.Misc;
 using NETCommon.Shell;
 using System.Windows.Forms;
-using PdfConverter.Configuration;
-using PdfConverter.Engine;
 
 namespace PdfConverter.Engines.Office
 {

@@ -1,4 +1,3 @@
-using PdfConverter.Office;
 using PdfConverter.Engines;
 using System.Runtime.InteropServices;
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using NETCommon.Extensions;
 using NETCommon.Shell;
 using System.ComponentModel;
 using System.IO;
 using PdfConverter.Engines;
-using PdfConverter.Office;
 using Microsoft.Office.Interop.Word;
 using PdfNET;
 

@@ -7,17 +7,13 @@ using Microsoft.Win32;
 using eDocNET;
 using PdfNET;
 using PdfConverter.Engines.Office;
-using NETCommon.Misc;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
 using Redemption;
 using System.Security.Cryptography;
 using NETCommon.Shell;
-using PdfConverter.Engine;
-using NETCommon.Interop;
 using System.Drawing.Imaging;
-using NETCommon.Windows.Drawing;
 
 namespace PdfConverter.Engines.Office
 {

@@ -1,5 +1,4 @@
 using System;
-using PdfConverter.Office;
 using Ppt = Microsoft.Office.Interop.PowerPoint;
 
 namespace PdfConverter.Engines.Office
