@@ -208,6 +208,7 @@ namespace Sample
 				errStr += ex.Message + "\r\n";
 				ex = ex.InnerException;
 			}
+			ReportErrors(null, errStr);
 		}
 
 		string GetOpenFileName()
@@ -308,8 +309,8 @@ namespace Sample
 
 				// The counter is zero-padded into both names: with value 7, C:\out\r.pdf becomes
 				// C:\out\r00007.pdf and C:\in\r.docx becomes C:\in\r00007.docx.
-				string destPath = "" + Path.GetDirectoryName(txtDestinationFile.Text) + @"\" + Path.GetFileNameWithoutExtension(txtDestinationFile.Text) + numericUpDownTest.Value.ToString("00000") + Path.GetExtension(txtDestinationFile.Text);
-				string srcPath = "" + Path.GetDirectoryName(txtSourceFile.Text) + @"\" + Path.GetFileNameWithoutExtension(txtSourceFile.Text) + numericUpDownTest.Value.ToString("00000") + Path.GetExtension(txtSourceFile.Text);
+				string destPath = Path.Combine(Path.GetDirectoryName(txtDestinationFile.Text), Path.GetFileNameWithoutExtension(txtDestinationFile.Text) + numericUpDownTest.Value.ToString("00000") + Path.GetExtension(txtDestinationFile.Text));
+				string srcPath = Path.Combine(Path.GetDirectoryName(txtSourceFile.Text), Path.GetFileNameWithoutExtension(txtSourceFile.Text) + numericUpDownTest.Value.ToString("00000") + Path.GetExtension(txtSourceFile.Text));
 
 
 				// Decremented before the worker starts. With 3 the files are numbered 00003, 00002
