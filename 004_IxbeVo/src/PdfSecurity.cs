@@ -56,9 +56,10 @@ namespace IxbeVo
                 try
                 {
                     EncryptionSettings settings = new EncryptionSettings();
-                    //Set the user and owner passwords for the encrypted document
-                    settings.UserPassword = this.OpenPassword;
-                    settings.OwnerPassword = this.PermPassword;
+                    //Set the user and owner passwords for the encrypted document (a password
+                    //stored but not enabled is not applied)
+                    settings.UserPassword = this.EnableOpenPassword ? this.OpenPassword : "";
+                    settings.OwnerPassword = this.EnablePermPassword ? this.PermPassword : "";
                     // Permission restrictions apply only while a permissions password is in
                     // effect; otherwise everything is allowed, including high-resolution printing.
                     if (this.EnablePermPassword && !StringUtil.IsEmpty(this.PermPassword))
