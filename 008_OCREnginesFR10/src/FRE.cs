@@ -6,10 +6,7 @@ namespace OCR.Engines.FR10
     using System.IO;
     using System.Globalization;
     using System.Reflection;
-    using OCR.XmlSettings;
     using NETCommon.Shell;
-    using NETCommon.Convert;
-    using NETCommon.Serialization;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Collections.Generic;

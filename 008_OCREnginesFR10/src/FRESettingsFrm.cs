@@ -2822,6 +2822,7 @@ namespace OCR.Engines.FR10
         private ComboBox cmbProfBookArchiving;
         private ComboBox cmbProfDocArchiving;
         private ComboBox cmbProfDocConversion;
+        private TabPage tabPage4;
         private ComboBox cmbTextEncoding;
         private Label label5;
         private GroupBox groupBox14;

@@ -48,7 +48,7 @@ namespace OCR.Engines.FR9.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Available pages: {0}.
+        ///   Looks up a localized string similar to Available pages: .
         /// </summary>
         internal static string strAvailablePages {
             get {
