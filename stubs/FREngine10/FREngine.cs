@@ -348,7 +348,7 @@ namespace FREngine
 
     public enum PDFMRCModeEnum
     {
-        PMM_UseImagesOnly
+        PMM_UseImagesOnly = 2
     }
 
     public enum PDFAComplianceModeEnum
