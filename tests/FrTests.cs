@@ -1,9 +1,12 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using OCR;
+using PdfConverter.Engines;
+using PdfConverter.Engines.OCREng;
 using Xunit;
 
 namespace Tests
@@ -30,6 +33,43 @@ namespace Tests
             }
         }
 
+        // The engines look for the SDK, and the converter switches their licence-feature check
+        // off, once per AppDomain: these jobs run in an AppDomain of their own.
+        static void InFreshDomain(string id, string expected, CrossAppDomainDelegate job)
+        {
+            AppDomain domain = AppDomain.CreateDomain(id, null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("id", id);
+                domain.SetData("expected", expected);
+                domain.SetData("job", job);
+                domain.DoCallBack(RunJob);
+                string failure = (string)domain.GetData("failure");
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        static void RunJob()
+        {
+            try
+            {
+                ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("job"))();
+            }
+            catch (Exception ex)
+            {
+                AppDomain.CurrentDomain.SetData("failure", ex.ToString());
+            }
+        }
+
+        static string Arg(string name)
+        {
+            return (string)AppDomain.CurrentDomain.GetData(name);
+        }
+
         static OCREngineManager LoadManager()
         {
             string config = Path.Combine(Path.GetTempPath(), "fr_engines_" + Guid.NewGuid().ToString("N") + ".xml");
@@ -43,23 +83,30 @@ namespace Tests
             return manager;
         }
 
+        static string Innermost(Exception ex)
+        {
+            while (ex.InnerException != null)
+                ex = ex.InnerException;
+            return ex.Message;
+        }
+
         [Theory]
         [InlineData("FREngine9", "GetEngineObject returned: 2147746066")]
         [InlineData("FREngine10", "Engine license")]
         public void InitStopsAtTheSdkLicence(string id, string licenceError)
         {
-            using (OCREngineManager manager = LoadManager())
+            InFreshDomain(id, licenceError, () =>
             {
-                OCREngine engine = manager.CreateEngine(id);
-                OCREngineException ex = Assert.Throws<OCREngineException>(() => engine.Init());
-                Assert.Equal(OCREngineError.EngineInitFailed, ex.Error);
-                Exception inner = ex;
-                while (inner.InnerException != null)
-                    inner = inner.InnerException;
-                Assert.Equal(licenceError, inner.Message);
-                Assert.False(engine.IsInitialized);
-                Assert.Throws<OCREngineException>(() => engine.RecognizeToText(Path.Combine(bin, "missing.tif")));
-            }
+                using (OCREngineManager manager = LoadManager())
+                {
+                    OCREngine engine = manager.CreateEngine(Arg("id"));
+                    OCREngineException ex = Assert.Throws<OCREngineException>(() => engine.Init());
+                    Assert.Equal(OCREngineError.EngineInitFailed, ex.Error);
+                    Assert.Equal(Arg("expected"), Innermost(ex));
+                    Assert.False(engine.IsInitialized);
+                    Assert.Throws<OCREngineException>(() => engine.RecognizeToText(Path.Combine(bin, "missing.tif")));
+                }
+            });
         }
 
         [Theory]
@@ -67,15 +114,43 @@ namespace Tests
         [InlineData("FREngine10")]
         public void AvailableButUnlicensedEngineOffersNoPdfInputAndNoPages(string id)
         {
-            using (OCREngineManager manager = LoadManager())
+            InFreshDomain(id, null, () =>
             {
-                OCREngine engine = manager.CreateEngine(id);
-                Assert.True(engine.IsAvailable);
-                Assert.DoesNotContain("PDF", engine.Caps.GetInputFormats());
-                Assert.Contains("TIF", engine.Caps.GetInputFormats());
-                Assert.Contains("PDF", engine.Caps.GetOutputFormats());
-                Assert.Equal(0, engine.GetAvailablePages());
-            }
+                using (OCREngineManager manager = LoadManager())
+                {
+                    OCREngine engine = manager.CreateEngine(Arg("id"));
+                    Assert.True(engine.IsAvailable);
+                    Assert.DoesNotContain("PDF", engine.Caps.GetInputFormats());
+                    Assert.Contains("TIF", engine.Caps.GetInputFormats());
+                    Assert.Contains("PDF", engine.Caps.GetOutputFormats());
+                    Assert.Equal(0, engine.GetAvailablePages());
+                }
+            });
+        }
+
+        [Theory]
+        [InlineData("FREngine9", "GetEngineObject returned: 2147746066")]
+        [InlineData("FREngine10", "Engine license")]
+        public void ConversionReportsTheLicenceError(string id, string licenceError)
+        {
+            InFreshDomain(id, licenceError, () =>
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "frtest_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                string src = Path.Combine(dir, "scan.tif");
+                using (Bitmap page = new Bitmap(200, 100))
+                    page.Save(src, System.Drawing.Imaging.ImageFormat.Tiff);
+                string dst = Path.Combine(dir, "scan.pdf");
+
+                PdfConverterEngineManager manager = new PdfConverterEngineManager();
+                IPdfConverterEngine engine = Arg("id") == "FREngine9" ? (IPdfConverterEngine)new PdfOCRFREngine9() : new PdfOCRFREngine10();
+                manager.Engines.Add(engine);
+                manager.Associations.Add(new PdfConverterEngineAssociation("tif", Arg("id")));
+
+                Assert.Same(engine, manager.ConvertToPdfSync(src, dst));
+                Assert.Equal(Arg("expected"), Innermost(engine.ConversionErrors.Cast<ConversionError>().Single().Exception));
+                Assert.False(File.Exists(dst));
+            });
         }
 
         [Theory]
@@ -98,8 +173,8 @@ namespace Tests
                     Control[] notUsed = form.Controls.Find("rProfNotUsed", true);
                     if (notUsed.Length > 0)
                         ((RadioButton)notUsed[0]).Checked = true;
-                    foreach (TabControl tabs in new[] { form.Controls.OfType<TabControl>().Single() }.Concat(
-                        form.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<TabControl>())))
+                    TabControl main = form.Controls.OfType<TabControl>().Single();
+                    foreach (TabControl tabs in new[] { main }.Concat(main.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<TabControl>())))
                     {
                         for (int i = 0; i < tabs.TabPages.Count; i++)
                         {
