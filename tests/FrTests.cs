@@ -156,49 +156,51 @@ namespace Tests
         [Theory]
         [InlineData("FREngine9", 8)]
         [InlineData("FREngine10", 10)]
-        public void SettingsDialogShowsItsPagesAndKeepsEdits(string id, int pageCount)
+        public void SettingsDialogFromTheConverterPageShowsItsPagesAndKeepsEdits(string id, int pageCount)
         {
-            using (OCREngineManager manager = LoadManager())
+            PdfConverterEngineSettings settings = (id == "FREngine9" ? (IPdfConverterEngine)new PdfOCRFREngine9() : new PdfOCRFREngine10()).Settings;
+            int pages = 0;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
             {
-                OCREngine engine = manager[id];
-                int pages = 0;
-                Timer timer = new Timer();
-                timer.Interval = 200;
-                timer.Tick += delegate
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "FRESettingsFrm");
+                if (form == null)
+                    return;
+                timer.Stop();
+                Control[] notUsed = form.Controls.Find("rProfNotUsed", true);
+                if (notUsed.Length > 0)
+                    ((RadioButton)notUsed[0]).Checked = true;
+                TabControl main = form.Controls.OfType<TabControl>().Single();
+                foreach (TabControl tabs in new[] { main }.Concat(main.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<TabControl>())))
                 {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "FRESettingsFrm");
-                    if (form == null)
-                        return;
-                    timer.Stop();
-                    Control[] notUsed = form.Controls.Find("rProfNotUsed", true);
-                    if (notUsed.Length > 0)
-                        ((RadioButton)notUsed[0]).Checked = true;
-                    TabControl main = form.Controls.OfType<TabControl>().Single();
-                    foreach (TabControl tabs in new[] { main }.Concat(main.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<TabControl>())))
+                    for (int i = 0; i < tabs.TabPages.Count; i++)
                     {
-                        for (int i = 0; i < tabs.TabPages.Count; i++)
-                        {
-                            tabs.SelectedIndex = i;
-                            pages++;
-                        }
+                        tabs.SelectedIndex = i;
+                        pages++;
                     }
-                    ((CheckBox)form.Controls.Find("chkDetectTables", true)[0]).Checked = false;
-                    ((ComboBox)form.Controls.Find("cmbTextType", true)[0]).SelectedIndex = 3;
-                    CheckedListBox languages = (CheckedListBox)form.Controls.Find("chkListLanguages", true)[0];
-                    languages.SetItemChecked(languages.Items.IndexOf("French"), true);
-                    ((ComboBox)form.Controls.Find("cmbExportMode", true)[0]).SelectedIndex = 1;
-                    ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
-                };
+                }
+                ((CheckBox)form.Controls.Find("chkDetectTables", true)[0]).Checked = false;
+                ((ComboBox)form.Controls.Find("cmbTextType", true)[0]).SelectedIndex = 3;
+                CheckedListBox languages = (CheckedListBox)form.Controls.Find("chkListLanguages", true)[0];
+                languages.SetItemChecked(languages.Items.IndexOf("French"), true);
+                ((ComboBox)form.Controls.Find("cmbExportMode", true)[0]).SelectedIndex = 1;
+                ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+            };
+            using (Form page = new Form())
+            {
+                page.Controls.Add(settings.Control);
+                page.Show();
                 timer.Start();
-                Assert.Equal(DialogResult.OK, engine.Settings.ShowDialog(null));
-
-                Assert.Equal(pageCount, pages);
-                string xml = engine.SettingsToXml();
-                Assert.Contains("<DetectTables>False</DetectTables>", xml);
-                Assert.Contains("<TextType>3</TextType>", xml);
-                Assert.Contains("<RecLang>English,French,German</RecLang>", xml);
-                Assert.Contains("<PdfExportMode>1</PdfExportMode>", xml);
+                settings.Control.Controls.OfType<Button>().Single().PerformClick();
             }
+
+            Assert.Equal(pageCount, pages);
+            string xml = settings.ToXml(ConformanceLevel.Document, false);
+            Assert.Contains("<DetectTables>False</DetectTables>", xml);
+            Assert.Contains("<TextType>3</TextType>", xml);
+            Assert.Contains("<RecLang>English,French,German</RecLang>", xml);
+            Assert.Contains("<PdfExportMode>1</PdfExportMode>", xml);
         }
 
         [Theory]
