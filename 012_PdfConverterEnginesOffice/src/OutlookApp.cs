@@ -7,17 +7,13 @@ using Microsoft.Win32;
 using eDocNET;
 using PdfNET;
 using PdfConverter.Engines.Office;
-using NETCommon.Misc;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
 using Redemption;
 using System.Security.Cryptography;
 using NETCommon.Shell;
-using PdfConverter.Engine;
-using NETCommon.Interop;
 using System.Drawing.Imaging;
-using NETCommon.Windows.Drawing;
 
 namespace PdfConverter.Engines.Office
 {
@@ -383,7 +379,13 @@ namespace PdfConverter.Engines.Office
 				}
 				finally
 				{
-					Marshal.FinalReleaseComObject(util);
+					try
+					{
+						Marshal.FinalReleaseComObject(util);
+					}
+					catch
+					{
+					}
 				}
 			}
 			catch 
@@ -410,7 +412,7 @@ namespace PdfConverter.Engines.Office
 				{
 					if(htmlBody.ToLower().IndexOf("cid:" + att.FileName.ToLower()) >= 0)
 					{
-						Marshal.FinalReleaseComObject(att);
+						ReleaseAttachment(att);
 						continue;
 					}
 					string attCID = GetAttCID(att.MAPIOBJECT);
@@ -418,7 +420,7 @@ namespace PdfConverter.Engines.Office
 						htmlBody.ToLower().IndexOf("cid:" + attCID.ToLower()) >= 0)
 					{
 						// This is an inline attachment skip it
-						Marshal.FinalReleaseComObject(att);
+						ReleaseAttachment(att);
 						continue;
 					}
 				}
@@ -434,10 +436,24 @@ namespace PdfConverter.Engines.Office
 								Position = position
 							});
 
-				Marshal.FinalReleaseComObject(att);
+				ReleaseAttachment(att);
 			}
 
 			return result.ToArray();
+		}
+
+		/// <summary>
+		/// Releases an attachment; an object that is no COM object is left to the collector.
+		/// </summary>
+		static void ReleaseAttachment(Outlook.Attachment att)
+		{
+			try
+			{
+				Marshal.FinalReleaseComObject(att);
+			}
+			catch
+			{
+			}
 		}
 
 		#endregion
