@@ -21,8 +21,8 @@ namespace NETCommon
         #region Fields
         private string input = string.Empty;
         /// <summary>
-        /// A value of -1 means no upper bound; Parse checks the upper bound only when max is not
-        /// -1.
+        /// A value less than 1 means no upper bound; Parse checks the upper bound only when max is
+        /// 1 or more.
         /// </summary>
         private int max = -1;
         /// <summary>
@@ -169,7 +169,7 @@ namespace NETCommon
                     throw new InvalidOperationException();
                 }
 
-                if (max != -1 && item > max)
+                if (max > 0 && item > max)
                 {
                     throw new InvalidOperationException();
                 }
@@ -212,7 +212,7 @@ namespace NETCommon
                 {
                     throw new ArgumentOutOfRangeException("Min");
                 }
-                if (max != -1 && value > max)
+                if (max > 0 && value > max)
                 {
                     throw new ArgumentOutOfRangeException("Min");
                 }
@@ -269,8 +269,8 @@ namespace NETCommon
         public static int[] Parse(string input, int min, int max)
         {
             // The object initializer writes the private fields directly, so the Min and Max setter
-            // checks do not run. If min ends up above max and max is not -1, every number fails
-            // the bounds check in Parse.
+            // checks do not run. If min ends up above max and max is 1 or more, every number
+            // fails the bounds check in Parse.
             return new RangeParser(input)
             {
                 min = min,
