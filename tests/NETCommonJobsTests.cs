@@ -320,6 +320,64 @@ asyncore.loop()
             }
         }
 
+        // A copy of the example program whose configuration folder is in a new folder; the start-up
+        // jobs need a program of their own (its entry assembly and .exe.config).
+        static string CopyExample()
+        {
+            string dir = NewFolder();
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string f in new[] { "NETCommonExample.exe", "NETCommon.dll" })
+            {
+                File.Copy(Path.Combine(bin, f), Path.Combine(dir, f));
+            }
+            File.WriteAllText(Path.Combine(dir, "NETCommonExample.exe.config"), File.ReadAllText(Path.Combine(bin, "NETCommonExample.exe.config"))
+                .Replace("%USER_APPDATA_FOLDER%", Path.Combine(dir, "config")));
+            return dir;
+        }
+
+        [Fact]
+        public void ApplicationStartsWithConfigFolderCommandLineAndAutostart()
+        {
+            string dir = CopyExample();
+            string exe = Path.Combine(dir, "NETCommonExample.exe");
+            string configFolder = Path.Combine(dir, "config", "NETCommonExample");
+            try
+            {
+                Assert.Equal(new[] { "NETCommon Example (v1.0.2)", "Configuration folder: " + configFolder, "SMTP server: mail.test:25",
+                    "Pages 1,2,3 go to " + Environment.UserName + "_3_pages.pdf", "Starts with the system: True" },
+                    Run("mono", exe + " /server=mail.test /PAGES=\"3,1-2\" /autostart=true").Trim().Split('\n'));
+                // the settings saved by the first run are read back; autostart is turned off again
+                Assert.Equal(new[] { "NETCommon Example (v1.0.2)", "Configuration folder: " + configFolder, "SMTP server: mail.test:25",
+                    "Not a page range: x", "Starts with the system: False" },
+                    Run("mono", exe + " /pages=x /autostart=false").Trim().Split('\n'));
+                Assert.Equal(2, File.ReadAllLines(Path.Combine(configFolder, "example.log")).Length);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void DebugLogsAreWrittenBesideTheProgram()
+        {
+            string dir = CopyExample();
+            try
+            {
+                Run("mono", Path.Combine(dir, "NETCommonExample.exe") + " /pages=2");
+                string debugLog = File.ReadAllText(Path.Combine(dir, "NETCommonExample_debug.log"));
+                Assert.StartsWith(DateTime.Now.ToString("yyyy/MM/dd"), debugLog);
+                Assert.Contains("Message: Finished with 1 arguments\r\n", debugLog);
+                Assert.EndsWith("[" + Environment.MachineName + "," + DateTime.Now.ToString("yyyy-MM-dd"),
+                    File.ReadAllText(Path.Combine(dir, "debug_log.log")).Split(' ')[0]);
+                Assert.Contains("]:Finished, settings in " + Path.Combine(dir, "config", "NETCommonExample", "smtp.xml"), File.ReadAllText(Path.Combine(dir, "debug_log.log")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void AssemblyResolveHandlerIsInstalledOnce()
         {
