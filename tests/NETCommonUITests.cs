@@ -43,7 +43,8 @@ namespace Tests
             Assert.True(done());
         }
 
-        // Runs act on the next modal dialog (message box, file dialog) once it shows.
+        // Runs act on the next modal dialog (message box, file dialog) once it shows; if act fails
+        // the dialog is closed, which the test's own checks then report.
         static void WhenDialogOpens(Action<Form> act)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer() { Interval = 50 };
@@ -55,7 +56,14 @@ namespace Tests
                     {
                         t.Stop();
                         t.Dispose();
-                        act(f);
+                        try
+                        {
+                            act(f);
+                        }
+                        catch (Exception)
+                        {
+                            f.Close();
+                        }
                         return;
                     }
                 }
@@ -339,8 +347,9 @@ namespace Tests
                 Assert.True(left.R > 200 && left.B < 50, left.ToString());
                 Assert.True(right.B > 150 && right.R < 100, right.ToString());
                 Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(0, 20).ToArgb());
-                // the image sits at the right, inside the border
-                Assert.Equal(Color.Lime.ToArgb(), bmp.GetPixel(200 - 2 * 2 - 10 - 5 + 5, 20).ToArgb());
+                // the image sits at the right, inside the border: x 181 to 190
+                Assert.Equal(Color.Lime.ToArgb(), bmp.GetPixel(185, 20).ToArgb());
+                Assert.NotEqual(Color.Lime.ToArgb(), bmp.GetPixel(175, 20).ToArgb());
             }
         }
 
@@ -457,15 +466,17 @@ namespace Tests
         {
             using (ConfigFolderForm dlg = new ConfigFolderForm(""))
             {
+                bool stayedOpen = false;
                 WhenDialogOpens(f =>
                 {
                     Button ok = Find<Button>(f, b => b.Name == "btnOK");
                     ok.PerformClick();
-                    Assert.True(f.Visible);
+                    stayedOpen = f.Visible;
                     Find<FileFolderSelectionControl>(f, c => true).Text = "/srv/config";
                     ok.PerformClick();
                 });
                 Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                Assert.True(stayedOpen);
                 Assert.Equal("/srv/config", dlg.Folder);
             }
             using (BaseDialogForm dlg = new BaseDialogForm())
