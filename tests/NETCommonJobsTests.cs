@@ -288,13 +288,7 @@ asyncore.loop()
         [Fact]
         public void MapiMailIsHandedToTheMailClient()
         {
-            // bin/libmapi32.so (stubs/mapi32) serves mapi32.dll from beside NETCommon.dll; the test
-            // runner may run a shadow copy of NETCommon.dll, so it goes beside that copy too
-            string beside = Path.Combine(Path.GetDirectoryName(typeof(SendMail).Assembly.Location), "libmapi32.so");
-            if (!File.Exists(beside))
-            {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libmapi32.so"), beside);
-            }
+            // bin/libmapi32.so (stubs/mapi32) serves mapi32.dll from beside NETCommon.dll
             string outbox = NewFolder();
             string attachment = Path.Combine(outbox, "page 1.tif");
             File.WriteAllText(attachment, "II*");
