@@ -95,7 +95,7 @@ namespace Tests
 
 		/// <summary>
 		/// Opens the configuration dialog with the Config... button, lets the action see it, then
-		/// closes it.
+		/// closes it, also when the action fails.
 		/// </summary>
 		static void Configure(MainForm form, Action<NavigationControl> action)
 		{
@@ -107,8 +107,14 @@ namespace Tests
 				if (dialog == null)
 					return;
 				timer.Stop();
-				action(All(dialog).OfType<NavigationControl>().Single());
-				dialog.Close();
+				try
+				{
+					action(All(dialog).OfType<NavigationControl>().Single());
+				}
+				finally
+				{
+					dialog.Close();
+				}
 			};
 			timer.Start();
 			Find<Button>(form, "btnConfig").PerformClick();
@@ -178,28 +184,38 @@ namespace Tests
 				// dialog waits for when it leaves the folder: each step comes half a second later
 				Timer timer = new Timer();
 				timer.Interval = 500;
+				int ticks = 0;
 				timer.Tick += delegate
 				{
 					Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Text == "Open");
 					if (dialog == null)
 						return;
-					ComboBox fileName = All(dialog).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text != "All supported formats");
-					Button open = All(dialog).OfType<Button>().Single(b => b.Text == "Open");
-					ListView files = All(dialog).OfType<ListView>().Single();
-					if (listed == null)
+					try
 					{
-						// into the folder first
-						fileName.Text = dir;
+						ComboBox fileName = All(dialog).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text != "All supported formats");
+						Button open = All(dialog).OfType<Button>().Single(b => b.Text == "Open");
+						ListView files = All(dialog).OfType<ListView>().Single();
+						if (listed == null)
+						{
+							// into the folder first
+							fileName.Text = dir;
+							open.PerformClick();
+							listed = new string[0];
+							return;
+						}
+						if (files.Items.Count == 0 && ++ticks < 20)
+							return;
+						listed = files.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+						timer.Stop();
+						fileName.Text = "a.docx";
 						open.PerformClick();
-						listed = new string[0];
-						return;
 					}
-					if (files.Items.Count == 0)
-						return;
-					listed = files.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-					timer.Stop();
-					fileName.Text = "a.docx";
-					open.PerformClick();
+					catch (Exception)
+					{
+						// a failing step closes the dialog; the checks below tell what went wrong
+						timer.Stop();
+						dialog.Close();
+					}
 				};
 				timer.Start();
 				Find<Button>(form, "btnSourceFile").PerformClick();
@@ -226,7 +242,7 @@ namespace Tests
 					Assert.Equal(new[] { "OfficeOLE", "IEEngine", "FREngine10", "FREngine9", "iOCR", "Image2Pdf", "Pdf2pdf(a)", "Zip", "Associations", "PDF Export" },
 						navigation.Items.Select(i => i.Title).ToArray());
 					Assert.Single(All(navigation.Items[0].Control).OfType<OfficeEngineSettingsControl>());
-					Assert.Contains("not installed", string.Join(" ", All(navigation.Items[2].Control).Select(c => c.Text)));
+					Assert.Contains("iOCR - available", string.Join(" ", All(navigation.Items[4].Control).Select(c => c.Text)));
 					Assert.Single(All(navigation.Items[9].Control).OfType<CheckBox>());
 					DataGridView associations = (DataGridView)navigation.Items[8].Control;
 					associations.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "tif").Cells[1].Value = "iOCR";
