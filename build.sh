@@ -10,6 +10,8 @@ for c in stubs/*/*.c; do
 done
 [ "$1" = test ] || exit 0
 export MONO_IOMAP=all
+# Mono's file dialogs fall back to the Desktop folder when the last one they showed is gone
+mkdir -p "$HOME/Desktop"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 set +e
 (cd bin && xvfb-run -a mono "$runner" Tests.dll -parallel none -noshadow) | tee /tmp/xunit.out
