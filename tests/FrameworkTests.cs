@@ -116,6 +116,21 @@ namespace Tests
 			return Run("pdftotext", "\"" + pdf + "\" -");
 		}
 
+		static int Marks(string pdf)
+		{
+			return Text(pdf).Split('\n', '\f').Count(l => l == "Evaluation");
+		}
+
+		// a PDF made elsewhere whose page claims the evaluation mark's key
+		static void SaveMarkedPdf(string path)
+		{
+			using (PdfSharp.Pdf.PdfDocument doc = new PdfSharp.Pdf.PdfDocument())
+			{
+				doc.AddPage().Elements.SetBoolean("/PdfNETEvaluation", true);
+				doc.Save(path);
+			}
+		}
+
 		[Fact]
 		public void ImagesConvertToStampedPdf()
 		{
@@ -153,6 +168,18 @@ namespace Tests
 			Assert.Equal("Pdf2pdf(a)", engine.Name);
 			Assert.False(engine.ConversionErrors.HasErrors);
 			Assert.Contains("pdfaid:part", File.ReadAllText(pdfa));
+			// marked in this process before: marked once
+			Assert.Equal(1, Marks(pdfa));
+
+			// a source cannot claim the mark, plain or as PDF/A
+			string marked = Path.Combine(dir, "marked.pdf");
+			SaveMarkedPdf(marked);
+			foreach (bool pdfA in new[] { false, true })
+			{
+				manager.PdfExportSettings.PDFA = pdfA;
+				Assert.False(manager.ConvertToPdfSync(marked, pdfa).ConversionErrors.HasErrors);
+				Assert.Equal(1, Marks(pdfa));
+			}
 		}
 
 		[Fact]
@@ -166,6 +193,7 @@ namespace Tests
 			using (Bitmap bmp = Image("first"))
 				bmp.Save(Path.Combine(content, "first.png"), ImageFormat.Png);
 			File.WriteAllText(Path.Combine(content, "notes.txt"), "text");
+			SaveMarkedPdf(Path.Combine(content, "marked.pdf"));
 			using (Bitmap bmp = Image("second"))
 				bmp.Save(Path.Combine(content, "sub", "second.bmp"), ImageFormat.Bmp);
 			ZipFile.CreateFromDirectory(content, zip);
@@ -179,9 +207,10 @@ namespace Tests
 
 			using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
 			{
-				Assert.Equal(2, doc.PageCount);
-				Assert.Equal(new[] { "first", "second" }, doc.Outlines.Select(o => o.Title).OrderBy(t => t).ToArray());
+				Assert.Equal(3, doc.PageCount);
+				Assert.Equal(new[] { "first", "marked", "second" }, doc.Outlines.Select(o => o.Title).OrderBy(t => t).ToArray());
 			}
+			Assert.Equal(3, Marks(pdf));
 		}
 
 		[Fact]
@@ -199,6 +228,13 @@ namespace Tests
 			File.WriteAllText(txt, "text");
 			Assert.False(manager.CanConvert(txt));
 			Assert.Null(manager.ConvertToPdfSync(txt, Path.Combine(dir, "out.pdf")));
+			// a text file named .pdf leaves nothing at the destination
+			string fake = Path.Combine(dir, "fake.pdf");
+			File.WriteAllText(fake, "text");
+			engine = manager.ConvertToPdfSync(fake, Path.Combine(dir, "out.pdf"));
+			Assert.Contains("not a valid PDF", engine.ConversionErrors.First().Message);
+			Assert.False(File.Exists(Path.Combine(dir, "out.pdf")));
+
 			// associations match without regard to case
 			Assert.True(manager.CanConvert("A.ZIP"));
 		}

@@ -97,13 +97,11 @@ namespace Tests
 			Assert.True(File.Exists(Path.Combine(errors, "plan.vsd")));
 		}
 
-		[Fact]
-		public void ConfigDialogEditsAreSavedAndLoaded()
+		/// <summary>
+		/// Opens the configuration dialog, ticks PDF/A and closes it with the named button.
+		/// </summary>
+		static bool ShowConfig(IxbeVoConverter converter, string button)
 		{
-			string dir = Dir(), file = Path.Combine(dir, "config.xml");
-			IxbeVoConverter converter = new IxbeVoConverter();
-			Assert.False(converter.LoadConfig(file));
-
 			Timer timer = new Timer() { Interval = 200 };
 			timer.Tick += delegate
 			{
@@ -111,13 +109,26 @@ namespace Tests
 				if (form == null)
 					return;
 				timer.Stop();
-				NavigationControl navigation = form.Controls[0].Controls.OfType<NavigationControl>().Single();
+				NavigationControl navigation = form.Controls.OfType<PdfConverter.Engines.UI.EngineManagerConfigControl>().Single().Controls.OfType<NavigationControl>().Single();
 				navigation.Items.Single(i => i.Title == "PDF Export").Control.Controls.OfType<CheckBox>().Single().Checked = true;
-				form.Close();
+				((Button)form.Controls[button]).PerformClick();
 			};
 			timer.Start();
-			// the dialog has no OK button: the edits apply at once, and closing it returns false
-			Assert.False(converter.ShowConfig(0));
+			bool updated = converter.ShowConfig(0);
+			timer.Dispose();
+			return updated;
+		}
+
+		[Fact]
+		public void ConfigDialogEditsAreSavedAndLoaded()
+		{
+			string dir = Dir(), file = Path.Combine(dir, "config.xml");
+			IxbeVoConverter converter = new IxbeVoConverter();
+			Assert.False(converter.LoadConfig(file));
+
+			// PDF/A ticked: OK reports the update, Cancel does not
+			Assert.True(ShowConfig(converter, "btnOK"));
+			Assert.False(ShowConfig(converter, "btnCancel"));
 			Assert.True(converter.SaveConfig(file));
 
 			IxbeVoConverter back = new IxbeVoConverter();

@@ -167,8 +167,11 @@ namespace Tests
 			using (BinaryWriter w = new BinaryWriter(File.Create(path)))
 			{
 				w.Write(new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 });
-				w.Write(new byte[504]);
+				w.Write(new byte[68]);
+				// the container's filler: free sectors, end of chain
+				w.Write(Enumerable.Repeat((byte)0xFF, 436).ToArray());
 				w.Write(Encoding.Unicode.GetBytes(text));
+				w.Write(new byte[] { 0xFE, 0xFF, 0xFF, 0xFF, 0xFD, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
 				w.Write(new byte[] { 0, 0, 3, 0x81, 0x7F, 0 });
 			}
 		}
@@ -290,8 +293,9 @@ namespace Tests
 			WriteBinary(doc, "Dear customer");
 			WriteBinary(xls, "Monthly totals");
 
-			Assert.Contains("Dear customer", Convert(manager, doc));
-			Assert.Contains("Monthly totals", Convert(manager, xls));
+			// the text runs print, the container's filler does not
+			Assert.Equal("Evaluation\n\nDear customer\n\n\f", Convert(manager, doc));
+			Assert.Equal("Evaluation\n\nMonthly totals\n\n\f", Convert(manager, xls));
 		}
 
 		[Fact]
@@ -307,7 +311,11 @@ namespace Tests
 
 			manager.PdfExportSettings.PDFA = true;
 			Convert(manager, docx);
-			Assert.Contains("<pdfaid:part>1</pdfaid:part>", File.ReadAllText(docx + ".pdf", Encoding.GetEncoding(28591)));
+			// one XMP stream, the catalog's, identifying PDF/A-1b
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(docx + ".pdf", Encoding.GetEncoding(28591)), "<x:xmpmeta"));
+			string meta = Run("pdfinfo", "-meta \"" + docx + ".pdf\"");
+			Assert.Contains("<pdfaid:part>1</pdfaid:part>", meta);
+			Assert.Contains("<pdfaid:conformance>B</pdfaid:conformance>", meta);
 		}
 
 		[Fact]

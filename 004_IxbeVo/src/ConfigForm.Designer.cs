@@ -29,6 +29,8 @@ namespace IxbeVo
         private void InitializeComponent()
         {
 			this.engineManagerConfig = new PdfConverter.Engines.UI.EngineManagerConfigControl();
+			this.btnOK = new System.Windows.Forms.Button();
+			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// engineManagerConfig
@@ -40,11 +42,35 @@ namespace IxbeVo
 			this.engineManagerConfig.Size = new System.Drawing.Size(580, 393);
 			this.engineManagerConfig.TabIndex = 0;
 			// 
+			// btnOK
+			// 
+			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.btnOK.Location = new System.Drawing.Point(436, 411);
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Size = new System.Drawing.Size(75, 23);
+			this.btnOK.TabIndex = 1;
+			this.btnOK.Text = "OK";
+			this.btnOK.UseVisualStyleBackColor = true;
+			// 
+			// btnCancel
+			// 
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnCancel.Location = new System.Drawing.Point(517, 411);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Size = new System.Drawing.Size(75, 23);
+			this.btnCancel.TabIndex = 2;
+			this.btnCancel.Text = "Cancel";
+			this.btnCancel.UseVisualStyleBackColor = true;
+			// 
 			// Form2
 			// 
+			this.AcceptButton = this.btnOK;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(604, 422);
+			this.CancelButton = this.btnCancel;
+			this.ClientSize = new System.Drawing.Size(604, 446);
+			this.Controls.Add(this.btnCancel);
+			this.Controls.Add(this.btnOK);
 			this.Controls.Add(this.engineManagerConfig);
 			this.Name = "Form2";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
@@ -55,6 +81,8 @@ namespace IxbeVo
         #endregion
 
 		private PdfConverter.Engines.UI.EngineManagerConfigControl engineManagerConfig;
+		private System.Windows.Forms.Button btnOK;
+		private System.Windows.Forms.Button btnCancel;
 
     }
 }

@@ -133,6 +133,7 @@ namespace PdfConverter.Engines.PdfEng
         IsRunning = true;
 
         Exception caughtException = null;
+        bool written = false;
         try
         {
           FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
@@ -157,6 +158,7 @@ namespace PdfConverter.Engines.PdfEng
           {
             throw new IOException("Failed to copy the document to " + destinationFilePath);
           }
+          written = true;
 
           // postprocessing only for the first level engine; a parent processes its whole result
           if (parentEngine == null)
@@ -182,6 +184,10 @@ namespace PdfConverter.Engines.PdfEng
         {
           if (caughtException != null)
             ConversionErrors.Add(new ConversionError(caughtException));
+
+          // a failed conversion leaves no file at the destination
+          if (caughtException != null && written)
+            FileName.SafeDeleteFile(destinationFilePath);
 
           if (parentEngine != null)
             parentEngine.ConversionErrors.AppendFrom(ConversionErrors);

@@ -258,7 +258,21 @@ namespace EDocPort
 				if (structure != null)
 					structure.End();
 				gfx.Dispose();
-				doc.Save(path);
+				if (!pdfa)
+				{
+					doc.Save(path);
+					return;
+				}
+				// PDFsharp identifies its PDF/A as level A; the port asks for PDF/A-1b. The
+				// metadata stream is written unfiltered, and the change keeps its length.
+				using (MemoryStream ms = new MemoryStream())
+				{
+					doc.Save(ms, false);
+					byte[] data = ms.ToArray();
+					const string level = "<pdfaid:conformance>";
+					data[Encoding.ASCII.GetString(data).IndexOf(level + "A<", StringComparison.Ordinal) + level.Length] = (byte)'B';
+					File.WriteAllBytes(path, data);
+				}
 			}
 		}
 

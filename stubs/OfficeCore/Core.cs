@@ -62,7 +62,8 @@ namespace Microsoft.Office.Core
 			for (int i = 0; i < data.Length; i++)
 			{
 				char c = ansi[data[i]];
-				if (data[i] != 0 && IsText(c))
+				// 0xFF is the container's filler (free sectors, chain ends), not a letter
+				if (data[i] != 0 && data[i] != 0xFF && IsText(c))
 				{
 					if (run.Length == 0)
 						runStart = i;

@@ -16,8 +16,11 @@ namespace PdfNET
     {
         /// <summary>
         /// Page key set on each page that carries the evaluation mark, so it is drawn only once.
+        /// Its value is new in each process, so a source file cannot claim the mark.
         /// </summary>
         internal const string EvaluationKey = "/PdfNETEvaluation";
+
+        internal static readonly string EvaluationMark = Guid.NewGuid().ToString("N");
 
         // PDFsharp's public SetPdfA also turns on its tagged-PDF builder, which refuses untagged
         // drawing; the flag alone makes it write PDF/A: no page transparency groups, an sRGB
@@ -63,7 +66,8 @@ namespace PdfNET
                 return;
             }
 
-            // PDFsharp adds its own output intent and mark information on saving.
+            // PDFsharp adds its own metadata, output intent and mark information on saving.
+            doc.Internals.Catalog.Elements.Remove("/Metadata");
             doc.Internals.Catalog.Elements.Remove("/OutputIntents");
             doc.Internals.Catalog.Elements.Remove("/MarkInfo");
             if (doc.Version > 14)
@@ -95,14 +99,20 @@ namespace PdfNET
             XFont font = new XFont("DejaVu Sans", 12, XFontStyleEx.Bold);
             foreach (PS.PdfPage page in doc.Pages)
             {
-                if (page.Elements.ContainsKey(EvaluationKey))
+                if (IsStamped(page))
                     continue;
                 using (XGraphics g = XGraphics.FromPdfPage(page, XGraphicsPdfPageOptions.Append))
                 {
                     g.DrawString("Evaluation", font, XBrushes.Red, 10, 10, XStringFormats.TopLeft);
                 }
-                page.Elements.SetBoolean(EvaluationKey, true);
+                page.Elements.SetString(EvaluationKey, EvaluationMark);
             }
+        }
+
+        internal static bool IsStamped(PS.PdfPage page)
+        {
+            PS.PdfString mark = page.Elements[EvaluationKey] as PS.PdfString;
+            return mark != null && mark.Value == EvaluationMark;
         }
 
         /// <summary>

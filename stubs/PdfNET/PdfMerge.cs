@@ -68,8 +68,8 @@ namespace PdfNET
                         foreach (PS.PdfPage page in src.Pages)
                         {
                             PS.PdfPage added = doc.AddPage(page);
-                            if (page.Elements.ContainsKey(Output.EvaluationKey))
-                                added.Elements.SetBoolean(Output.EvaluationKey, true);
+                            if (Output.IsStamped(page))
+                                added.Elements.SetString(Output.EvaluationKey, Output.EvaluationMark);
                             if (first == null)
                                 first = added;
                         }
