@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -94,31 +93,15 @@ namespace Tests
 			}
 		}
 
-		static string Run(string file, string args)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process p = Process.Start(psi))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
-		}
-
 		static int Pages(string pdf)
 		{
-			string info = Run("pdfinfo", "\"" + pdf + "\"");
+			string info = Tools.Run("pdfinfo", "\"" + pdf + "\"");
 			return int.Parse(info.Split('\n').First(l => l.StartsWith("Pages:")).Substring(6).Trim());
-		}
-
-		static string Text(string pdf)
-		{
-			return Run("pdftotext", "\"" + pdf + "\" -");
 		}
 
 		static int Marks(string pdf)
 		{
-			return Text(pdf).Split('\n', '\f').Count(l => l == "Evaluation");
+			return Tools.Text(pdf).Split('\n', '\f').Count(l => l == "Evaluation");
 		}
 
 		// a PDF made elsewhere whose page claims the evaluation mark's key
@@ -149,7 +132,7 @@ namespace Tests
 			engine = manager.ConvertToPdfSync(tif, tif + ".pdf");
 			Assert.False(engine.ConversionErrors.HasErrors);
 			Assert.Equal(3, Pages(tif + ".pdf"));
-			Assert.Contains("evaluation", Text(tif + ".pdf").ToLower());
+			Assert.Contains("evaluation", Tools.Text(tif + ".pdf").ToLower());
 		}
 
 		[Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -54,13 +53,7 @@ namespace Tests
 			IPdfConverterEngine engine = manager.ConvertToPdfSync(src, src + ".pdf");
 			Assert.Equal("IEEngine", engine.Name);
 			Assert.False(engine.ConversionErrors.HasErrors, string.Join("; ", engine.ConversionErrors.Cast<IConversionError>().Select(e => e.Message)));
-			ProcessStartInfo psi = new ProcessStartInfo("pdftotext", "\"" + src + ".pdf\" -") { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process p = Process.Start(psi))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
+			return Tools.Text(src + ".pdf");
 		}
 
 		[Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -24,24 +23,13 @@ namespace Tests
 			return dir;
 		}
 
-		static string Run(string exe, string args)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo(exe, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-			using (Process p = Process.Start(psi))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
-		}
-
 		/// <summary>
 		/// pdfinfo's "Encrypted:" line, opened with the given pdfinfo password option; null when
 		/// the file does not open.
 		/// </summary>
 		static string Encrypted(string pdf, string password)
 		{
-			return Run("pdfinfo", password + " \"" + pdf + "\"").Split('\n').FirstOrDefault(l => l.StartsWith("Encrypted:"));
+			return Tools.Run("pdfinfo", password + " \"" + pdf + "\"").Split('\n').FirstOrDefault(l => l.StartsWith("Encrypted:"));
 		}
 
 		static string Png(string dir, string text)
@@ -74,10 +62,10 @@ namespace Tests
 			{
 				Assert.True(converter.Convert(src, src + ".pdf"), converter.LastError);
 				Assert.Equal("", converter.LastError);
-				Assert.StartsWith("Evaluation", Run("pdftotext", "\"" + src + ".pdf\" -"));
+				Assert.StartsWith("Evaluation", Tools.Text(src + ".pdf"));
 			}
-			Assert.Contains("Minutes of the board", Run("pdftotext", "\"" + doc + ".pdf\" -"));
-			Assert.Contains("Price list", Run("pdftotext", "\"" + htm + ".pdf\" -"));
+			Assert.Contains("Minutes of the board", Tools.Text(doc + ".pdf"));
+			Assert.Contains("Price list", Tools.Text(htm + ".pdf"));
 		}
 
 		[Fact]
@@ -162,7 +150,7 @@ namespace Tests
 				Printing = PrintingAllowed.None, Copy = CopyAllowed.Full, Changes = ChangesAllowed.CommentingFillingFormFieldsSigning };
 			Assert.True(security.Apply(pdfs[2]));
 			Assert.Contains("(print:no copy:yes change:no addNotes:yes", Encrypted(pdfs[2], ""));
-			Assert.Contains("Evaluation", Run("pdftotext", "\"" + pdfs[2] + "\" -"));
+			Assert.Contains("Evaluation", Tools.Text(pdfs[2]));
 		}
 
 		[Fact]

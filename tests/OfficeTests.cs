@@ -63,22 +63,6 @@ namespace Tests
 			return dir;
 		}
 
-		static string Run(string exe, string args)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo(exe, args) { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process p = Process.Start(psi))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
-		}
-
-		static string Text(string pdf)
-		{
-			return Run("pdftotext", "\"" + pdf + "\" -");
-		}
-
 		static int Pages(string pdf)
 		{
 			using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
@@ -89,7 +73,7 @@ namespace Tests
 		{
 			IPdfConverterEngine engine = manager.ConvertToPdfSync(src, src + ".pdf");
 			Assert.False(engine.ConversionErrors.HasErrors, string.Join("; ", engine.ConversionErrors.Cast<IConversionError>().Select(e => e.Message)));
-			return Text(src + ".pdf");
+			return Tools.Text(src + ".pdf");
 		}
 
 		static void WriteDocx(string path, string text, string deleted, string comment)
@@ -313,7 +297,7 @@ namespace Tests
 			Convert(manager, docx);
 			// one XMP stream, the catalog's, identifying PDF/A-1b
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(docx + ".pdf", Encoding.GetEncoding(28591)), "<x:xmpmeta"));
-			string meta = Run("pdfinfo", "-meta \"" + docx + ".pdf\"");
+			string meta = Tools.Run("pdfinfo", "-meta \"" + docx + ".pdf\"");
 			Assert.Contains("<pdfaid:part>1</pdfaid:part>", meta);
 			Assert.Contains("<pdfaid:conformance>B</pdfaid:conformance>", meta);
 		}

@@ -136,17 +136,6 @@ namespace Tests
 			}
 		}
 
-		static string Text(string pdf)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process p = Process.Start(psi))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
-		}
-
 		[Fact]
 		public void ConvertTellsWhatIsMissingAndReportsWarnings()
 		{
@@ -166,7 +155,7 @@ namespace Tests
 				string log = Convert(form, zip, pdf);
 				Assert.StartsWith("Conversion succeeded with warnings: ('" + zip + "'->'" + pdf + "')", log);
 				Assert.Contains("Warning: The entry notes.txt was not converted: no engine converts this format", log);
-				Assert.Contains("Zipped page", Text(pdf));
+				Assert.Contains("Zipped page", Tools.Text(pdf));
 			}
 		}
 
@@ -249,7 +238,7 @@ namespace Tests
 				});
 
 				Assert.Equal("", Convert(form, tif, pdf));
-				Assert.Contains("HELLO WORLD", Text(pdf));
+				Assert.Contains("HELLO WORLD", Tools.Text(pdf));
 			}
 		}
 
