@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -70,6 +71,7 @@ namespace Tests
             Assert.Equal(Environment.UserName + "_q3_report_v2.pdf", vs.Solve("%NTUSER%_%DOC%.pdf", true, "_", true));
             Assert.Equal(Path.Combine(Path.GetTempPath(), "x"), vs.Solve("%TEMP_FOLDER%x", true, "_", true));
             Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd") + " q3/report:v2 %NEW%", vs.Solve("%DATE% %DOC% %NEW%"));
+            Assert.Equal("q3/report:v2", vs.Solve("%DOC%", "_", false));
             Assert.Equal("a-b%", VariableSolver.ReplaceMissingVariables("a%NEW%b%", "-"));
         }
 
@@ -99,8 +101,16 @@ namespace Tests
             {
                 Assert.Equal(back.ToConnectionString(), oracle.GetConnection(false).ConnectionString);
                 Assert.Contains("(HOST=dbhost)(PORT=1521)", back.ToConnectionString());
-                Assert.Contains("(SERVICE_NAME=ORCL)));", back.ToConnectionString());
-                Assert.Contains("User Id=scott;Password=tiger;", back.ToConnectionString());
+                Assert.Contains("(SERVICE_NAME=ORCL)))\";", back.ToConnectionString());
+                Assert.EndsWith("\";User Id=scott;Password=tiger", back.ToConnectionString());
+            }
+            // a separator in a value stays inside that value
+            DbConnectionStringBuilder parsed = new DbConnectionStringBuilder() { ConnectionString = new DbConnectionConfig(ConnectionType.Oracle, "dbhost;Pooling=false", "ORCL", false, "scott", "ti;ger").ToConnectionString() };
+            Assert.Equal(3, parsed.Count);
+            Assert.Equal("ti;ger", parsed["Password"]);
+            using (DbConnectionManager oracle = DbConnectionManager.CreateOracle("dbhost", "ORCL", "scott", "ti;ger"))
+            {
+                Assert.Equal("ti;ger", new DbConnectionStringBuilder() { ConnectionString = oracle.GetConnection(false).ConnectionString }["Password"]);
             }
 
             back.ConnectionType = ConnectionType.SQLServer;
@@ -271,6 +281,8 @@ asyncore.loop()
                     Assert.Equal("ready", server.StandardOutput.ReadLine());
                     SmtpSettings smtp = new SmtpSettings() { Server = "127.0.0.1", SenderAddress = "scanner@example.test" };
                     SendMail.SendSMTP(smtp.Server, smtp.SenderAddress, new[] { "one@example.test", "two@example.test" }, "Scan ready", "The scan is attached.", new[] { attachment });
+                    // the attachment file is closed once sent
+                    Assert.DoesNotContain(attachment, Run("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd"));
                 }
                 finally
                 {
@@ -365,6 +377,12 @@ asyncore.loop()
                 Assert.EndsWith("[" + Environment.MachineName + "," + DateTime.Now.ToString("yyyy-MM-dd"),
                     File.ReadAllText(Path.Combine(dir, "debug_log.log")).Split(' ')[0]);
                 Assert.Contains("]:Finished, settings in " + Path.Combine(dir, "config", "NETCommonExample", "smtp.xml"), File.ReadAllText(Path.Combine(dir, "debug_log.log")));
+                Assert.Contains("Message: \r\n", new DebugLogEntry((string)null).ToString());
+
+                // a debug log that cannot be written costs its entries, not the program
+                File.Delete(Path.Combine(dir, "NETCommonExample_debug.log"));
+                Directory.CreateDirectory(Path.Combine(dir, "NETCommonExample_debug.log"));
+                Run("mono", Path.Combine(dir, "NETCommonExample.exe") + " /pages=2");
             }
             finally
             {

@@ -321,6 +321,19 @@ namespace Tests
                 ext.SelectedColor = Color.FromArgb(255, 0, 0, 255);
                 Assert.Equal(Color.Blue, ext.SelectedColor);
             }
+
+            // the combo given to the constructor is taken over the same way
+            ComboBox other = new ComboBox();
+            using (Form form = Show(other))
+            using (ColorComboBoxExtension ext = new ColorComboBoxExtension(other))
+            {
+                Assert.Equal(DrawMode.OwnerDrawFixed, other.DrawMode);
+                Assert.Equal(Color.Black, ext.SelectedColor);
+                int changed = 0;
+                ext.SelectedColorChanged += (s, e) => changed++;
+                ext.SelectColorByName("Orange");
+                Assert.Equal(1, changed);
+            }
         }
 
         static Bitmap Draw(Control c)
@@ -513,6 +526,16 @@ namespace Tests
             }
         }
 
+        class GatedTask : AsyncTask
+        {
+            public ManualResetEvent Gate = new ManualResetEvent(true);
+
+            protected override void AsyncOperation(object data)
+            {
+                Gate.WaitOne();
+            }
+        }
+
         [Fact]
         public void AsyncHelpersReportOnTheUIThread()
         {
@@ -540,6 +563,36 @@ namespace Tests
                     PumpUntil(() => seen.Count == 7);
                 }
                 Assert.Equal(new[] { "doc 50", "doc 100", "doc done", "op done True", "fn started", "fn status", "fn completed" }, seen);
+
+                // an error in the function still completes it
+                using (AsyncFunction failing = new AsyncFunction(d => note(d + " completed")))
+                {
+                    failing.Run(d => { throw new InvalidOperationException(); }, "failed");
+                    PumpUntil(() => seen.Count == 8);
+                }
+                Assert.Equal("failed completed", seen[7]);
+
+                // a finished handler starts the next run: that run is busy, and the end of the
+                // first, which nobody waited for, does not end a wait on it
+                List<object> ended = new List<object>();
+                GatedTask gated = new GatedTask();
+                gated.AsyncOperationFinished += (s, e) =>
+                {
+                    ended.Add(e.Data);
+                    if ("first".Equals(e.Data))
+                    {
+                        gated.Gate.Reset();
+                        gated.Start("second");
+                    }
+                };
+                gated.Start("first");
+                PumpUntil(() => ended.Count == 1);
+                Assert.True(gated.IsBusy);
+                Assert.False(gated.WaitForEnd(1, false));
+                gated.Gate.Set();
+                Assert.True(gated.WaitForEnd(5, true));
+                PumpUntil(() => ended.Count == 2);
+                Assert.Equal(new object[] { "first", "second" }, ended);
 
                 // a worker thread, with no message loop, waits for the simple task to end
                 string result = null;

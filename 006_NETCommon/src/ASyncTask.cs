@@ -71,17 +71,21 @@ namespace NETCommon
                 OnAsyncOperationFinished(new AsyncOperationFinishedEventArgs(data, e.Error));
                 try
                 {
-                    worker.Dispose();
+                    ((BackgroundWorker)sender).Dispose();
                 }
                 catch
                 {
                 }
 
-                worker = null;
+                // A finished handler may have started the next run, whose worker stays.
+                if (worker == sender)
+                    worker = null;
 
             }
             );
 
+            // An end left signalled by an earlier run that nobody waited for must not end this one.
+            endEvent.Reset();
             worker.RunWorkerAsync(data);
         }
 

@@ -146,6 +146,8 @@ namespace NETCommon
                 completed = true;
                 asyncOp = null;
                 th = null;
+                if (e != null)
+                    e.Close();
                 }
             }
 
@@ -170,19 +172,19 @@ namespace NETCommon
 
                 throw new InvalidOperationException("The operation was completed");
 
+            try
+                {
+                // The event is created before the thread starts, so Cancel(waitSec) right after
+                // Run finds it and waits.
+                e = new ManualResetEvent(false);
+                }
+            catch
+                {
+                }
+
             // An instance runs once: after completion, completed stays true and Run throws.
             th = new Thread(new ParameterizedThreadStart(delegate(object x)
                 {
-                try
-                    {
-                    // The event is created on the worker thread, so Cancel(waitSec) can find it
-                    // still null right after Run and return without waiting.
-                    e = new ManualResetEvent(false);
-                    }
-                catch
-                    {
-                    }
-
                 Post(fnStarted, x);
 
                     try
@@ -194,6 +196,11 @@ namespace NETCommon
                     }
                     catch (ThreadInterruptedException )
                     {
+                    }
+                    catch (Exception)
+                    {
+                        // An error of the function ends it like an abort: completion is still
+                        // posted and the process goes on.
                     }
                     finally
                     {

@@ -79,7 +79,7 @@ namespace NETCommon.App
         /// Creates a named event; an instance that finds one under the same name treats another
         /// instance as running.
         /// </summary>
-        [DllImport("Kernel32.dll", EntryPoint = "CreateEvent")]
+        [DllImport("Kernel32.dll", EntryPoint = "CreateEvent", SetLastError = true)]
         static extern IntPtr CreateEvent(IntPtr lpEventAttributes, int bManualReset, int bIntialState, string lpName);
 
         [DllImport("Kernel32.dll", EntryPoint = "CloseHandle")]
@@ -219,8 +219,10 @@ namespace NETCommon.App
                 }
                 else
                 {
-                    //create it
+                    //create it; 183 is ERROR_ALREADY_EXISTS: another instance created it meanwhile
                     CreateEvent(IntPtr.Zero, 0, 0, eventName);
+                    if (Marshal.GetLastWin32Error() == 183)
+                        return true;
                 }
             }
             //2nd - try with process name

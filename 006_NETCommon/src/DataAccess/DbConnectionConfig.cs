@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Xml;
+using System.Data.Common;
 using System.Data.SqlClient;
 
 namespace NETCommon.DataAccess 
@@ -183,10 +184,13 @@ namespace NETCommon.DataAccess
                 case ConnectionType.Oracle:
                     // This must stay the same as DbConnectionManager.CreateOracle, or a saved
                     // config would connect differently.
-                    strConn = string.Format(@"Data Source=(DESCRIPTION=
+                    DbConnectionStringBuilder oracle = new DbConnectionStringBuilder();
+                    oracle["Data Source"] = string.Format(@"(DESCRIPTION=
                          (ADDRESS_LIST=(ADDRESS=(PROTOCOL=TCP)(HOST={0})(PORT=1521)))
-                         (CONNECT_DATA=(SERVER=DEDICATED)(SERVICE_NAME={1})));
-                         User Id={2};Password={3};", server, database, user, password);
+                         (CONNECT_DATA=(SERVER=DEDICATED)(SERVICE_NAME={1})))", server, database);
+                    oracle["User Id"] = user;
+                    oracle["Password"] = password;
+                    strConn = oracle.ToString();
                     break;
             }
             return strConn;

@@ -97,13 +97,15 @@ namespace NETCommon.DataAccess{
 
         public static DbConnectionManager CreateOracle(string server, string initialCatalog, string userName, string password)
         {
-            // The port is fixed at 1521 and initialCatalog becomes the service name. Values are
-            // inserted verbatim, so a ';' or ')' in any argument changes the connect descriptor.
-            string connString = string.Format (@"Data Source=(DESCRIPTION=
+            // The port is fixed at 1521 and initialCatalog becomes the service name. The builder
+            // quotes each value, so a ';' in an argument stays inside its own value.
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+            builder["Data Source"] = string.Format (@"(DESCRIPTION=
                          (ADDRESS_LIST=(ADDRESS=(PROTOCOL=TCP)(HOST={0})(PORT=1521)))
-                         (CONNECT_DATA=(SERVER=DEDICATED)(SERVICE_NAME={1})));
-                         User Id={2};Password={3};",server,initialCatalog,userName,password);
-            OracleConnection conn = new OracleConnection(connString);
+                         (CONNECT_DATA=(SERVER=DEDICATED)(SERVICE_NAME={1})))",server,initialCatalog);
+            builder["User Id"] = userName;
+            builder["Password"] = password;
+            OracleConnection conn = new OracleConnection(builder.ToString());
             return new DbConnectionManager(conn);
         }
 

@@ -85,8 +85,8 @@ namespace NETCommon.DataAccess
 
         public object ExecuteScalar(string commandText, CommandType commandType, string[] paramNames, object[] paramValues)
         {
-            DbCommand cmd = PrepareCommand(commandText, commandType, paramNames, paramValues);
-            return cmd.ExecuteScalar();
+            using (DbCommand cmd = PrepareCommand(commandText, commandType, paramNames, paramValues))
+                return cmd.ExecuteScalar();
         }
 
         public object ExecuteScalar(string commandText, CommandType commandType)
@@ -101,8 +101,8 @@ namespace NETCommon.DataAccess
 
         public int ExecuteNonQuery(string commandText, CommandType commandType, string[] paramNames, object[] paramValues)
         {
-            DbCommand cmd = PrepareCommand(commandText, commandType, paramNames, paramValues);
-            return cmd.ExecuteNonQuery();
+            using (DbCommand cmd = PrepareCommand(commandText, commandType, paramNames, paramValues))
+                return cmd.ExecuteNonQuery();
         }
 
         public int ExecuteNonQuery(string commandText, string[] paramNames, object[] paramValues)

@@ -118,7 +118,7 @@ namespace NETCommon.Diag
             // The dash rule follows the timestamp without a line break, so both share the first
             // line of the entry.
             output += "".PadRight(80, '-') + "\r\n";
-            output += "Message: " + message.Trim().Trim('\r', '\n') + "\r\n";
+            output += "Message: " + (message ?? "").Trim().Trim('\r', '\n') + "\r\n";
 
             if (ex != null)
             {
@@ -226,15 +226,24 @@ namespace NETCommon.Diag
                 try
                 {
                     // Because the lock is held while writing, Append callers wait for the file
-                    // writes to finish. Each entry is appended with its own AppendAllText call.
+                    // writes to finish. Each entry is appended with its own AppendAllText call and
+                    // leaves the queue only once written, so a file that cannot be written now
+                    // keeps the entries for the next pass.
                     lock (queue)
                     {
                         while (queue.Count > 0)
                         {
-                            DebugLogEntry dle = queue.Dequeue();
+                            DebugLogEntry dle = queue.Peek();
                             File.AppendAllText(logFilePath, dle.ToString());
+                            queue.Dequeue();
                         }
                     }
+                }
+                catch (IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
+                {
                 }
                 finally
                 {

@@ -60,6 +60,10 @@ namespace NETCommon.Logging
         private static string secondarySeparator;
 
         private static bool writeTimeStamp = true;
+        /// <summary>
+        /// Held while WriteLine() turns the timestamp off and while lines read the setting.
+        /// </summary>
+        private static readonly object timeStampLock = new object();
 
         static LogFile()
         {
@@ -131,8 +135,7 @@ namespace NETCommon.Logging
 
         public void WriteLine(string format, params object[] args)
         {
-            // The empty WriteLine() does not check Enabled, but this overload still drops its
-            // output when logging is off.
+            // Output is dropped when logging is off.
             if (!Enabled) return;
 
             //write the string to the file
@@ -140,7 +143,8 @@ namespace NETCommon.Logging
             {
                 // TimestampStr is taken when the record is created, so batched lines keep their
                 // logging time rather than the flush time.
-                LogRecord lr = new LogRecord() { WriteTimeStamp = writeTimeStamp, Format = format, Args = args, TimestampStr = LogTimeStamp() };
+                LogRecord lr;
+                lock (timeStampLock) lr = new LogRecord() { WriteTimeStamp = writeTimeStamp, Format = format, Args = args, TimestampStr = LogTimeStamp() };
 
                 AddThreadRecord(lr);
             }
@@ -161,7 +165,8 @@ namespace NETCommon.Logging
 
                     // The timestamp is added to the format string itself, so braces in the
                     // timestamp would break the formatting.
-                    string fmt = writeTimeStamp ? LogTimeStamp() + format : format;
+                    string fmt;
+                    lock (timeStampLock) fmt = writeTimeStamp ? LogTimeStamp() + format : format;
 
                     // Without args the text is written literally, so braces in plain messages are
                     // safe.
@@ -190,6 +195,8 @@ namespace NETCommon.Logging
 
         public void WriteLine()
         {
+            if (!Enabled) return;
+
             if (Multithread)
             {
                 LogRecord lr = new LogRecord() { WriteTimeStamp = false, Format = "", Args =  null, TimestampStr = "" };
@@ -198,12 +205,15 @@ namespace NETCommon.Logging
             }
             else
             {
-                // The static flag is toggled here, so other instances that write concurrently may
-                // also skip their timestamp.
-                bool bak = writeTimeStamp;
-                writeTimeStamp = false;
-                this.WriteLine("");
-                writeTimeStamp = bak;
+                // The static flag is toggled under its lock, so lines written meanwhile by other
+                // threads or instances wait and keep their timestamp.
+                lock (timeStampLock)
+                {
+                    bool bak = writeTimeStamp;
+                    writeTimeStamp = false;
+                    this.WriteLine("");
+                    writeTimeStamp = bak;
+                }
             }
         }
 

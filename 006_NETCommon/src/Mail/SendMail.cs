@@ -198,9 +198,20 @@ namespace NETCommon.Mail
                 msg.Attachments.Add(att);
             }
 
-            // The client, message and attachments are not disposed, so attachment files may stay
-            // open after sending.
-            client.Send(msg);
+            // The attachment files are closed, whether or not the send succeeds.
+            try
+            {
+                client.Send(msg);
+            }
+            finally
+            {
+                foreach (System.Net.Mail.Attachment a in msg.Attachments)
+                {
+                    a.Dispose();
+                }
+                msg.Dispose();
+                client.Dispose();
+            }
         }
 
         public static void SendSMTP(MailMessage message, string server)

@@ -110,9 +110,9 @@ namespace NETCommon.Variables
         /// <returns></returns>
         public string Solve(string template, string replaceWith, bool replaceInvalidFileNameChars)
         {
-            // The replaceInvalidFileNameChars argument is not passed on; this overload always
-            // cleans values and passes replaceWith as the replacement.
-            return Solve(template, true, replaceWith, true);
+            // Values are cleaned only when replaceInvalidFileNameChars is set, with replaceWith as
+            // the replacement.
+            return Solve(template, replaceInvalidFileNameChars, replaceWith, true);
         }
 
         /// <summary>

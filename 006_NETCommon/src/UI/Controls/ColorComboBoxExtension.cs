@@ -87,7 +87,7 @@ namespace NETCommon.UI.Controls
         /// Constructor(s)
         public ColorComboBoxExtension(ComboBox comboBox)
         {
-            this.comboBox = comboBox;
+            this.ComboBox = comboBox;
         }
 
         public ColorComboBoxExtension()

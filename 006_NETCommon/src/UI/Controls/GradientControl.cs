@@ -223,6 +223,7 @@ namespace NETCommon.UI.Controls
 			LinearGradientBrush fillBrush = new LinearGradientBrush(rcClient, GetStartColor(), GetEndColor(), gradientMode);
 
 			e.Graphics.FillRectangle(fillBrush, rcClient);
+			fillBrush.Dispose();
 
 			// Only use a pen if we need it
 			if (borderWidth > 0)
@@ -230,6 +231,7 @@ namespace NETCommon.UI.Controls
 				Pen outlinePen = new Pen(borderColor, borderWidth);
 				outlinePen.LineJoin = System.Drawing.Drawing2D.LineJoin.Miter;
 				e.Graphics.DrawRectangle(outlinePen, rcClient);
+				outlinePen.Dispose();
 			}
 
 		}
@@ -272,7 +274,9 @@ namespace NETCommon.UI.Controls
 			TextFormat.LineAlignment = verticalAlign;
 
 			// Draw the title text
-			e.Graphics.DrawString(Text, Font, new SolidBrush(GetForeColor()), rcDraw, TextFormat);
+			using (SolidBrush textBrush = new SolidBrush(GetForeColor()))
+				e.Graphics.DrawString(Text, Font, textBrush, rcDraw, TextFormat);
+			TextFormat.Dispose();
 		}
 
 

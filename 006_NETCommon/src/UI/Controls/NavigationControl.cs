@@ -146,7 +146,12 @@ namespace NETCommon.UI.Controls
             {
             if( item.Control == null )
 
+                {
+                // Nothing to lay out, but a first item is still selected, as below.
+                if( tree.Nodes.Count == 1 )
+                    tree.SelectedNode = item;
                 return;
+                }
 
             item.Control.Left = 1;
             item.Control.Top = 3;

@@ -46,6 +46,7 @@ namespace NETCommon.UI.Controls.TouchScreen
             Region region = NETCommon.Utils.CreateRoundRect(clientRectangle);
 
             g.FillRegion(Brushes.Orange, region);
+            region.Dispose();
 
             StringFormat format = new StringFormat();
             format.LineAlignment = StringAlignment.Center;
@@ -56,8 +57,10 @@ namespace NETCommon.UI.Controls.TouchScreen
             {
                 g.DrawString(key.ToString(), f, Brushes.Black, clientRectangle, format);
             }
+            format.Dispose();
 
-            g.DrawPath(clicked ? Pens.Gray : Pens.Orange, NETCommon.Utils.CreateRoundPath(clientRectangle));
+            using (System.Drawing.Drawing2D.GraphicsPath path = NETCommon.Utils.CreateRoundPath(clientRectangle))
+                g.DrawPath(clicked ? Pens.Gray : Pens.Orange, path);
 
             clientRectangle.Inflate(-1, 0);
         }
@@ -120,7 +123,7 @@ namespace NETCommon.UI.Controls.TouchScreen
             }
             set
             {
-                key = value;
+                key = value ?? "";
             }
         }
 
