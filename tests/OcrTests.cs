@@ -108,6 +108,21 @@ namespace Tests
             return System.Text.RegularExpressions.Regex.Replace(text, @"\s+", " ");
         }
 
+        // Turkish upper-cases "i" to a dotted capital I, unlike the invariant culture.
+        static void InTurkish(Action job)
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
+            try
+            {
+                job();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         static OCREngineManager LoadManager()
         {
             OCREngineManager manager = new OCREngineManager();
@@ -160,7 +175,12 @@ namespace Tests
                 Assert.False(engine.IsInputSupported("png") || engine.Caps.CanRecognizeToText);
                 engine.Init();
 
-                engine.Recognize(Tiff(Path.Combine(dir, "a.tif"), "Delivery note 815"), Path.Combine(dir, "a.pdf"));
+                // extensions are matched the same way under any culture
+                InTurkish(() =>
+                {
+                    Assert.True(engine.IsInputSupported("tif"));
+                    engine.Recognize(Tiff(Path.Combine(dir, "a.tif"), "Delivery note 815"), Path.Combine(dir, "a.pdf"));
+                });
                 string text = PdfText(Path.Combine(dir, "a.pdf"));
                 Assert.Contains("Delivery note 815", text);
                 Assert.Contains("Evaluation", text);
@@ -185,6 +205,9 @@ namespace Tests
                 System.Threading.WaitHandle wh = manager.CreateEngine("iOCR").RecognizeAsync(Tiff(Path.Combine(dir, "a.tif"), "Delivery note 815"), dst);
                 Assert.True(wh.WaitOne(60000));
                 Assert.Contains("Delivery note 815", PdfText(dst));
+                // the handle is the caller's: a later wait still sees the end
+                Assert.True(wh.WaitOne(0));
+                wh.Close();
             }
         }
 
@@ -280,7 +303,7 @@ namespace Tests
             manager.FromFile(file);
             try
             {
-                Assert.Same(engine, manager.ConvertToPdfSync(src, dst));
+                InTurkish(() => Assert.Same(engine, manager.ConvertToPdfSync(src, dst)));
                 Assert.Empty(engine.ConversionErrors);
                 Assert.Contains("Delivery note 815", PdfText(dst));
                 int rc;

@@ -553,7 +553,7 @@ namespace OCR.Engines.FR9
                             // Each extra format sits next to dstFilePath with the extension
                             // swapped, for example out.pdf with "TXT" gives out.TXT. An extra that
                             // fails is skipped silently. Any value not matched below exports as
-                            // format 5, and only XML gets its own parameter object.
+                            // format 5, and only XML and PDF get their own parameter object.
                             foreach (string s in additonalExportFormats)
                             {
                                 object o = null;
@@ -572,8 +572,13 @@ namespace OCR.Engines.FR9
                                         ef1 = (FileExportFormatEnum)2;
                                     else if (ext1 == "TXT")
                                         ef1 = (FileExportFormatEnum)5;
-                                    else if (ext1 == "HTM")
+                                    else if ((ext1 == "HTM") || (ext1 == "HTML"))
                                         ef1 = (FileExportFormatEnum)1;
+                                    else if (ext1 == "PDF")
+                                    {
+                                        ef1 = (FileExportFormatEnum)3;
+                                        o = CreatePDFExportParams();
+                                    }
                                     else if (ext1 == "XML")
                                     {
                                         ef1 = (FileExportFormatEnum)6;

@@ -77,7 +77,7 @@ namespace OCR.Engines.FR9
 
         public bool IsInputFormatSupported(string filePath)
         {
-            string ext = System.IO.Path.GetExtension(filePath).TrimStart(new char[] { '.' }).ToUpper();
+            string ext = System.IO.Path.GetExtension(filePath).TrimStart(new char[] { '.' }).ToUpperInvariant();
             foreach (string f in GetInputFormats())
             {
                 if (f == ext) return true;

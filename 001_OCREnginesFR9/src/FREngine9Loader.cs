@@ -100,8 +100,9 @@ namespace OCR.Engines.FR9
 				IntPtr hMod = IntPtr.Zero;
 				GetEngineObject1 ge = null;
 				// Flag 8 is LOAD_WITH_ALTERED_SEARCH_PATH, so the engine's dependent DLLs resolve
-				// from its own Bin folder, not the process folder.
-				hMod = LoadLibraryEx(FREngine9DllPath, IntPtr.Zero, 8);
+				// from its own Bin folder, not the process folder. A retry after a failed attempt
+				// uses the module that attempt loaded.
+				hMod = _hMod != IntPtr.Zero ? _hMod : LoadLibraryEx(FREngine9DllPath, IntPtr.Zero, 8);
 				ge = GetProcAddress1(hMod, "GetEngineObject");
 				if (ge == null)
 				{
@@ -214,8 +215,9 @@ namespace OCR.Engines.FR9
 				finally
 				{
 					// Cleared even if FreeLibrary throws, so a second Dispose never frees the same
-					// handle twice.
+					// handle twice nor calls into the unloaded module.
 					_hMod = IntPtr.Zero;
+					_de = null;
 				}
 
 			}

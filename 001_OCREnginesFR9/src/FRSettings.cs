@@ -105,6 +105,7 @@ namespace OCR.Engines.FR9
             FRESettingsFrm frm = new FRESettingsFrm(settings);
 
             DialogResult dr = frm.ShowDialog(parent);
+            frm.Dispose();
             if (dr == DialogResult.OK)
             {
                 this.FromXml(settings.ToXml(ConformanceLevel.Document, false));

@@ -994,13 +994,16 @@ namespace OCR
         {
             lock (this)
             {
-                if (cth == null)
+                // The field is copied first because the finishing thread clears it without the
+                // lock.
+                System.Threading.Thread t = cth;
+                if (t == null)
                 {
                     throw new InvalidOperationException();
                 }
                 // Thread.Abort interrupts the engine at any point. The thread procedure catches
                 // the abort and still signals the wait handle.
-                cth.Abort();
+                t.Abort();
             }
         }
 
@@ -1061,10 +1064,9 @@ namespace OCR
                 // The thread is cleared before signaling, so a caller woken by the handle can
                 // start a new run at once.
                 this.cth = null;
+                // The handle stays open: the caller that got it from RecognizeAsync may wait on it
+                // at any time after the run, and closes it.
                 td.wh.Set();
-                // The handle is closed after it is set. A caller that waits on it after that point
-                // gets an ObjectDisposedException.
-                td.wh.Close();
             }
         }
 
@@ -1078,7 +1080,7 @@ namespace OCR
             // to match too.
             foreach (string s in Caps.GetInputFormats())
             {
-                if (s.ToUpper() == ext.ToUpper())
+                if (s.ToUpperInvariant() == ext.ToUpperInvariant())
                 {
                     return true;
                 }

@@ -749,6 +749,7 @@ namespace OCR.Engines.FR10
 					else if (ext == @"XML")
 					{
 						format = FREngine.FileExportFormatEnum.FEF_XML;
+						optionstouse = CreateXmlExportParams();
 					}
                     else if (ext == "PPT" || ext == "PPTX")
                     {
@@ -803,6 +804,13 @@ namespace OCR.Engines.FR10
                                     }
                                     else if (format2low == "HTM" || format2low == "HTML")
                                         format2en = FREngine.FileExportFormatEnum.FEF_HTML;
+                                    else if (format2low == "PDF")
+                                    {
+                                        format2en = FREngine.FileExportFormatEnum.FEF_PDF;
+                                        optionstouse2 = CreatePDFExportParams();
+                                    }
+                                    else if (format2low == "PPT" || format2low == "PPTX")
+                                        format2en = FREngine.FileExportFormatEnum.FEF_PPTX;
                                     else if (format2low == "XML")
                                     {
                                         format2en = FREngine.FileExportFormatEnum.FEF_XML;
@@ -852,6 +860,8 @@ namespace OCR.Engines.FR10
                         Marshal.FinalReleaseComObject(docp);
                     if (pagedetectp != null)
                         Marshal.FinalReleaseComObject(pagedetectp);
+                    if (optionstouse != null)
+                        Marshal.FinalReleaseComObject(optionstouse);
                 }
             }
 			catch (OCREngineException ex)
@@ -1411,6 +1421,7 @@ namespace OCR.Engines.FR10
                 string name = DateTime.Now.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
                 name = NETCommon.Shell.FileName.ReplaceNotAllowed(name, "_", true);
                 this.FolderPath = Path.Combine(this.FolderPath, name);
+                Directory.CreateDirectory(this.FolderPath);
                 for (int i = 0; i < this.ImageDocuments.Length; i++)
                 {
                     string imgfile = Path.Combine(this.FolderPath, i.ToString());

@@ -118,7 +118,7 @@ namespace OCR.Engines.FR10
 			// The extension is compared upper-case and without its dot, so "scan.Tif" matches
 			// "TIF". A path with no extension gives an empty string, which matches nothing. A null
 			// path makes GetExtension return null, and TrimStart then throws.
-			string ext = System.IO.Path.GetExtension(filePath).TrimStart('.').ToUpper();
+			string ext = System.IO.Path.GetExtension(filePath).TrimStart('.').ToUpperInvariant();
 			foreach (string f in GetInputFormats())
 			{
 				if (f == ext)

@@ -173,6 +173,7 @@ namespace OCR.Engines.FR10
 			FRESettingsFrm frm = new FRESettingsFrm(tempSettings);
 						
 			DialogResult result = frm.ShowDialog(parent);	
+			frm.Dispose();
 
 			if (result == DialogResult.OK)
 			{

@@ -17,7 +17,7 @@ namespace OCR.Engines.iOCRNET {
 
 		public bool CanRecognizeToText { get { return false; } }
 		public bool IsInputFmtSupported( string filePath ) {
-			string fileExt = System.IO.Path.GetExtension( filePath ).TrimStart( '.' ).ToUpper();
+			string fileExt = System.IO.Path.GetExtension( filePath ).TrimStart( '.' ).ToUpperInvariant();
 			foreach ( string str in GetInputFormats() ) {
 				if ( str.ToUpper() == fileExt )
 					return true;

@@ -40,7 +40,7 @@ namespace PdfConverter.Engines.OCREng
                 inputFormats = new List<string>();
                 foreach (string inputFormat in OCREngines.OCREngineManager[Name].Caps.GetInputFormats())
                 {
-                    inputFormats.Add(inputFormat.ToLower());
+                    inputFormats.Add(inputFormat.ToLowerInvariant());
                 }
             }
         }
@@ -80,7 +80,7 @@ namespace PdfConverter.Engines.OCREng
                     pathOrExt = pathOrExt.Substring(pos + 1);
                 }
 
-                return inputFormats.Contains(pathOrExt.ToLower());
+                return inputFormats.Contains(pathOrExt.ToLowerInvariant());
             }
             catch
             {
