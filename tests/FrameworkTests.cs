@@ -206,6 +206,13 @@ namespace Tests
 			Assert.True(engine.ConversionErrors.HasErrors);
 			Assert.Contains("I/O error", engine.ConversionErrors.First().Message);
 			Assert.False(File.Exists(Path.Combine(dir, "out.pdf")));
+			// called again without the manager, the engine tells of that conversion only
+			string png = Path.Combine(dir, "a.png");
+			using (Bitmap bmp = Image("hello"))
+				bmp.Save(png, ImageFormat.Png);
+			using (System.Threading.EventWaitHandle done = engine.Convert(png, Path.Combine(dir, "out.pdf"), null))
+				done.WaitOne();
+			Assert.Empty(engine.ConversionErrors);
 
 			string txt = Path.Combine(dir, "a.txt");
 			File.WriteAllText(txt, "text");

@@ -248,6 +248,15 @@ namespace Tests
 			using (PdfSharp.Pdf.PdfDocument pdf = PdfSharp.Pdf.IO.PdfReader.Open(msg + ".pdf", PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
 				Assert.Equal(new[] { "mail", "figures", "data" }, pdf.Outlines.Select(o => o.Title).ToArray());
 
+			// a post (the message class IPM.Post) converts with its attachments as well
+			string post = Path.Combine(dir, "post.msg");
+			WriteMsg(post, "Posted to the team.", docx);
+			Encoding latin1 = Encoding.GetEncoding(28591);
+			File.WriteAllBytes(post, latin1.GetBytes(latin1.GetString(File.ReadAllBytes(post)).Replace("I\0P\0M\0.\0N\0o\0t\0e\0", "I\0P\0M\0.\0P\0o\0s\0t\0")));
+			text = Convert(manager, post);
+			Assert.Contains("Posted to the team.", text);
+			Assert.Contains("Figures of the quarter", text);
+
 			// without the error page the attachment that cannot be converted fails the conversion
 			Settings(manager).OutlReplaceAtt = false;
 			IPdfConverterEngine engine = manager.ConvertToPdfSync(msg, Path.Combine(dir, "again.pdf"));
@@ -355,6 +364,41 @@ namespace Tests
 			OfficeEngineSettingsControl back = Settings(other);
 			Assert.Equal(new object[] { "eDocPrintPro", 42, true, false, 1, true, false },
 				new object[] { back.eDocPrinter, back.PrintingTimeout, back.QuitBefore, back.QuitAfter, back.WordPrintDoc, back.DoNotConvertAttachments, back.OutlReplaceAtt });
+		}
+
+		[Fact]
+		public void PrinterWaitsForItsOwnJobAndGivesTheDefaultPrinterBack()
+		{
+			string dir = Dir();
+			string defaultPrinter = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".config", "winspool", "default-printer");
+			Directory.CreateDirectory(Path.GetDirectoryName(defaultPrinter));
+			File.WriteAllText(defaultPrinter, "Office Printer");
+			try
+			{
+				using (eDocNET.Printer printer = new eDocNET.Printer("eDocPrintPro"))
+				{
+					// a job whose end comes when no one waits, as after a wait that timed out
+					printer.Initialize(Path.Combine(dir, "late.pdf"), false);
+					Assert.Equal("eDocPrintPro", File.ReadAllText(defaultPrinter));
+					EDocPort.Spooler.Print(null, "late", "Late job");
+					Stopwatch watch = Stopwatch.StartNew();
+					while (!File.Exists(Path.Combine(dir, "late.pdf")) && watch.ElapsedMilliseconds < 30000)
+						System.Threading.Thread.Sleep(10);
+					System.Threading.Thread.Sleep(200);
+
+					// the next job's wait does not end before that job has printed
+					printer.Initialize(Path.Combine(dir, "next.pdf"), false);
+					Assert.False(printer.WaitForEndEx(200));
+					EDocPort.Spooler.Print(null, "next", "Next job");
+					Assert.True(printer.WaitForEndEx(30000));
+				}
+				Assert.Equal("Office Printer", File.ReadAllText(defaultPrinter));
+			}
+			finally
+			{
+				// the default printer that the other conversions leave
+				File.WriteAllText(defaultPrinter, "eDocPrintPro");
+			}
 		}
 
 		[Fact]

@@ -14,6 +14,9 @@ namespace eDocNET
 
 		private string printerName = "eDocPrintPro";		
 
+		// the default printer that Initialize replaced, for Restore
+		private string previousDefaultPrinter;
+
 		[System.Runtime.InteropServices.DllImport("winspool.drv", EntryPoint = "SetDefaultPrinter")]
 		private static extern int SetDefaultPrinter(string printerName);
 
@@ -79,9 +82,12 @@ namespace eDocNET
 
 			string defaultPrinter = GetDefaultPrinter();
 			// The default printer is compared without regard to case. It is switched only when it
-			// differs, and it is not put back by Restore.
+			// differs, and Restore puts the earlier one back.
 			if (printerName != null && defaultPrinter.ToLower() != printerName.ToLower())
+			{
+				previousDefaultPrinter = defaultPrinter;
 				SetDefaultPrinter(printerName);
+			}
 		}
 
 		private static string GetDefaultPrinter()
@@ -98,6 +104,11 @@ namespace eDocNET
 		{
 
 			PortContext.Current.Restore();
+			if (!string.IsNullOrEmpty(previousDefaultPrinter))
+			{
+				SetDefaultPrinter(previousDefaultPrinter);
+				previousDefaultPrinter = null;
+			}
 		}
 
 		public void WaitForEnd(int timeout)
@@ -123,7 +134,7 @@ namespace eDocNET
 
 		public void Dispose()
 		{
-			PortContext.Current.Restore();
+			Restore();
 		}
 
 		#endregion
@@ -425,6 +436,8 @@ namespace eDocNET
 			}
 			catch
 			{
+				// no snapshot of this printer: Restore leaves it as it is
+				savedSettings = "";
 			}
 			finally
 			{
@@ -443,6 +456,8 @@ namespace eDocNET
 			printerName = pn;
 			destinationFilePath = destFile;
 			pdfa = ispdfa;
+			// the late end of an earlier job must not end the wait for this one
+			endDocPort.Reset();
 			CallMethod(1);
 		}
 

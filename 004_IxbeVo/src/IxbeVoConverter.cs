@@ -299,16 +299,19 @@ namespace IxbeVo
 				{
 					engine = EngineManager.ConvertToPdfSync(sourceFilePath, destinationFilePath);
 				}
-				catch (Exception)
+				catch (Exception e)
 				{
+					// an attempt that throws has no engine result, not the last attempt's
+					engine = null;
+					errorsAndWarnings.Add("Error: " + e.Message);
 				}
 				// Retries only while the engine reports errors; a null engine or a clean result
 				// stops the loop at once.
 				if (engine == null || !engine.ConversionErrors.HasErrors) break;
 			}
 			while (--retry > 0);
-			// A null engine means either an exception was thrown or no engine was returned for the
-			// source; the two cases are not told apart.
+			// A null engine means either an exception was thrown, whose message is listed above, or no
+			// engine was returned for the source.
 			if (engine == null)
 			{
 				errorsAndWarnings.Add("Conversion failed. Unknown error.");

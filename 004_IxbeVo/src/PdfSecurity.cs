@@ -137,6 +137,7 @@ namespace IxbeVo
 
         public bool SaveConfig(string filePath)
         {
+            System.Xml.XmlWriter xwt = null;
             try
             {
                 System.Xml.XmlWriterSettings settings = new System.Xml.XmlWriterSettings()
@@ -147,7 +148,7 @@ namespace IxbeVo
                     CloseOutput = true
                 };
                 // CloseOutput is set, so Close also releases the file handle.
-                System.Xml.XmlWriter xwt = System.Xml.XmlWriter.Create(filePath, settings);
+                xwt = System.Xml.XmlWriter.Create(filePath, settings);
                 xwt.WriteStartDocument();
 
                 // Disposing ElementRW closes the root element, so this block must end before
@@ -172,6 +173,15 @@ namespace IxbeVo
             }
             catch
             {
+                // a failed write still releases the file
+                try
+                {
+                    if (xwt != null)
+                        xwt.Close();
+                }
+                catch
+                {
+                }
                 return false;
             }
         }

@@ -154,6 +154,8 @@ namespace PdfConverter.Engines.Image2Pdf
         IsRunning = true;
 
         Exception caughtException = null;
+        // the errors tell of this conversion only
+        ConversionErrors.Clear();
         try
         {
           // event first
@@ -208,31 +210,26 @@ namespace PdfConverter.Engines.Image2Pdf
         }
         finally
         {
-          // ConversionErrors is never cleared here, so errors from earlier conversions on this
-          // instance remain in the collection.
           if (caughtException != null)
             ConversionErrors.Add(new ConversionError(caughtException));
 
-          // The parent engine gets the whole collection, including entries from earlier runs on
-          // this engine.
+          // The parent engine gets this conversion's errors.
           if (parentEngine != null)
             parentEngine.ConversionErrors.AppendFrom(ConversionErrors);
-
-          // Setting the handle can throw if the caller has already disposed it. That must not skip
-          // the stop event or leave IsRunning set.
-          try
-          {
-            // Waiters are released before Finished fires and before IsRunning is reset, so a
-            // caller woken here can still observe IsRunning as true.
-            finishEvent.Set();
-          }
-          catch { }
 
           // next event signals stop
           FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, caughtException);
 
           // it has stopped now
           IsRunning = false;
+
+          // Waiters are released last, after Finished has fired and IsRunning is reset. Setting
+          // the handle can throw if the caller has already disposed it.
+          try
+          {
+            finishEvent.Set();
+          }
+          catch { }
         }
       });
 

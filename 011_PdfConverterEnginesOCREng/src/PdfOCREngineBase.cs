@@ -128,6 +128,8 @@ namespace PdfConverter.Engines.OCREng
                 PdfConverterEngineManager.ChangeCulture("en-US");
                 IsRunning = true;
                 Exception err = null;
+                // the errors tell of this conversion only
+                ConversionErrors.Clear();
                 try
                 {
                     FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
@@ -229,24 +231,23 @@ namespace PdfConverter.Engines.OCREng
                     }
                     if (parentEngine != null)
                     {
-                        // Passes this engine's errors, including earlier ones, up to the parent so
-                        // they are reported with the parent job.
+                        // Passes this conversion's errors up to the parent so they are reported
+                        // with the parent job.
                         parentEngine.ConversionErrors.AppendFrom(ConversionErrors);
                     }
+                    FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, err);
+                    // IsRunning is a single flag; with two jobs running at once, the first one to
+                    // finish clears it.
+                    IsRunning = false;
                     try
                     {
-                        // The handle is set before the Finished event fires, so a waiting caller
-                        // can resume before the event handlers have run.
+                        // The handle is set last, so a waiting caller resumes after the event
+                        // handlers have run and IsRunning is false.
                         finishEvent.Set();
                     }
                     catch
                     {
                     }
-
-                    FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, err);
-                    // IsRunning is a single flag; with two jobs running at once, the first one to
-                    // finish clears it.
-                    IsRunning = false;
                 }
             });
 

@@ -95,12 +95,17 @@ namespace PdfConverter.Engines.Office
 					DocumentCOMObject.Saved = true;
 				} catch {
 				}
-				// Unlike the Word helper, Close and Quit are not wrapped, so an error here stops
-				// the base release and leaves the COM objects held.
-				DocumentCOMObject.Close(oCloseFalse, oMissing, oMissing);
+				// As in the Word helper, errors are ignored so Quit and the COM release still run.
+				try {
+					DocumentCOMObject.Close(oCloseFalse, oMissing, oMissing);
+				} catch {
+				}
 			}
 			if (ApplicationCOMObject != null) {
-				ApplicationCOMObject.Quit();
+				try {
+					ApplicationCOMObject.Quit();
+				} catch {
+				}
 			}
             
             base.Shutdown(force);
@@ -197,9 +202,8 @@ namespace PdfConverter.Engines.Office
 			    ((Excel._Worksheet)ws).UsedRange.Columns.Count <= 1) {
 				try {
 					Excel.Range rng = ((Excel._Worksheet)ws).UsedRange.Cells[1, 1] as Excel.Range;
-					// Only a null or empty string counts as empty; a number, which is not a
-					// string, gives null here and the sheet is also treated as empty.
-					string v = rng.Value2 as string;
+					// Only an empty cell or an empty string counts as empty; a number is data.
+					string v = System.Convert.ToString(rng.Value2);
 					if (string.IsNullOrEmpty(v))
 						return true;
 				} catch {
@@ -254,8 +258,6 @@ namespace PdfConverter.Engines.Office
 										object oPrintMissing = System.Type.Missing;
 										object oPrintToFile = eDoc.PrinterName;
 	                        try {
-                                // A failed sheet is skipped silently, so the merged PDF may lack
-                                // pages without any error.
                                 ws.PrintOut(oPrintMissing,
                                     oPrintMissing, oPrintMissing, oPrintMissing, oPrintToFile, oPrintMissing,
                                     oPrintMissing, oPrintMissing);
@@ -266,6 +268,9 @@ namespace PdfConverter.Engines.Office
 								// add to be merged
 								tmpFiles.Add(filePath);
 	                        } catch {
+	                            // a sheet that fails to print fails the document; the merged PDF
+	                            // would lack its pages
+	                            throw;
 	                        }
 	                    
 	                        num++;
@@ -286,8 +291,8 @@ namespace PdfConverter.Engines.Office
 	                	// An empty bookmark is set for each part.
 	                	merge.Add(new PdfMergeFile(file) { Bookmark = "" });
 	                }
-	                // If every sheet is empty or fails, the merge gets no files; the engine's
-	                // output check reports a missing file.
+	                // If every sheet is empty, the merge gets no files; the engine's output check
+	                // reports a missing file.
 	                merge.Process(outputFilePath, null);
             	}
             }

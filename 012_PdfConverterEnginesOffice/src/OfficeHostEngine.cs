@@ -122,6 +122,8 @@ namespace PdfConverter.Engines.Office
 				IsRunning = true;
 				FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
 				Exception ex = null;
+				// the errors tell of this conversion only
+				ConversionErrors.Clear();
 				try
 				{
 					// Check inputs
@@ -195,16 +197,16 @@ namespace PdfConverter.Engines.Office
 					if (parentEngine != null)
 						parentEngine.ConversionErrors.AppendFrom(ConversionErrors);
 					FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, ex);
+					// Set the IsRunning to false
+					IsRunning = false;
 					// Signal that we are done
 					try
 					{
-						// Set comes after the Finished event, so a waiter sees the event's
-						// results.
+						// Set comes last, so a waiter sees the event's results and IsRunning
+						// false.
 						finishEvent.Set();
 					}
 					catch { }
-					// Set the IsRunning to false
-					IsRunning = false;
                 }
 			});
 			// The thread uses STA because the document host is driven from this thread.

@@ -159,6 +159,10 @@ namespace PdfConverter.Engines.Office
 			                                            	
 			                                            	Exception err = null;
                                                             this.IsRunning = true;
+                                                            // the errors tell of this conversion only; an
+                                                            // attachment converted by this engine keeps them
+                                                            if (parentEngine != this)
+                                                            	this.ConversionErrors.Clear();
         													this.FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
         					                                try
         					                                {
@@ -240,16 +244,15 @@ namespace PdfConverter.Engines.Office
                                                                     err = new PdfConverterEngineException("Unknown error. CreateOfficeHelper", e);   
                                                                 }
                                                                 
-                                                                // postprocessing only for first level engine
-                                                                if (null == parentEngine) {
+                                                                // postprocessing only for first level engine, and
+                                                                // only for an output that was made
+                                                                if (null == parentEngine && null == err) {
                                                                     
                                                                     // The "Merged" session flag is optional; a missing
                                                                     // key counts as false, and a present key must hold a
                                                                     // bool or the cast throws.
                                                                     bool containsMerged = this.EngineManager.Session.ContainsKey("Merged") && ((bool)this.EngineManager.Session["Merged"]);
                                                                     
-                                                                    // This call runs even when err was set above, so it
-                                                                    // may see an absent or partial output file.
                                                                     this.EngineManager.PostProcessPdfNET(destinationFilePath, containsMerged && this.EngineManager.PdfExportSettings.PDFA, this);
                                                                 }
                                                                 
@@ -281,19 +284,16 @@ namespace PdfConverter.Engines.Office
                                                                 if (parentEngine != null)
                                                                 	parentEngine.ConversionErrors.AppendFrom(this.ConversionErrors);
                                                                 
-																// Setting a disposed handle throws; it is ignored so
-																// the finished event still fires and IsRunning is
-																// reset.
+			                                                    this.FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, err);
+                                                                this.IsRunning = false;
+																
+																// Set last, so a waiter wakes after the handlers have
+																// run and IsRunning is false; setting a disposed
+																// handle throws and is ignored.
 																try {
 																	finishEvent.Set();
 																} catch {
 																}
-																
-			                                                    // Fired after the wait handle is set, so a waiter
-			                                                    // may wake before handlers have run and before
-			                                                    // IsRunning is false.
-			                                                    this.FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, err);
-                                                                this.IsRunning = false;
                                                             }
 			                                            });
         	// Office COM automation needs a single-threaded apartment.

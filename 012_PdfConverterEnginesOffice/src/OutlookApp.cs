@@ -177,12 +177,13 @@ namespace PdfConverter.Engines.Office
 						bookmarks.Add("Message");
 					
 
+					OutlAtt[] attachments = new OutlAtt[]{};
 					try
 					{
 						// Attachments are already saved to temporary files here; each is deleted
 						// in the finally below unless it is a PDF, which stays in the list and is
-						// deleted with it.
-						OutlAtt[] attachments = Settings.DoNotConvertAttachments ? new OutlAtt[]{} : ExtractAttachments();
+						// deleted with it. Those a failure leaves behind are deleted at the end.
+						attachments = Settings.DoNotConvertAttachments ? new OutlAtt[]{} : ExtractAttachments();
 						foreach(OutlAtt att in attachments)
 						{
 							string ext = att.Extension;
@@ -278,6 +279,8 @@ namespace PdfConverter.Engines.Office
 						// attachment PDFs; auxPath is deleted again below in case the list was
 						// never filled.
 						this.DeleteFileArray(files.ToArray());
+						foreach(OutlAtt att in attachments)
+							FileName.SafeDeleteFile(att.AttachmentPath);
 					}
 				}
 				finally
@@ -397,7 +400,8 @@ namespace PdfConverter.Engines.Office
 		private OutlAtt[] ExtractAttachments()
 		{
 			List<OutlAtt> result = new List<OutlAtt>();
-			foreach (Outlook.Attachment att in DocumentCOMObject.Attachments)
+			// a post item holds its attachments as a mail item does
+			foreach (Outlook.Attachment att in (DocumentCOMObject != null ? DocumentCOMObject.Attachments : postItem.Attachments))
 			{
 				// The extension is lower-cased without its dot, for example "Report.DOCX" gives
 				// "docx", which is compared with "pdf" later.

@@ -54,8 +54,8 @@ namespace PdfConverter.Engines.Office
 			// The file opens read-only and out of the recent list; the result decides whether
 			// Shutdown closes it.
 			this.opened = ApplicationCOMObject.FileOpen(filename, 
-				missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, 
-				MSProject.PjPoolOpen.pjPoolReadWrite, missing, missing, missing, missing);
+				readOnly, missing, missing, missing, missing, missing, missing, missing, missing, missing, 
+				MSProject.PjPoolOpen.pjPoolReadOnly, missing, missing, missing, missing);
 		}
 		public override void PrintDocument(string outputFilePath, bool pdfa)
 		{

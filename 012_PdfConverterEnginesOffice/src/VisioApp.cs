@@ -13,7 +13,7 @@ namespace PdfConverter.Engines.Office
 	/// Prints a Visio document to the PDF printer; Visio is started as a process and then attached
 	/// through the running object table.
 	/// </summary>
-	internal class VisioApp: OfficeHelperApp<Visio.ApplicationClass, Visio.Document>
+	internal class VisioApp: OfficeHelperApp<Visio.Application, Visio.Document>
 	{
 		#region Private members
 		#endregion
@@ -27,7 +27,7 @@ namespace PdfConverter.Engines.Office
 
 		#region Abstract overrides
 
-		protected override Visio.ApplicationClass ApplicationCOMObject{get;set;}
+		protected override Visio.Application ApplicationCOMObject{get;set;}
 		protected override Visio.Document DocumentCOMObject{get;set;}
 		protected override string ProcessName { get; set; }
 
@@ -69,8 +69,9 @@ namespace PdfConverter.Engines.Office
 			{
 				object obj = StartApp();
 				// A null result is turned into an exception so every failure ends as the same
-				// COMException.
-				ApplicationCOMObject = (Visio.ApplicationClass)obj;
+				// COMException. The running object is a plain COM object, which casts to the
+				// application's interface and not to its class.
+				ApplicationCOMObject = (Visio.Application)obj;
 				if(ApplicationCOMObject == null)
 					throw new Exception();
 

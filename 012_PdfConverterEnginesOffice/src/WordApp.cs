@@ -112,11 +112,11 @@ namespace PdfConverter.Engines.Office
                 object oMissing = System.Type.Missing;
                 object oTrue = (object)true;
                 object oFalse = (object)false;
-                // Second argument true opens the file without format conversion prompts; the
+                // Second argument false opens the file without the format conversion prompt; the
                 // fourth false leaves it out of the recent files list; the fifteenth true opens it
-                // invisibly.
+                // without the encoding dialog.
                 object doc2 = ApplicationCOMObject.Documents.Open(
-                          ref fileName, ref oTrue, ref oMissing, ref oFalse, ref oMissing, ref oMissing,
+                          ref fileName, ref oFalse, ref oMissing, ref oFalse, ref oMissing, ref oMissing,
                           ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                           ref oMissing, ref oMissing, ref oTrue, ref oMissing);
                 if (doc2 != null) {

@@ -134,6 +134,8 @@ namespace PdfConverter.Engines.PdfEng
 
         Exception caughtException = null;
         bool written = false;
+        // the errors tell of this conversion only
+        ConversionErrors.Clear();
         try
         {
           FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
@@ -192,15 +194,15 @@ namespace PdfConverter.Engines.PdfEng
           if (parentEngine != null)
             parentEngine.ConversionErrors.AppendFrom(ConversionErrors);
 
+          FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, caughtException);
+
+          IsRunning = false;
+
           try
           {
             finishEvent.Set();
           }
           catch { }
-
-          FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, caughtException);
-
-          IsRunning = false;
         }
       });
 

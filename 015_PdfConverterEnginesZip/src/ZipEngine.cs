@@ -136,6 +136,9 @@ namespace PdfConverter.Engines.Zip
 
         Exception caughtException = null;
         string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        // the errors tell of this conversion only; an archive inside the archive keeps them
+        if (parentEngine != this)
+          ConversionErrors.Clear();
         try
         {
           FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
@@ -232,15 +235,15 @@ namespace PdfConverter.Engines.Zip
           if (parentEngine != null)
             parentEngine.ConversionErrors.AppendFrom(ConversionErrors);
 
+          FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, caughtException);
+
+          IsRunning = false;
+
           try
           {
             finishEvent.Set();
           }
           catch { }
-
-          FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, caughtException);
-
-          IsRunning = false;
         }
       });
 

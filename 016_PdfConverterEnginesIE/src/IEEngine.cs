@@ -115,6 +115,8 @@ namespace PdfConverter.Engines.IE
 				IsRunning = true;
 				FireEngineEvent(PdfConverterEventType.Started, sourceFilePath, destinationFilePath, null);
 				Exception ex = null;
+				// the errors tell of this conversion only
+				ConversionErrors.Clear();
 				try
 				{
 					// Check inputs
@@ -190,13 +192,13 @@ namespace PdfConverter.Engines.IE
 					if (parentEngine != null)
 						parentEngine.ConversionErrors.AppendFrom(ConversionErrors);
 					FireEngineEvent(PdfConverterEventType.Finished, sourceFilePath, destinationFilePath, ex);
+					IsRunning = false;
 					// Signal that we are done
 					try
 					{
 						finishEvent.Set();
 					}
 					catch { }
-					IsRunning = false;
 				}
 			});
 			// Internet Explorer is driven through COM from this thread.

@@ -66,6 +66,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public interface PostItem
 	{
+		Attachments Attachments { get; }
 		void Close(OlInspectorClose SaveMode);
 		void PrintOut();
 	}
@@ -225,6 +226,11 @@ namespace Microsoft.Office.Interop.Outlook
 			return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", ""));
 		}
 
+		public Attachments Attachments
+		{
+			get { return this; }
+		}
+
 		public int Count
 		{
 			get { return attachments.Count; }
@@ -257,11 +263,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public string HTMLBody
 		{
 			get { return Html; }
-		}
-
-		public Attachments Attachments
-		{
-			get { return this; }
 		}
 	}
 

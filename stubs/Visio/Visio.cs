@@ -24,7 +24,16 @@ namespace Microsoft.Office.Interop.Visio
 		void Close();
 	}
 
-	public class ApplicationClass : Settings, Documents
+	public interface Application
+	{
+		Settings Settings { get; }
+		bool Visible { get; set; }
+		Documents Documents { get; }
+		string ActivePrinter { get; set; }
+		void Quit();
+	}
+
+	public class ApplicationClass : Application, Settings, Documents
 	{
 		class Drawing : Document
 		{

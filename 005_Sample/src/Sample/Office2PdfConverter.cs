@@ -149,6 +149,8 @@ namespace Sample
 				}
 				catch (Exception ex)
 				{
+					// an attempt that throws has no engine result, not the last attempt's
+					engineUsed = null;
 					MessageBox.Show(ex.Message + "\r\n" + ex.StackTrace);
 				}
 				// Retries happen only when an engine ran and reported errors. A null engine or a

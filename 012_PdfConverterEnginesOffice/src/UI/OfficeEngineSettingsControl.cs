@@ -115,6 +115,7 @@ namespace PdfConverter.Engines.Office.UI
 			eDocPrinter = "eDocPrintPro";
 			OutlReplaceAtt = false;
 			WordPrintDoc = 0;
+			DoNotConvertAttachments = false;
 		}
 
 		private void chkDoNotConvertAttachments_CheckedChanged(object sender, EventArgs e)
