@@ -79,8 +79,9 @@ namespace IxbeVo
                     PdfDocument.Encrypt(filePath, temp, settings);
 
                     // The original is overwritten only after Encrypt returns; if it throws, the
-                    // source file is left as it was.
-                    FileName.SafeCopyFile(temp, filePath, true);
+                    // source file is left as it was. A copy that fails leaves it unprotected.
+                    if (!FileName.SafeCopyFile(temp, filePath, true))
+                        return false;
                 }
                 finally
                 {
