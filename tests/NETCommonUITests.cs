@@ -540,7 +540,7 @@ namespace Tests
         public void AsyncHelpersReportOnTheUIThread()
         {
             SynchronizationContext old = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(new UIThreadContext());
             try
             {
                 int ui = Thread.CurrentThread.ManagedThreadId;

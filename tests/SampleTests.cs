@@ -35,6 +35,7 @@ namespace Tests
 		public void Dispose()
 		{
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userConfig);
+			WindowsFormsSynchronizationContext.AutoInstall = true;
 		}
 
 		static string Dir()
@@ -46,8 +47,10 @@ namespace Tests
 
 		static MainForm Start()
 		{
-			// the conversions report back through the window's message loop
-			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			// the conversions report back through the window's message loop (each control made
+			// would put Mono's own context back)
+			WindowsFormsSynchronizationContext.AutoInstall = false;
+			SynchronizationContext.SetSynchronizationContext(new UIThreadContext());
 			MainForm form = new MainForm();
 			form.Show();
 			Application.DoEvents();

@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
 
 namespace Tests
 {
@@ -26,6 +28,31 @@ namespace Tests
 		public static string Text(string pdf)
 		{
 			return Run("pdftotext", "\"" + pdf + "\" -");
+		}
+	}
+
+	/// <summary>
+	/// Posts through a control made on the test thread, as Windows Forms does on its UI thread
+	/// (Mono's own context posts to the thread that made the process's first control, in whichever
+	/// test, or the virtual printer's thread).
+	/// </summary>
+	sealed class UIThreadContext : SynchronizationContext
+	{
+		readonly Control control = new Control();
+
+		public UIThreadContext()
+		{
+			control.CreateControl();
+		}
+
+		public override void Post(SendOrPostCallback d, object state)
+		{
+			control.BeginInvoke(d, state);
+		}
+
+		public override SynchronizationContext CreateCopy()
+		{
+			return this;
 		}
 	}
 }
