@@ -290,21 +290,21 @@ namespace PdfConverter.Engines
 			if (el != null)
 			{
 				Associations.Clear();
-				foreach (XmlElement a in el.SelectNodes("Association"))
-					Associations.Add(new PdfConverterEngineAssociation(a.GetAttribute("Extension"), a.GetAttribute("Engine")));
+				foreach (XmlElement associationElement in el.SelectNodes("Association"))
+					Associations.Add(new PdfConverterEngineAssociation(associationElement.GetAttribute("Extension"), associationElement.GetAttribute("Engine")));
 			}
 
 			el = root["Engines"];
 			if (el != null)
 			{
-				foreach (XmlElement e in el.SelectNodes("Engine"))
+				foreach (XmlElement engineElement in el.SelectNodes("Engine"))
 				{
-					IPdfConverterEngine engine = Engines[e.GetAttribute("Name")];
+					IPdfConverterEngine engine = Engines[engineElement.GetAttribute("Name")];
 					if (engine == null || engine.Settings == null)
 						continue;
 					try
 					{
-						engine.Settings.ReadFromXml(e);
+						engine.Settings.ReadFromXml(engineElement);
 					}
 					catch (Exception ex)
 					{
