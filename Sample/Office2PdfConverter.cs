@@ -60,12 +60,12 @@ namespace Sample
 			IEEngine engineIE = new IEEngine();
 			EngineManager.Engines.Add(engineIE);
 
-			PdfOCRFREngine10 engineOCR = new PdfOCRFREngine10();
+			PdfOCRFREngine10 engineOCR10 = new PdfOCRFREngine10();
 			PdfOCRFREngine9 engineOCR9 = new PdfOCRFREngine9();
-			PdfOCRiOCREngine engineOCR4 = new PdfOCRiOCREngine();
-			EngineManager.Engines.Add(engineOCR);
+			PdfOCRiOCREngine engineiOCR = new PdfOCRiOCREngine();
+			EngineManager.Engines.Add(engineOCR10);
 			EngineManager.Engines.Add(engineOCR9);
-			EngineManager.Engines.Add(engineOCR4);
+			EngineManager.Engines.Add(engineiOCR);
 
 			Image2PdfEngine engineImage = new Image2PdfEngine();
 			EngineManager.Engines.Add(engineImage);
@@ -175,7 +175,7 @@ namespace Sample
 				MoveToErrorFolder(sourceFilePath);
 				return false;
 			}
-			return engineUsed.ConversionErrors.HasWarnings ? true : true;
+			return true;
 		}
 		private void MoveToErrorFolder(string file)
 		{
