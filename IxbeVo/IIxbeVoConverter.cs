@@ -111,8 +111,8 @@ namespace IxbeVo
 
 		#region Properties
 		/// <summary>
-		/// Each password is presumably used only when its Enable flag is set; the flag and the
-		/// string are stored separately.
+		/// Each password is used only when its Enable flag is set; the flag and the string are
+		/// stored separately.
 		/// </summary>
 		bool EnableOpenPassword { get; set; }
 		string OpenPassword { get; set; }

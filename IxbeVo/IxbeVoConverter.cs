@@ -22,9 +22,9 @@ namespace IxbeVo
 	public class IxbeVoConverter : IIxbeVoConverter
 	{
 		/// <summary>
-		/// Loads from INI file
+		/// Loads the configuration from an XML file
 		/// </summary>
-		/// <param name="filePath">INI file path</param>
+		/// <param name="filePath">XML file path</param>
 		/// <returns>Returns true on success, false otherwise.</returns>
 		public bool LoadConfig(string filePath)
 		{
@@ -47,9 +47,9 @@ namespace IxbeVo
 		}
 
 		/// <summary>
-		/// Save configuration to INI file
+		/// Save configuration to an XML file
 		/// </summary>
-		/// <param name="filePath">INI file path</param>
+		/// <param name="filePath">XML file path</param>
 		/// <returns>Returns true on success, false otherwise</returns>
 		public bool SaveConfig(string filePath)
 		{
@@ -353,9 +353,9 @@ namespace IxbeVo
 	/// </summary>
 	class ParentWnd : System.Windows.Forms.IWin32Window
 	{
-		public ParentWnd(IntPtr intPtr)
+		public ParentWnd(IntPtr handle)
 		{
-			this.Handle = intPtr;
+			Handle = handle;
 		}
 
 		public IntPtr Handle
