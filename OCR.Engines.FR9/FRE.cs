@@ -201,12 +201,12 @@ namespace OCR.Engines.FR9
                     // AnalyzeAndRecognizePage.
                     bmpFilesInfo = loader.Engine.PrepareImage(srcFilePath, tempPath, prepareImageMode, -1, null, ref docInfo);
 
-                    List<string> strs = new List<string>();
+                    List<string> images = new List<string>();
 
                     for (int i = 0; i < bmpFilesInfo.Count; i++)
-                        strs.Add(bmpFilesInfo.Item(i));
+                        images.Add(bmpFilesInfo.Item(i));
 
-                    return strs.ToArray();
+                    return images.ToArray();
                 }
                 catch (Exception ex)
                 {
@@ -384,17 +384,17 @@ namespace OCR.Engines.FR9
         /// </summary>
         private void InternalBeforeEnd(string tmpDst)
         {
-            object OcrHws = AppDomain.CurrentDomain.GetData("Engine_FREngine9");
+            object hook = AppDomain.CurrentDomain.GetData("Engine_FREngine9");
 
-            if (OcrHws != null)
+            if (hook != null)
             {
                 try
                 {
-                    OcrHws.GetType().InvokeMember(
+                    hook.GetType().InvokeMember(
                         "InternalBeforeEnd",
                         BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod,
                         null,
-                        OcrHws,
+                        hook,
                         new object[] { this, tmpDst }
                     );
                 }
@@ -410,7 +410,7 @@ namespace OCR.Engines.FR9
         /// export the main format plus any extras, then release the COM objects and temporary
         /// files. Start and End are raised even when the checks fail.
         /// </summary>
-        private void InternalRecognize(string srcFilePath, string dstFilePath, string[] additonalExportFormats)
+        private void InternalRecognize(string srcFilePath, string dstFilePath, string[] additionalExportFormats)
         {
             OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Start, srcFilePath, dstFilePath));
 
@@ -446,10 +446,10 @@ namespace OCR.Engines.FR9
                     OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Prepare, srcFilePath, dstFilePath));
 
 
-                    documentInfo di = null;
+                    documentInfo docInfo = null;
                     // PrepareImage creates tempPath before it can throw. That is why the outer
                     // finally cleans it up even when no page was produced.
-                    string[] files = PrepareImage(srcFilePath, ref di, out tempPath);
+                    string[] files = PrepareImage(srcFilePath, ref docInfo, out tempPath);
 
                     // If preparation produces no page images, the call fails before any layouts or
                     // export objects are created.
@@ -477,21 +477,21 @@ namespace OCR.Engines.FR9
                             
                             // A null ImageDocument skips the page, so layouts and images stay the
                             // same length and in the same page order.
-                            ImageDocument id = loader.Engine.OpenImage(files[i], di);
+                            ImageDocument imageDocument = loader.Engine.OpenImage(files[i], docInfo);
 
-                            if (id != null)
+                            if (imageDocument != null)
                             {
                                 // Each page's objects are queued for release straight away, so a
                                 // failure on a later page still frees them.
-                                toDispose.Add(id);
+                                toDispose.Add(imageDocument);
 
-                                Layout l1 = loader.Engine.CreateLayout();
-                                toDispose.Add(l1);
+                                Layout layout = loader.Engine.CreateLayout();
+                                toDispose.Add(layout);
 
-                                loader.Engine.AnalyzeAndRecognizePage(id, pageProcessingParams, l1, di);
+                                loader.Engine.AnalyzeAndRecognizePage(imageDocument, pageProcessingParams, layout, docInfo);
 
-                                layouts.Add(l1);
-                                images.Add(id);
+                                layouts.Add(layout);
+                                images.Add(imageDocument);
                             }
                         }
                         OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Export, srcFilePath, dstFilePath));
@@ -537,55 +537,55 @@ namespace OCR.Engines.FR9
 
                         // Exporting to a temp file first lets InternalBeforeEnd change the result
                         // before dstFilePath is overwritten.
-                        string ff = NETCommon.Shell.FileName.GetTempFile(ext);
+                        string tmpDst = NETCommon.Shell.FileName.GetTempFile(ext);
 
                         try
                         {
-                            loader.Engine.ExportPages(exportFormat, ff, images, layouts, pdfParams, null);
+                            loader.Engine.ExportPages(exportFormat, tmpDst, images, layouts, pdfParams, null);
 
                             // When running inside ProcessWithSplitPage, this step is skipped for
                             // each page and done once on the merged PDF.
                             if (GlobalProperties.GetBool("FRESinglePage", false) == false)
-                                InternalBeforeEnd(ff);
+                                InternalBeforeEnd(tmpDst);
 
-                            File.Copy(ff, dstFilePath, true);
+                            File.Copy(tmpDst, dstFilePath, true);
 
                             // Each extra format sits next to dstFilePath with the extension
                             // swapped, for example out.pdf with "TXT" gives out.TXT. An extra that
                             // fails is skipped silently. Any value not matched below exports as
                             // format 5, and only XML and PDF get their own parameter object.
-                            foreach (string s in additonalExportFormats)
+                            foreach (string additionalFormat in additionalExportFormats)
                             {
-                                object o = null;
+                                object additionalParams = null;
                                 
                                 try
                                 {
-                                    FileExportFormatEnum ef1 = (FileExportFormatEnum)5;
-                                    string ext1 = s.ToUpper();
-                                    string res = Path.ChangeExtension(dstFilePath, ext1);
+                                    FileExportFormatEnum additionalExportFormat = (FileExportFormatEnum)5;
+                                    string additionalExt = additionalFormat.ToUpper();
+                                    string dst = Path.ChangeExtension(dstFilePath, additionalExt);
 
-                                    if (ext1 == "DOC")
-                                        ef1 = (FileExportFormatEnum)0;
-                                    else if (ext1 == "RTF")
-                                        ef1 = (FileExportFormatEnum)0;
-                                    else if (ext1 == "XLS")
-                                        ef1 = (FileExportFormatEnum)2;
-                                    else if (ext1 == "TXT")
-                                        ef1 = (FileExportFormatEnum)5;
-                                    else if ((ext1 == "HTM") || (ext1 == "HTML"))
-                                        ef1 = (FileExportFormatEnum)1;
-                                    else if (ext1 == "PDF")
+                                    if (additionalExt == "DOC")
+                                        additionalExportFormat = (FileExportFormatEnum)0;
+                                    else if (additionalExt == "RTF")
+                                        additionalExportFormat = (FileExportFormatEnum)0;
+                                    else if (additionalExt == "XLS")
+                                        additionalExportFormat = (FileExportFormatEnum)2;
+                                    else if (additionalExt == "TXT")
+                                        additionalExportFormat = (FileExportFormatEnum)5;
+                                    else if ((additionalExt == "HTM") || (additionalExt == "HTML"))
+                                        additionalExportFormat = (FileExportFormatEnum)1;
+                                    else if (additionalExt == "PDF")
                                     {
-                                        ef1 = (FileExportFormatEnum)3;
-                                        o = CreatePDFExportParams();
+                                        additionalExportFormat = (FileExportFormatEnum)3;
+                                        additionalParams = CreatePDFExportParams();
                                     }
-                                    else if (ext1 == "XML")
+                                    else if (additionalExt == "XML")
                                     {
-                                        ef1 = (FileExportFormatEnum)6;
-                                        o = CreateXmlExportParams();
+                                        additionalExportFormat = (FileExportFormatEnum)6;
+                                        additionalParams = CreateXmlExportParams();
                                     }
 
-                                    loader.Engine.ExportPages(ef1, res, images, layouts, o, null);
+                                    loader.Engine.ExportPages(additionalExportFormat, dst, images, layouts, additionalParams, null);
                                 }
                                 catch
                                 {
@@ -594,15 +594,15 @@ namespace OCR.Engines.FR9
                                 {
                                     try
                                     {
-                                        if (o != null)
-                                            ReleaseCom(o, false);
+                                        if (additionalParams != null)
+                                            ReleaseCom(additionalParams, false);
                                     }
                                     catch
                                     {
                                     }
                                     finally
                                     {
-                                        o = null;
+                                        additionalParams = null;
                                     }
                                 }
                             }
@@ -611,7 +611,7 @@ namespace OCR.Engines.FR9
                         {
                             try
                             {
-                                File.Delete(ff);
+                                File.Delete(tmpDst);
                             }
                             catch
                             {
@@ -652,8 +652,8 @@ namespace OCR.Engines.FR9
                             ReleaseCom(images, false);
                         }
 
-                        if (di != null)
-                            ReleaseCom(di, false);
+                        if (docInfo != null)
+                            ReleaseCom(docInfo, false);
 
                         if (pdfParams != null)
                             ReleaseCom(pdfParams, false);
@@ -700,12 +700,12 @@ namespace OCR.Engines.FR9
         /// </summary>
         public void Recognize(string srcFilePath, string dstFilePath)
         {
-            string fextensionSrc = Path.GetExtension(srcFilePath).TrimStart(new char[] { '.' }).ToLower();
-            string fextensionDst = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToLower();
+            string srcExt = Path.GetExtension(srcFilePath).TrimStart(new char[] { '.' }).ToLower();
+            string dstExt = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToLower();
             
             if(settings.ImageProcessing.SinglePageProcessing)
-                if (fextensionSrc == "tif" || fextensionSrc == "tiff" )
-                    if (fextensionDst == "pdf")
+                if (srcExt == "tif" || srcExt == "tiff" )
+                    if (dstExt == "pdf")
                     {
                         ProcessWithSplitPage(srcFilePath, dstFilePath);
 
@@ -741,12 +741,12 @@ namespace OCR.Engines.FR9
                 if (!this.caps.IsInputFormatSupported(srcFilePath))
                     throw new ArgumentOutOfRangeException("srcFilePath");
 
-                PlainText t = loader.Engine.RecognizeImageAsPlainText(srcFilePath, null, null);
+                PlainText plainText = loader.Engine.RecognizeImageAsPlainText(srcFilePath, null, null);
                 
-                if (t == null)
+                if (plainText == null)
                     throw new OCREngineException(OCREngineError.RecognitionFailed, "4", new Exception("---"));
 
-                return t.Text;                
+                return plainText.Text;                
             }
             catch (OCREngineException ex)
             {
@@ -764,17 +764,17 @@ namespace OCR.Engines.FR9
 
         #region IOCREngine Members
 
-        private EventHandler<OCREngineEventArgs> OCREngineEvent1;
+        private EventHandler<OCREngineEventArgs> ocrEngineEvent;
 
         public event EventHandler<OCREngineEventArgs> OCREngineEvent
         {
             add
             {
-                this.OCREngineEvent1 += value;
+                this.ocrEngineEvent += value;
             }
             remove
             {
-                this.OCREngineEvent1 -= value;
+                this.ocrEngineEvent -= value;
             }
         }
 
@@ -865,7 +865,7 @@ namespace OCR.Engines.FR9
                         "snglpg", settings.ImageProcessing.DeleteBlankPages, settings.ImageProcessing.BlankPageSizeKb);
 
                     List<string> pdfs = new List<string>();
-                    bool aocancel = false;
+                    bool stopped = false;
 
                     // A page that fails recognition can fall back to an image-only PDF if
                     // ConvertToImagePdfIfError is set. Otherwise the first failing page aborts the
@@ -884,7 +884,7 @@ namespace OCR.Engines.FR9
                             // stops the loop, keeping the pages done so far.
                             if (GlobalProperties.GetBool("AutoOCRSpecialCancel", false) == true)
                             {
-                                aocancel = true;
+                                stopped = true;
                                 break;
                             }
                         }
@@ -911,7 +911,7 @@ namespace OCR.Engines.FR9
                     // After a special cancel, the partial merge is written only when
                     // "AutoOCRSpecialKeep" is also set. Otherwise nothing is written to
                     // dstFilePath and the method returns normally.
-                    if (!aocancel || (aocancel && GlobalProperties.GetBool("AutoOCRSpecialKeep", false) == true))
+                    if (!stopped || (stopped && GlobalProperties.GetBool("AutoOCRSpecialKeep", false) == true))
                     {
                         string tmpPdf = NETCommon.Shell.FileName.GetTempFile("pdf");
 
@@ -1015,7 +1015,7 @@ namespace OCR.Engines.FR9
         /// <param name="e">OCREngine event arguments.</param>
         protected virtual void OnOCREngineEvent(OCREngineEventArgs e)
         {
-            EventHandler<OCREngineEventArgs> handler = OCREngineEvent1;
+            EventHandler<OCREngineEventArgs> handler = ocrEngineEvent;
             if (handler != null)
             {
                 try
@@ -1117,7 +1117,7 @@ namespace OCR.Engines.FR9
         /// </summary>
         public void Recognize2(string srcFilePath, string dstFilePath, string[] additionalExportFormats)
         {
-            bool mc = settings.ImageProcessing.SinglePageProcessing;
+            bool backup = settings.ImageProcessing.SinglePageProcessing;
 
             try
             {
@@ -1126,46 +1126,46 @@ namespace OCR.Engines.FR9
                 if (additionalExportFormats != null && additionalExportFormats.Length > 0)
                     settings.ImageProcessing.SinglePageProcessing = false;
 
-                string fextensionSrc = Path.GetExtension(srcFilePath).TrimStart(new char[] { '.' }).ToLower();
-                string fextensionDst = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToLower();
+                string srcExt = Path.GetExtension(srcFilePath).TrimStart(new char[] { '.' }).ToLower();
+                string dstExt = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToLower();
                 
                 if(settings.ImageProcessing.SinglePageProcessing)
-                    if (fextensionSrc == "tif" || fextensionSrc == "tiff")
-                        if (fextensionDst == "pdf")
+                    if (srcExt == "tif" || srcExt == "tiff")
+                        if (dstExt == "pdf")
                         {
                             ProcessWithSplitPage(srcFilePath, dstFilePath);
                             return;
                         }
 
-                List<string> l = new List<string>();
+                List<string> additional = new List<string>();
 
                 if (additionalExportFormats != null && additionalExportFormats.Length > 0)
                 {
                     // Requested formats are upper-cased and kept only if the caps list them.
                     // Unknown ones are dropped silently rather than failing the call.
-                    List<string> l1 = new List<string>(caps.GetOutputFormats());
+                    List<string> outputFormats = new List<string>(caps.GetOutputFormats());
 
-                    foreach (string s in additionalExportFormats)
-                        if (l1.Contains(s.ToUpper()))
-                            l.Add(s.ToUpper());
+                    foreach (string format in additionalExportFormats)
+                        if (outputFormats.Contains(format.ToUpper()))
+                            additional.Add(format.ToUpper());
 
-                    string s1 = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToUpper();
+                    string dstFormat = Path.GetExtension(dstFilePath).TrimStart(new char[] { '.' }).ToUpper();
 
                     // The destination's own format is removed from the extras, so it is not
                     // exported a second time over dstFilePath. Only the first match is removed, so
                     // a format listed twice is still exported once as an extra.
-                    int i = l.IndexOf(s1);
+                    int index = additional.IndexOf(dstFormat);
 
 
-                    if (i >= 0)
-                        l.RemoveAt(i);
+                    if (index >= 0)
+                        additional.RemoveAt(index);
                 }
 
-                InternalRecognize(srcFilePath, dstFilePath, l.ToArray());                
+                InternalRecognize(srcFilePath, dstFilePath, additional.ToArray());                
             }
             finally
             {
-                settings.ImageProcessing.SinglePageProcessing = mc;
+                settings.ImageProcessing.SinglePageProcessing = backup;
             }
         }
 
