@@ -185,27 +185,27 @@ namespace OCR.Engines.FR10
 
 			ret = loader.Engine.CreatePageProcessingParams();
 
-			FREngine.RecognizerParams recogp = ret.RecognizerParams;
+			FREngine.RecognizerParams recognizerParams = ret.RecognizerParams;
 
-			recogp.BalancedMode =								settings.Recognizer.BalancedMode;
-			recogp.FastMode =									settings.Recognizer.FastMode;
+			recognizerParams.BalancedMode =						settings.Recognizer.BalancedMode;
+			recognizerParams.FastMode =							settings.Recognizer.FastMode;
 
-			recogp.OneLinePerBlock =							settings.Recognizer.OneLinePerBlock;
-			recogp.OneWordPerLine =								settings.Recognizer.OneWordPerLine;
+			recognizerParams.OneLinePerBlock =					settings.Recognizer.OneLinePerBlock;
+			recognizerParams.OneWordPerLine =					settings.Recognizer.OneWordPerLine;
 
-			recogp.ProhibitHyphenation =						settings.Recognizer.ProhibitHypenation;
-			recogp.ProhibitInterblockHyphenation =				settings.Recognizer.ProhibitInterblockHypenation;
-			recogp.ProhibitItalic =								settings.Recognizer.ProhibitItalic;
-			recogp.ProhibitSubscript =							settings.Recognizer.ProhibitSubscript;
-			recogp.ProhibitSuperscript =						settings.Recognizer.ProhibitSuperscript;
+			recognizerParams.ProhibitHyphenation =				settings.Recognizer.ProhibitHypenation;
+			recognizerParams.ProhibitInterblockHyphenation =	settings.Recognizer.ProhibitInterblockHypenation;
+			recognizerParams.ProhibitItalic =					settings.Recognizer.ProhibitItalic;
+			recognizerParams.ProhibitSubscript =				settings.Recognizer.ProhibitSubscript;
+			recognizerParams.ProhibitSuperscript =				settings.Recognizer.ProhibitSuperscript;
 
 			try
 			{
 				// TextType is used as a position in the list of enum values, not as the enum value
 				// itself. An out-of-range index throws and is swallowed, and the engine keeps its
 				// default text type.
-				Array valsts = Enum.GetValues(typeof(FREngine.TextTypeEnum));
-				recogp.TextType = (FREngine.TextTypeEnum)valsts.GetValue(settings.Recognizer.TextType);
+				Array textTypes = Enum.GetValues(typeof(FREngine.TextTypeEnum));
+				recognizerParams.TextType = (FREngine.TextTypeEnum)textTypes.GetValue(settings.Recognizer.TextType);
 			}
 			catch
 			{
@@ -215,7 +215,7 @@ namespace OCR.Engines.FR10
 			{
 				// If the language name is not accepted by the engine, the exception is swallowed
 				// and the previous language stays in effect.
-				recogp.SetPredefinedTextLanguage(settings.Recognizer.RecognitionLanguage);
+				recognizerParams.SetPredefinedTextLanguage(settings.Recognizer.RecognitionLanguage);
 			}
 			catch
 			{
@@ -230,29 +230,29 @@ namespace OCR.Engines.FR10
 
 			ret = loader.Engine.CreatePageProcessingParams();
 
-			FREngine.PageAnalysisParams panap = ret.PageAnalysisParams;
+			FREngine.PageAnalysisParams pageAnalysisParams = ret.PageAnalysisParams;
 
-			panap.DetectPictures =								settings.PageAnalysis.DetectPictures;
-			panap.DetectTables =								settings.PageAnalysis.DetectTables;
-			panap.SingleColumnMode =							settings.PageAnalysis.SingleColumnMode;
-			panap.DetectSeparators =							settings.PageAnalysis.DetectSeparators;
-			panap.DetectVectorGraphics =						settings.PageAnalysis.DelectVectorGraphics;
-			panap.NoShadowsMode =								settings.PageAnalysis.NoShadow;
-			panap.ProhibitDoublePageMode =						settings.PageAnalysis.ProhibitDoublePage;
-			panap.ProhibitModelAnalysis =						settings.PageAnalysis.ProhibitModelAnalysis;
+			pageAnalysisParams.DetectPictures =					settings.PageAnalysis.DetectPictures;
+			pageAnalysisParams.DetectTables =					settings.PageAnalysis.DetectTables;
+			pageAnalysisParams.SingleColumnMode =				settings.PageAnalysis.SingleColumnMode;
+			pageAnalysisParams.DetectSeparators =				settings.PageAnalysis.DetectSeparators;
+			pageAnalysisParams.DetectVectorGraphics =			settings.PageAnalysis.DelectVectorGraphics;
+			pageAnalysisParams.NoShadowsMode =					settings.PageAnalysis.NoShadow;
+			pageAnalysisParams.ProhibitDoublePageMode =			settings.PageAnalysis.ProhibitDoublePage;
+			pageAnalysisParams.ProhibitModelAnalysis =			settings.PageAnalysis.ProhibitModelAnalysis;
 
-			FREngine.TableAnalysisParams tableanap = panap.TableAnalysisParams;
+			FREngine.TableAnalysisParams tableAnalysisParams = pageAnalysisParams.TableAnalysisParams;
 
-			tableanap.DetectCellsOrientation =					settings.TableAnalysis.DetectCellsOrientation;
-			tableanap.SingleLinePerCell =						settings.TableAnalysis.SingleLinePerCell;
-			tableanap.SplitOnlyBySeparators =					settings.TableAnalysis.SplitOnlyBySeparators;
-			tableanap.DetectCellsInversion =					settings.TableAnalysis.DetectCellsInversion;
+			tableAnalysisParams.DetectCellsOrientation =		settings.TableAnalysis.DetectCellsOrientation;
+			tableAnalysisParams.SingleLinePerCell =				settings.TableAnalysis.SingleLinePerCell;
+			tableAnalysisParams.SplitOnlyBySeparators =			settings.TableAnalysis.SplitOnlyBySeparators;
+			tableAnalysisParams.DetectCellsInversion =			settings.TableAnalysis.DetectCellsInversion;
 
-			FREngine.RecognizerParams recogp = ret.RecognizerParams;
+			FREngine.RecognizerParams recognizerParams = ret.RecognizerParams;
 
 			try
 			{
-                recogp.BalancedMode = settings.Recognizer.BalancedMode;
+                recognizerParams.BalancedMode = settings.Recognizer.BalancedMode;
 			}
 			catch
 			{
@@ -260,25 +260,25 @@ namespace OCR.Engines.FR10
 
 			try
 			{
-                recogp.FastMode = settings.Recognizer.FastMode;
+                recognizerParams.FastMode = settings.Recognizer.FastMode;
 			}
 			catch
 			{
 			}
 
-			recogp.OneLinePerBlock =							settings.Recognizer.OneLinePerBlock;
-			recogp.OneWordPerLine =								settings.Recognizer.OneWordPerLine;
+			recognizerParams.OneLinePerBlock =					settings.Recognizer.OneLinePerBlock;
+			recognizerParams.OneWordPerLine =					settings.Recognizer.OneWordPerLine;
 
-			recogp.ProhibitHyphenation =						settings.Recognizer.ProhibitHypenation;
-			recogp.ProhibitInterblockHyphenation =				settings.Recognizer.ProhibitInterblockHypenation;
-			recogp.ProhibitItalic =								settings.Recognizer.ProhibitItalic;
-			recogp.ProhibitSubscript =							settings.Recognizer.ProhibitSubscript;
-			recogp.ProhibitSuperscript =						settings.Recognizer.ProhibitSuperscript;
+			recognizerParams.ProhibitHyphenation =				settings.Recognizer.ProhibitHypenation;
+			recognizerParams.ProhibitInterblockHyphenation =	settings.Recognizer.ProhibitInterblockHypenation;
+			recognizerParams.ProhibitItalic =					settings.Recognizer.ProhibitItalic;
+			recognizerParams.ProhibitSubscript =				settings.Recognizer.ProhibitSubscript;
+			recognizerParams.ProhibitSuperscript =				settings.Recognizer.ProhibitSuperscript;
 
 			try
 			{
-				Array valsts = Enum.GetValues(typeof(FREngine.TextTypeEnum));
-				recogp.TextType = (FREngine.TextTypeEnum)valsts.GetValue(settings.Recognizer.TextType);
+				Array textTypes = Enum.GetValues(typeof(FREngine.TextTypeEnum));
+				recognizerParams.TextType = (FREngine.TextTypeEnum)textTypes.GetValue(settings.Recognizer.TextType);
 			}
 			catch
 			{
@@ -286,7 +286,7 @@ namespace OCR.Engines.FR10
 
 			try
 			{
-				recogp.SetPredefinedTextLanguage(settings.Recognizer.RecognitionLanguage);
+				recognizerParams.SetPredefinedTextLanguage(settings.Recognizer.RecognitionLanguage);
 			}
 			catch
 			{
@@ -294,8 +294,8 @@ namespace OCR.Engines.FR10
 
 			ret.DetectOrientation = settings.ImageProcessing.DetectOrientation;
 
-			FREngine.ObjectsExtractionParams obextp = ret.ObjectsExtractionParams;
-			obextp.RemoveTexture = settings.ImageProcessing.RemoveTexture;
+			FREngine.ObjectsExtractionParams objectsExtractionParams = ret.ObjectsExtractionParams;
+			objectsExtractionParams.RemoveTexture = settings.ImageProcessing.RemoveTexture;
 			return ret;
 		}
 
@@ -310,33 +310,33 @@ namespace OCR.Engines.FR10
 
 			Directory.CreateDirectory(tempPath);
 
-			FREngine.PrepareImageMode prepmode = null;
+			FREngine.PrepareImageMode prepareImageMode = null;
 			try
 			{
-				prepmode = CreatePrepareImageMode();
-				FREngine.StringsCollection prof = null;
+				prepareImageMode = CreatePrepareImageMode();
+				FREngine.StringsCollection bmpFilesInfo = null;
 				try
 				{
 					// The returned collection is copied into a managed array before it is released
 					// in finally.
-					prof = loader.Engine.PrepareImage(srcFilePath, tempPath, prepmode, -1, null, docInfo);
+					bmpFilesInfo = loader.Engine.PrepareImage(srcFilePath, tempPath, prepareImageMode, -1, null, docInfo);
 					List<string> images = new List<string>();
-					for (int i = 0; i < prof.Count; i++)
+					for (int i = 0; i < bmpFilesInfo.Count; i++)
 					{
-						images.Add(prof.Item(i));
+						images.Add(bmpFilesInfo.Item(i));
 					}
 					return images.ToArray();
 				}
 				finally
 				{
-					if (prof != null)
-						ReleaseCom(prof, false);
+					if (bmpFilesInfo != null)
+						ReleaseCom(bmpFilesInfo, false);
 				}
 			}
 			finally
 			{
-				if (prepmode != null)
-					ReleaseCom(prepmode, false);
+				if (prepareImageMode != null)
+					ReleaseCom(prepareImageMode, false);
 			}
 		}
 
@@ -546,21 +546,21 @@ namespace OCR.Engines.FR10
 		{
 			try
 			{
-				FREngine.SynthesisParamsForPage pagep = CreatePageSynthesisParams();
-				FREngine.PageProcessingParams pagedetectp = CreatePageProcessingParams();
-				FREngine.SynthesisParamsForDocument docp = CreateDocumentSynthesisParams();
+				FREngine.SynthesisParamsForPage pageSynthesisParams = CreatePageSynthesisParams();
+				FREngine.PageProcessingParams pageProcessingParams = CreatePageProcessingParams();
+				FREngine.SynthesisParamsForDocument documentSynthesisParams = CreateDocumentSynthesisParams();
 				try
 				{
-					loader.Engine.RecognizeImageFile(srcFilePath, pagedetectp, pagep, docp, FREngine.FileExportFormatEnum.FEF_PDF, null, null, dstFilePath);
+					loader.Engine.RecognizeImageFile(srcFilePath, pageProcessingParams, pageSynthesisParams, documentSynthesisParams, FREngine.FileExportFormatEnum.FEF_PDF, null, null, dstFilePath);
 				}
 				finally
 				{
-					if (pagep != null)
-						ReleaseCom(pagep, false);
-					if (pagedetectp != null)
-						ReleaseCom(pagedetectp, false);
-					if (docp != null)
-						ReleaseCom(docp, false);
+					if (pageSynthesisParams != null)
+						ReleaseCom(pageSynthesisParams, false);
+					if (pageProcessingParams != null)
+						ReleaseCom(pageProcessingParams, false);
+					if (documentSynthesisParams != null)
+						ReleaseCom(documentSynthesisParams, false);
 				}
 			}
 			catch (Exception ex)
@@ -578,14 +578,14 @@ namespace OCR.Engines.FR10
 			// The hook is an optional object in the AppDomain data. If present, its non-public
 			// instance method InternalBeforeEnd is called by reflection with this engine and the
 			// temporary output path. A missing object is skipped silently.
-			object val = AppDomain.CurrentDomain.GetData("Engine_FREngine10");
-            if (val != null)
+			object hook = AppDomain.CurrentDomain.GetData("Engine_FREngine10");
+            if (hook != null)
             {
                 try
                 {
-                    val.GetType().InvokeMember("InternalBeforeEnd", 
+                    hook.GetType().InvokeMember("InternalBeforeEnd", 
                         BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, 
-                        null, val, new object[] { 
+                        null, hook, new object[] { 
                         this,
                         tmpDst});
                 }
@@ -600,7 +600,7 @@ namespace OCR.Engines.FR10
 
 		#region InternalRecognize
 
-		void InternalRecognize(string srcFilePath, string dstFilePath, string[] additonalExportFormats)
+		void InternalRecognize(string srcFilePath, string dstFilePath, string[] additionalExportFormats)
 		{
 			OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Start, srcFilePath, dstFilePath));
 
@@ -632,32 +632,32 @@ namespace OCR.Engines.FR10
 				if (!caps.IsOutputFormatSupported(dstFilePath))
 					throw new ArgumentOutOfRangeException(@"dstFilePath");
 
-				object optionstouse = null;
-				FREngine.PrepareImageMode prepmode = null;
-				FREngine.PageProcessingParams pagedetectp = null;
-				FREngine.SynthesisParamsForPage pagep = null;
-				FREngine.SynthesisParamsForDocument docp = null;
+				object exportParams = null;
+				FREngine.PrepareImageMode prepareImageMode = null;
+				FREngine.PageProcessingParams pageProcessingParams = null;
+				FREngine.SynthesisParamsForPage pageSynthesisParams = null;
+				FREngine.SynthesisParamsForDocument documentSynthesisParams = null;
 				FREngine.FRDocument document = null;
 				try
 				{
 					// With a predefined profile, the engine profile supplies the preprocessing and
-					// synthesis settings. prepmode, pagep and docp stay null and go to
-					// AddImageFile and Process as null, and the per-page image corrections further
-					// down are skipped.
+					// synthesis settings. prepareImageMode, pageSynthesisParams and
+					// documentSynthesisParams stay null and go to AddImageFile and Process as null,
+					// and the per-page image corrections further down are skipped.
 					if (settings.PreProf.Enabled)
 					{
 						loader.Engine.LoadPredefinedProfile(settings.PreProf.Predefined);
-						pagedetectp = CreatePageProcessingParamsProfile();
+						pageProcessingParams = CreatePageProcessingParamsProfile();
 					}
 					else
 					{
-						prepmode = CreatePrepareImageMode();
+						prepareImageMode = CreatePrepareImageMode();
 							
-						pagedetectp = CreatePageProcessingParams();
+						pageProcessingParams = CreatePageProcessingParams();
 
-						pagep = CreatePageSynthesisParams();
+						pageSynthesisParams = CreatePageSynthesisParams();
 
-						docp = CreateDocumentSynthesisParams();
+						documentSynthesisParams = CreateDocumentSynthesisParams();
 					}
 
 					loader.Engine.CreateImageDocumentsInMemory = false;
@@ -665,7 +665,7 @@ namespace OCR.Engines.FR10
 
 					OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Open, srcFilePath, dstFilePath));
 
-					document.AddImageFile(srcFilePath, prepmode, null);
+					document.AddImageFile(srcFilePath, prepareImageMode, null);
 
 					// The per-page corrections run in this fixed order. Most color filters apply
 					// only to pages that are still ICT_Color. Because ConvertToBW dithers before
@@ -688,7 +688,7 @@ namespace OCR.Engines.FR10
 							if (settings.ImageProcessing.CorrectMotionBlur && page.ImageDocument.ImageColorType == FREngine.ImageColorTypeEnum.ICT_Color)
 								page.ImageDocument.RemoveCameraBlur(null);
 							if (settings.ImageProcessing.Correct3DPerspective)
-								page.RemoveGeometricalDistortions(pagedetectp.ObjectsExtractionParams);
+								page.RemoveGeometricalDistortions(pageProcessingParams.ObjectsExtractionParams);
 							if (settings.ImageProcessing.EvenBrightness && page.ImageDocument.ImageColorType == FREngine.ImageColorTypeEnum.ICT_Color)
 								page.ImageDocument.EvenBrightness();
 							if (settings.ImageProcessing.Descreen && page.ImageDocument.ImageColorType == FREngine.ImageColorTypeEnum.ICT_Color)
@@ -702,7 +702,7 @@ namespace OCR.Engines.FR10
 
 					OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Recognize, srcFilePath, dstFilePath));
 					
-					document.Process(pagedetectp, pagep, docp);
+					document.Process(pageProcessingParams, pageSynthesisParams, documentSynthesisParams);
 
 					// The output format comes only from the destination extension, compared in
 					// upper case. An extension matched by no branch keeps FEF_PDF with no export
@@ -713,12 +713,12 @@ namespace OCR.Engines.FR10
 					{
 						if (settings.PDFExport.PdfA)
 						{
-							optionstouse = CreatePDFExportParams();
+							exportParams = CreatePDFExportParams();
 							format = FREngine.FileExportFormatEnum.FEF_PDF;
 						}
 						else
 						{
-							optionstouse = CreatePDFExportParams();
+							exportParams = CreatePDFExportParams();
 							format = FREngine.FileExportFormatEnum.FEF_PDF;
 						}
 					}
@@ -741,15 +741,15 @@ namespace OCR.Engines.FR10
 					else if (ext == @"TXT")
 					{
 						format = FREngine.FileExportFormatEnum.FEF_TextOneColumn;
-						FREngine.TextExportParams exportp = null;
-						exportp = loader.Engine.CreateTextExportParams();
-						exportp.EncodingType =							(FREngine.TextEncodingTypeEnum)settings.TextExport.TextEncoding;
-						optionstouse = exportp;
+						FREngine.TextExportParams textExportParams = null;
+						textExportParams = loader.Engine.CreateTextExportParams();
+						textExportParams.EncodingType =					(FREngine.TextEncodingTypeEnum)settings.TextExport.TextEncoding;
+						exportParams = textExportParams;
 					}
 					else if (ext == @"XML")
 					{
 						format = FREngine.FileExportFormatEnum.FEF_XML;
-						optionstouse = CreateXmlExportParams();
+						exportParams = CreateXmlExportParams();
 					}
                     else if (ext == "PPT" || ext == "PPTX")
                     {
@@ -763,7 +763,7 @@ namespace OCR.Engines.FR10
                         OnOCREngineEvent(new OCREngineEventArgs(OCREngineEventType.Export, srcFilePath, dstFilePath));
                         // Export goes to a temporary file first, so the InternalBeforeEnd hook can
                         // work on the output before it is copied over dstFilePath with overwrite.
-                        document.Export(tmpDst, format, optionstouse);
+                        document.Export(tmpDst, format, exportParams);
                         // When the split-page path drives this call, the hook is skipped here and
                         // run once on the merged PDF instead.
                         if (!GlobalProperties.GetBool("FRESinglePage", false))
@@ -774,49 +774,49 @@ namespace OCR.Engines.FR10
                         // its extension, for example out.pdf plus "txt" gives out.TXT. A failed
                         // extra export is swallowed and does not fail the main result. An
                         // unmatched format falls back to one-column text.
-                        foreach (string format2 in additonalExportFormats)
+                        foreach (string additionalFormat in additionalExportFormats)
                         {
-                            object optionstouse2 = null;
+                            object additionalParams = null;
                             try
                             {
                                 try
                                 {
-                                    FREngine.FileExportFormatEnum format2en = FREngine.FileExportFormatEnum.FEF_TextOneColumn;
-                                    string format2low = format2.ToUpper();
-                                    string dst = Path.ChangeExtension(dstFilePath, format2low);
-                                    if (format2low == "DOCX")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_DOCX;
-                                    else if (format2low == "DOC")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_RTF;
-                                    else if (format2low == "RTF")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_RTF;
-                                    else if (format2low == "XLS")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_XLS;
-                                    else if (format2low == "XLSX")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_XLSX;
-                                    else if (format2low == "TXT")
+                                    FREngine.FileExportFormatEnum additionalExportFormat = FREngine.FileExportFormatEnum.FEF_TextOneColumn;
+                                    string additionalExt = additionalFormat.ToUpper();
+                                    string dst = Path.ChangeExtension(dstFilePath, additionalExt);
+                                    if (additionalExt == "DOCX")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_DOCX;
+                                    else if (additionalExt == "DOC")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_RTF;
+                                    else if (additionalExt == "RTF")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_RTF;
+                                    else if (additionalExt == "XLS")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_XLS;
+                                    else if (additionalExt == "XLSX")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_XLSX;
+                                    else if (additionalExt == "TXT")
                                     {
-                                        format2en = FREngine.FileExportFormatEnum.FEF_TextOneColumn;
-                                        FREngine.TextExportParams exportp = null;
-                                        exportp = loader.Engine.CreateTextExportParams();
-                                        exportp.EncodingType = (FREngine.TextEncodingTypeEnum)settings.TextExport.TextEncoding;
-                                        optionstouse2 = exportp;
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_TextOneColumn;
+                                        FREngine.TextExportParams textExportParams = null;
+                                        textExportParams = loader.Engine.CreateTextExportParams();
+                                        textExportParams.EncodingType = (FREngine.TextEncodingTypeEnum)settings.TextExport.TextEncoding;
+                                        additionalParams = textExportParams;
                                     }
-                                    else if (format2low == "HTM" || format2low == "HTML")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_HTML;
-                                    else if (format2low == "PDF")
+                                    else if (additionalExt == "HTM" || additionalExt == "HTML")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_HTML;
+                                    else if (additionalExt == "PDF")
                                     {
-                                        format2en = FREngine.FileExportFormatEnum.FEF_PDF;
-                                        optionstouse2 = CreatePDFExportParams();
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_PDF;
+                                        additionalParams = CreatePDFExportParams();
                                     }
-                                    else if (format2low == "PPT" || format2low == "PPTX")
-                                        format2en = FREngine.FileExportFormatEnum.FEF_PPTX;
-                                    else if (format2low == "XML")
+                                    else if (additionalExt == "PPT" || additionalExt == "PPTX")
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_PPTX;
+                                    else if (additionalExt == "XML")
                                     {
-                                        format2en = FREngine.FileExportFormatEnum.FEF_XML;
-                                        optionstouse2 = CreateXmlExportParams();
+                                        additionalExportFormat = FREngine.FileExportFormatEnum.FEF_XML;
+                                        additionalParams = CreateXmlExportParams();
                                     }
-                                    document.Export(dst, format2en, optionstouse2);
+                                    document.Export(dst, additionalExportFormat, additionalParams);
                                 }
                                 catch
                                 {
@@ -824,8 +824,8 @@ namespace OCR.Engines.FR10
                             }
                             finally
                             {
-                                if (optionstouse2 != null)
-                                    ReleaseCom(optionstouse2, false);
+                                if (additionalParams != null)
+                                    ReleaseCom(additionalParams, false);
                             }
                         }
                     }
@@ -852,16 +852,16 @@ namespace OCR.Engines.FR10
                         document.Close();
                         Marshal.FinalReleaseComObject(document);
                     }
-                    if (prepmode != null)
-                        Marshal.FinalReleaseComObject(prepmode);
-                    if (pagep != null)
-                        Marshal.FinalReleaseComObject(pagep);
-                    if (docp != null)
-                        Marshal.FinalReleaseComObject(docp);
-                    if (pagedetectp != null)
-                        Marshal.FinalReleaseComObject(pagedetectp);
-                    if (optionstouse != null)
-                        Marshal.FinalReleaseComObject(optionstouse);
+                    if (prepareImageMode != null)
+                        Marshal.FinalReleaseComObject(prepareImageMode);
+                    if (pageSynthesisParams != null)
+                        Marshal.FinalReleaseComObject(pageSynthesisParams);
+                    if (documentSynthesisParams != null)
+                        Marshal.FinalReleaseComObject(documentSynthesisParams);
+                    if (pageProcessingParams != null)
+                        Marshal.FinalReleaseComObject(pageProcessingParams);
+                    if (exportParams != null)
+                        Marshal.FinalReleaseComObject(exportParams);
                 }
             }
 			catch (OCREngineException ex)
@@ -965,24 +965,24 @@ namespace OCR.Engines.FR10
 				if (!caps.IsInputFormatSupported(srcFilePath))
 					throw new ArgumentOutOfRangeException(@"srcFilePath");
 
-				FREngine.PageProcessingParams pagedetectp = CreatePageProcessingParams();
-				FREngine.SynthesisParamsForPage pagep = CreatePageSynthesisParams();
+				FREngine.PageProcessingParams pageProcessingParams = CreatePageProcessingParams();
+				FREngine.SynthesisParamsForPage pageSynthesisParams = CreatePageSynthesisParams();
 				try
 				{
-					FREngine.PlainText doctext = null;
-					doctext = loader.Engine.RecognizeImageAsPlainText(srcFilePath, pagedetectp, pagep, null);
+					FREngine.PlainText plainText = null;
+					plainText = loader.Engine.RecognizeImageAsPlainText(srcFilePath, pageProcessingParams, pageSynthesisParams, null);
 
-					if (doctext == null)
+					if (plainText == null)
 						throw new OCREngineException(OCREngineError.RecognitionFailed, "4", new Exception("---"));
 
-					return doctext.Text;
+					return plainText.Text;
 				}
 				finally
 				{
-					if (pagedetectp != null)
-						ReleaseCom(pagedetectp, false);
-					if (pagep != null)
-						ReleaseCom(pagep, false);
+					if (pageProcessingParams != null)
+						ReleaseCom(pageProcessingParams, false);
+					if (pageSynthesisParams != null)
+						ReleaseCom(pageSynthesisParams, false);
 				}
 			}
 			catch (OCREngineException ex)
