@@ -314,8 +314,8 @@ namespace OCR.Engines.FR10
 		/// skewFlagsDef holds the default so that ReadFromXml and the initializer use one value for
 		/// a missing SkewFlags key.
 		/// </summary>
-		private int  skewFlags			= 48;
-		private int  skewFlagsDef		= 48;
+		private int  skewFlags			= (int)(FREngine.CorrectSkewModeEnum.CSM_TextHoriz | FREngine.CorrectSkewModeEnum.CSM_TextVert);
+		private int  skewFlagsDef		= (int)(FREngine.CorrectSkewModeEnum.CSM_TextHoriz | FREngine.CorrectSkewModeEnum.CSM_TextVert);
 		private int  resolution			= 300;
 		private int subsBoundary		= 1;
 		private bool removeColorObjects;

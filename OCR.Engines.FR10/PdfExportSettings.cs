@@ -20,9 +20,9 @@ namespace OCR.Engines.FR10
         /// Unlike the other integer fields here, the three picture-format codes are also repeated
         /// as read fallbacks in ReadFromXml. Keep the pairs identical.
         /// </summary>
-        private int bwPictureFormat = 11;
-        private int grayPictureFormat = 3;
-        private int colorPictureFormat = 2;
+        private int bwPictureFormat = (int)FREngineLib.FileFormat.FF_TIFF_CCITT_IV;
+        private int grayPictureFormat = (int)FREngineLib.FileFormat.FF_TIFF_JPEG_Gray;
+        private int colorPictureFormat = (int)FREngineLib.FileFormat.FF_TIFF_JPEG;
         private int scenario = 1;
         private int colority = 0;
         private bool writeXmp = false;
@@ -42,9 +42,9 @@ namespace OCR.Engines.FR10
             this.pdfExportMode = reader.GetInt32("PdfExportMode");
             this.keepTextBackColor = reader.GetBool("KeepTextBackColor");
 
-            this.colorPictureFormat = reader.GetInt32("ColorPictureFormat", 2);
-            this.grayPictureFormat = reader.GetInt32("GrayPictureFormat", 3);
-            this.bwPictureFormat = reader.GetInt32("BwPictureFormat", 11);
+            this.colorPictureFormat = reader.GetInt32("ColorPictureFormat", (int)FREngineLib.FileFormat.FF_TIFF_JPEG);
+            this.grayPictureFormat = reader.GetInt32("GrayPictureFormat", (int)FREngineLib.FileFormat.FF_TIFF_JPEG_Gray);
+            this.bwPictureFormat = reader.GetInt32("BwPictureFormat", (int)FREngineLib.FileFormat.FF_TIFF_CCITT_IV);
 
             // The XML key "PdfPictureResolution" differs from the field name, and the read and
             // write keys must match.
