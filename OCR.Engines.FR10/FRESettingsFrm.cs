@@ -2888,15 +2888,15 @@ namespace OCR.Engines.FR10
             cmbTextEncoding.SelectedIndex = 1;
 
             this.frSettings = frSettings;
-            Enum skewFlags = (FREngine.CorrectSkewModeEnum)frSettings.ImageProcessing.SkewFlags;
+            FREngine.CorrectSkewModeEnum skewFlags = (FREngine.CorrectSkewModeEnum)frSettings.ImageProcessing.SkewFlags;
             // Each checkbox is ticked only if all bits of its flag are set in the stored mask.
             // SaveSkewFlags rebuilds the mask by OR-ing the flags of the ticked boxes.
-            chkSkewBlackSquaresHorz.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz;
-            chkSkewBlackSquaresVert.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert;
-            chkSkewLinesHorz.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz;
-            chkSkewLinesVert.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert;
-            chkSkewTextHorz.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz;
-            chkSkewTextVert.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextVert) == (int)FREngine.CorrectSkewModeEnum.CSM_TextVert;
+            chkSkewBlackSquaresHorz.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz;
+            chkSkewBlackSquaresVert.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert;
+            chkSkewLinesHorz.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz;
+            chkSkewLinesVert.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert;
+            chkSkewTextHorz.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz;
+            chkSkewTextVert.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextVert) == (int)FREngine.CorrectSkewModeEnum.CSM_TextVert;
 
             // Rotation -1 maps to the first combo item, and any other value n maps to item n + 1.
             // With five items, n ranges over 0..3; for example, Rotation 2 selects index 3.
