@@ -3196,7 +3196,7 @@ namespace OCR.Engines.FR10
                 // click.
                 source.Stop();
                 source.Dispose();
-                Button rb = sender as Button;
+                Button btn = sender as Button;
                 // DoEvents lets the wait cursor appear before the blocking call. The second
                 // DoEvents, after the cursor is reset, restores it.
                 Application.UseWaitCursor = true;
@@ -3205,14 +3205,14 @@ namespace OCR.Engines.FR10
                 {
                     using (FRE fre = new FRE())
                     {
-                        rb.Text = Resources.strAvailablePages + fre.GetAvailablePages().ToString();
+                        btn.Text = Resources.strAvailablePages + fre.GetAvailablePages().ToString();
                     }
                 }
-                catch (Exception Ex)
+                catch (Exception ex)
                 {
                     // On failure the button shows a count of 0 and the error is displayed.
-                    rb.Text = Resources.strAvailablePages + "0";
-                    AppMessageBox.DisplayError(Ex);
+                    btn.Text = Resources.strAvailablePages + "0";
+                    AppMessageBox.DisplayError(ex);
                 }
                 finally
                 {
