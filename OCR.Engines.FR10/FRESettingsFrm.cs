@@ -2888,15 +2888,15 @@ namespace OCR.Engines.FR10
             cmbTextEncoding.SelectedIndex = 1;
 
             this.frSettings = frSettings;
-            Enum skewFlags = (FREngine.CorrectSkewModeEnum)frSettings.ImageProcessing.SkewFlags;
+            FREngine.CorrectSkewModeEnum skewFlags = (FREngine.CorrectSkewModeEnum)frSettings.ImageProcessing.SkewFlags;
             // Each checkbox is ticked only if all bits of its flag are set in the stored mask.
             // SaveSkewFlags rebuilds the mask by OR-ing the flags of the ticked boxes.
-            chkSkewBlackSquaresHorz.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz;
-            chkSkewBlackSquaresVert.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert;
-            chkSkewLinesHorz.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz;
-            chkSkewLinesVert.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert;
-            chkSkewTextHorz.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz;
-            chkSkewTextVert.Checked = ((int)(FREngine.CorrectSkewModeEnum)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextVert) == (int)FREngine.CorrectSkewModeEnum.CSM_TextVert;
+            chkSkewBlackSquaresHorz.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresHoriz;
+            chkSkewBlackSquaresVert.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert) == (int)FREngine.CorrectSkewModeEnum.CSM_BlackSquaresVert;
+            chkSkewLinesHorz.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesHoriz;
+            chkSkewLinesVert.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert) == (int)FREngine.CorrectSkewModeEnum.CSM_LinesVert;
+            chkSkewTextHorz.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz) == (int)FREngine.CorrectSkewModeEnum.CSM_TextHoriz;
+            chkSkewTextVert.Checked = ((int)skewFlags & (int)FREngine.CorrectSkewModeEnum.CSM_TextVert) == (int)FREngine.CorrectSkewModeEnum.CSM_TextVert;
 
             // Rotation -1 maps to the first combo item, and any other value n maps to item n + 1.
             // With five items, n ranges over 0..3; for example, Rotation 2 selects index 3.
@@ -3196,7 +3196,7 @@ namespace OCR.Engines.FR10
                 // click.
                 source.Stop();
                 source.Dispose();
-                Button rb = sender as Button;
+                Button btn = sender as Button;
                 // DoEvents lets the wait cursor appear before the blocking call. The second
                 // DoEvents, after the cursor is reset, restores it.
                 Application.UseWaitCursor = true;
@@ -3205,14 +3205,14 @@ namespace OCR.Engines.FR10
                 {
                     using (FRE fre = new FRE())
                     {
-                        rb.Text = Resources.strAvailablePages + fre.GetAvailablePages().ToString();
+                        btn.Text = Resources.strAvailablePages + fre.GetAvailablePages().ToString();
                     }
                 }
-                catch (Exception Ex)
+                catch (Exception ex)
                 {
                     // On failure the button shows a count of 0 and the error is displayed.
-                    rb.Text = Resources.strAvailablePages + "0";
-                    AppMessageBox.DisplayError(Ex);
+                    btn.Text = Resources.strAvailablePages + "0";
+                    AppMessageBox.DisplayError(ex);
                 }
                 finally
                 {
