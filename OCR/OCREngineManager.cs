@@ -567,20 +567,20 @@ namespace OCR
     public class OCREngine : IEquatable<OCREngine>, IOCREngine2
     {
         /// <summary>
-        /// Carries the arguments for one asynchronous run. The run signals and closes the wait
-        /// handle when it finishes.
+        /// Carries the arguments for one asynchronous run. The run signals the wait handle when
+        /// it finishes; the caller closes it.
         /// </summary>
         class ThreadData
         {
             public string srcFile;
             public string dstFile;
-            public System.Threading.ManualResetEvent wh;
+            public System.Threading.ManualResetEvent waitHandle;
 
-            public ThreadData(string srcFile, string dstFile, System.Threading.ManualResetEvent wh)
+            public ThreadData(string srcFile, string dstFile, System.Threading.ManualResetEvent waitHandle)
             {
                 this.srcFile = srcFile;
                 this.dstFile = dstFile;
-                this.wh = wh;
+                this.waitHandle = waitHandle;
             }
         }
         // Wrapped interface
@@ -590,7 +590,7 @@ namespace OCR
         /// Holds the background recognition thread. A non-null value means an asynchronous run is
         /// in progress, and that blocks a second one.
         /// </summary>
-        System.Threading.Thread cth;
+        System.Threading.Thread asyncThread;
         string typeName;
         string asmName;
         string displayName = "";
@@ -996,7 +996,7 @@ namespace OCR
             {
                 // The field is copied first because the finishing thread clears it without the
                 // lock.
-                System.Threading.Thread t = cth;
+                System.Threading.Thread t = asyncThread;
                 if (t == null)
                 {
                     throw new InvalidOperationException();
@@ -1018,17 +1018,17 @@ namespace OCR
         {
             lock (this)
             {
-                if (cth != null)
+                if (asyncThread != null)
                 {
                     throw new InvalidOperationException("The thread is already runnig");
                 }
-                System.Threading.ParameterizedThreadStart psta =
+                System.Threading.ParameterizedThreadStart threadStart =
                     new System.Threading.ParameterizedThreadStart(this.AsyncThreadProc);
                 System.Threading.ManualResetEvent waitHandle = new System.Threading.ManualResetEvent(false);
-                this.cth = new System.Threading.Thread(psta);
+                this.asyncThread = new System.Threading.Thread(threadStart);
                 // Lowest priority keeps recognition from starving the UI thread.
-                this.cth.Priority = System.Threading.ThreadPriority.Lowest;
-                this.cth.Start(new ThreadData(srcFilePath, dstFilePath, waitHandle));
+                this.asyncThread.Priority = System.Threading.ThreadPriority.Lowest;
+                this.asyncThread.Start(new ThreadData(srcFilePath, dstFilePath, waitHandle));
                 return waitHandle;
             }
         }
@@ -1063,10 +1063,10 @@ namespace OCR
             {
                 // The thread is cleared before signaling, so a caller woken by the handle can
                 // start a new run at once.
-                this.cth = null;
+                this.asyncThread = null;
                 // The handle stays open: the caller that got it from RecognizeAsync may wait on it
                 // at any time after the run, and closes it.
-                td.wh.Set();
+                td.waitHandle.Set();
             }
         }
 
@@ -1104,20 +1104,20 @@ namespace OCR
 
         public string SettingsToXml()
         {
-            XmlWriterSettings sxs = new XmlWriterSettings();
-            sxs.CloseOutput = true;
-            sxs.ConformanceLevel = ConformanceLevel.Auto;
-            sxs.OmitXmlDeclaration = true;
-            sxs.Indent = true;
-            System.Text.StringBuilder sxa = new System.Text.StringBuilder();
-            XmlWriter sw = XmlWriter.Create(sxa, sxs);
+            XmlWriterSettings writerSettings = new XmlWriterSettings();
+            writerSettings.CloseOutput = true;
+            writerSettings.ConformanceLevel = ConformanceLevel.Auto;
+            writerSettings.OmitXmlDeclaration = true;
+            writerSettings.Indent = true;
+            System.Text.StringBuilder xml = new System.Text.StringBuilder();
+            XmlWriter writer = XmlWriter.Create(xml, writerSettings);
             // Passing true writes the enclosing OCR_Settings element. The result omits the XML
             // declaration.
-            Settings.SaveToXml(sw, true);
-            sw.Flush();
-            sw.Close();
+            Settings.SaveToXml(writer, true);
+            writer.Flush();
+            writer.Close();
 
-            return sxa.ToString();
+            return xml.ToString();
         }
 
         public void SettingsFromXml(string xml)
@@ -1128,9 +1128,9 @@ namespace OCR
                 return;
             }
 
-            XmlDocument wrk = new XmlDocument();
-            wrk.LoadXml(xml);
-            Settings.LoadFromXml(wrk.DocumentElement);
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            Settings.LoadFromXml(doc.DocumentElement);
         }
 
     }
