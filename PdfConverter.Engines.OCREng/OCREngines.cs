@@ -30,10 +30,10 @@ namespace PdfConverter.Engines.OCREng
         {
             try
             {
-                Assembly FREng9Assembly = Assembly.Load("OCR.Engines.FR9");
-                if (FREng9Assembly != null)
+                Assembly fr9Assembly = Assembly.Load("OCR.Engines.FR9");
+                if (fr9Assembly != null)
                 {
-                    Type freType = FREng9Assembly.GetType("OCR.Engines.FR9.FRE");
+                    Type freType = fr9Assembly.GetType("OCR.Engines.FR9.FRE");
                     if (freType != null)
                         freType.InvokeMember(propName, BindingFlags.SetProperty | BindingFlags.Public | BindingFlags.Static, null, null, new[] { value });
                 }
@@ -44,10 +44,10 @@ namespace PdfConverter.Engines.OCREng
 
             try
             {
-                Assembly FREng10Assembly = Assembly.Load("OCR.Engines.FR10");
-                if (FREng10Assembly != null)
+                Assembly fr10Assembly = Assembly.Load("OCR.Engines.FR10");
+                if (fr10Assembly != null)
                 {
-                    Type freType = FREng10Assembly.GetType("OCR.Engines.FR10.FRE");
+                    Type freType = fr10Assembly.GetType("OCR.Engines.FR10.FRE");
                     if (freType != null)
                         freType.InvokeMember(propName, BindingFlags.SetProperty | BindingFlags.Public | BindingFlags.Static, null, null, new[] { value });
                 }

@@ -31,7 +31,7 @@ namespace PdfConverter.Engines.OCREng
 
         /// <summary>
         /// Fills the cache once, on first use, with lower-cased formats so lookups ignore case. If
-        /// the manager throws, the list stays null and the next call tries again.
+        /// the lookup throws, the list is left empty and is not filled again.
         /// </summary>
         private void InitInputFormats()
         {
@@ -196,30 +196,30 @@ namespace PdfConverter.Engines.OCREng
                             }
                         }
                     }
-                    catch (Exception exptn2)
+                    catch (Exception e)
                     {
-                        throw new OCREngineException(OCREngineError.TO_RecognitionError, exptn2);
+                        throw new OCREngineException(OCREngineError.TO_RecognitionError, e);
                     }
                 }
-                catch (ThreadAbortException exptn)
+                catch (ThreadAbortException e)
                 {
-                    err = new PdfConverterEngineException("Operation aborted", exptn);
+                    err = new PdfConverterEngineException("Operation aborted", e);
                 }
-                catch (ArgumentException exptn)
+                catch (ArgumentException e)
                 {
-                    err = new PdfConverterEngineException("Invalid parameters", exptn);
+                    err = new PdfConverterEngineException("Invalid parameters", e);
                 }
-                catch (System.IO.IOException exptn)
+                catch (System.IO.IOException e)
                 {
-                    err = new PdfConverterEngineException("I/O error", exptn);
+                    err = new PdfConverterEngineException("I/O error", e);
                 }
-                catch (OCREngineException exptn)
+                catch (OCREngineException e)
                 {
-                    err = new PdfConverterEngineException("OCR Error", exptn);
+                    err = new PdfConverterEngineException("OCR Error", e);
                 }
-                catch (Exception exptn)
+                catch (Exception e)
                 {
-                    err = new PdfConverterEngineException("", exptn);
+                    err = new PdfConverterEngineException("", e);
                 }
                 finally
                 {
@@ -272,10 +272,10 @@ namespace PdfConverter.Engines.OCREng
             {
                 // Copies the delegate first so that a handler unsubscribing on another thread
                 // cannot leave it null between the check and the call.
-                EventHandler<PdfConverterEventArgs> These = EngineEvent;
-                if (These != null)
+                EventHandler<PdfConverterEventArgs> handler = EngineEvent;
+                if (handler != null)
                 {
-                    These(this, new PdfConverterEventArgs(type, src, dst, ex));
+                    handler(this, new PdfConverterEventArgs(type, src, dst, ex));
                 }
             }
             catch

@@ -35,12 +35,12 @@ namespace PdfConverter.Engines.OCREng
             }
         }
 
-        public PdfOCREngineSettingsBase(PdfOCREngineBase b)
+        public PdfOCREngineSettingsBase(PdfOCREngineBase engine)
         {
-            Base = b;
+            Base = engine;
             // The panel is built once, when the settings are created, which happens when the
             // engine is constructed.
-            control = new OCREngineSettingsControl(OCREngines.OCREngineManager[b.Name]);
+            control = new OCREngineSettingsControl(OCREngines.OCREngineManager[engine.Name]);
         }
     }
 }
