@@ -236,9 +236,9 @@ namespace NETCommon
                 }
                 else
                 {
-                    int ms = timeOutSec * 100;
+                    int polls = timeOutSec * 100;
 
-                    while (ms >= 0)
+                    while (polls >= 0)
                     {
                         try
                         {
@@ -263,7 +263,7 @@ namespace NETCommon
                         }
                         finally
                         {
-                            ms--;
+                            polls--;
                         }
                     }
 

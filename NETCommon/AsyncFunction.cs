@@ -24,7 +24,7 @@ namespace NETCommon
         bool completed;
         Thread th;
         bool cancellationPending;
-        ManualResetEvent e;
+        ManualResetEvent endEvent;
 
         /// <summary>
         /// Post de asynchronous function to the calling 'thread'
@@ -146,8 +146,8 @@ namespace NETCommon
                 completed = true;
                 asyncOp = null;
                 th = null;
-                if (e != null)
-                    e.Close();
+                if (endEvent != null)
+                    endEvent.Close();
                 }
             }
 
@@ -176,7 +176,7 @@ namespace NETCommon
                 {
                 // The event is created before the thread starts, so Cancel(waitSec) right after
                 // Run finds it and waits.
-                e = new ManualResetEvent(false);
+                endEvent = new ManualResetEvent(false);
                 }
             catch
                 {
@@ -212,7 +212,7 @@ namespace NETCommon
 
                         try
                         {
-                            e.Set();
+                            endEvent.Set();
                         }
                         catch
                         {
@@ -281,7 +281,7 @@ namespace NETCommon
 
             cancellationPending = true;
 
-            if (waitSec == 0 || e == null)
+            if (waitSec == 0 || endEvent == null)
 
                 return;
 
@@ -289,10 +289,10 @@ namespace NETCommon
                 {
                 // Waits in 10 ms polls, waitSec * 100 times, so 2 gives about 200 polls of at
                 // least 10 ms each.
-                int ms = waitSec * 100;
+                int polls = waitSec * 100;
 
 
-                while (ms > 0 && !e.WaitOne(10, true))
+                while (polls > 0 && !endEvent.WaitOne(10, true))
                     {
                     try
                         {
@@ -301,7 +301,7 @@ namespace NETCommon
                     catch
                         {
                         }
-                    ms--;
+                    polls--;
                     }
                 }
             catch

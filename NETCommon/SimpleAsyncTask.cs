@@ -39,7 +39,7 @@ namespace NETCommon
         /// </summary>
         public bool WaitForEnd(int timeOut)
         {
-            if (timeOut == -1)
+            if (timeOut == Timeout.Infinite)
                 return endEvent.WaitOne();
             else
                 return endEvent.WaitOne(timeOut, true);
@@ -47,7 +47,7 @@ namespace NETCommon
 
         public bool WaitForEnd()
         {
-            return WaitForEnd( -1 );
+            return WaitForEnd( Timeout.Infinite );
 
         }
 
