@@ -102,7 +102,7 @@ namespace NETCommon {
             int cdomain = 0;
             int csid = 0;
             IntPtr sid = IntPtr.Zero;
-            int me = 0;
+            int errorCode = 0;
             StringBuilder domain = null;
 
             errorMessage = "";
@@ -115,8 +115,8 @@ namespace NETCommon {
             sid = Marshal.AllocHGlobal(csid);
 
             if (!LookupAccountName(null, accountName, sid, ref csid, domain, ref cdomain, ref use)) {
-                me = GetLastError();
-                errorMessage = "An error occurred while Looking up the Account Name, Error Code: " + me;
+                errorCode = GetLastError();
+                errorMessage = "An error occurred while Looking up the Account Name, Error Code: " + errorCode;
             }
             else {
                 LSA_AccessPolicy access = (LSA_AccessPolicy.POLICY_AUDIT_LOG_ADMIN |
@@ -137,13 +137,13 @@ namespace NETCommon {
                 int policyRetVal;
                 // A zeroed name means the local system, and zeroed attributes are what
                 // LsaOpenPolicy expects.
-                LSA_UNICODE_STRING ss = new LSA_UNICODE_STRING();
-                LSA_OBJECT_ATTRIBUTES oa = new LSA_OBJECT_ATTRIBUTES();
-                policyRetVal = LsaOpenPolicy(ref ss, ref oa, (int)access, out outPolicyHandle);
+                LSA_UNICODE_STRING systemName = new LSA_UNICODE_STRING();
+                LSA_OBJECT_ATTRIBUTES objectAttributes = new LSA_OBJECT_ATTRIBUTES();
+                policyRetVal = LsaOpenPolicy(ref systemName, ref objectAttributes, (int)access, out outPolicyHandle);
                 // LSA calls return NTSTATUS values, so they are converted before comparing with 0.
-                me = LsaNtStatusToWinError(policyRetVal);
-                if (me != 0) {
-                    errorMessage = "An error occurred while opening the policy, Error Code: " + me;
+                errorCode = LsaNtStatusToWinError(policyRetVal);
+                if (errorCode != 0) {
+                    errorMessage = "An error occurred while opening the policy, Error Code: " + errorCode;
                 }
                 else {
                     LSA_UNICODE_STRING lsaPrivilege = new LSA_UNICODE_STRING();
@@ -153,13 +153,13 @@ namespace NETCommon {
                     lsaPrivilege.Length = (UInt16)(privilegeName.Length * sizeof(char));
                     lsaPrivilege.MaximumLength = (UInt16)((privilegeName.Length + 1) * sizeof(char));
 
-                    LSA_UNICODE_STRING[] array = new LSA_UNICODE_STRING[1];
-                    array[0] = lsaPrivilege;
+                    LSA_UNICODE_STRING[] userRights = new LSA_UNICODE_STRING[1];
+                    userRights[0] = lsaPrivilege;
 
-                    policyRetVal = LsaAddAccountRights(outPolicyHandle, sid, array, 1);
-                    me = LsaNtStatusToWinError(policyRetVal);
-                    if (me != 0) {
-                        errorMessage = "An error occurred while adding the account right, Error Code: " + me;
+                    policyRetVal = LsaAddAccountRights(outPolicyHandle, sid, userRights, 1);
+                    errorCode = LsaNtStatusToWinError(policyRetVal);
+                    if (errorCode != 0) {
+                        errorMessage = "An error occurred while adding the account right, Error Code: " + errorCode;
                     }
                     // The unmanaged string and the policy handle are freed even when adding the
                     // right failed.
@@ -170,7 +170,7 @@ namespace NETCommon {
             // The SID buffer is freed on every path, because it was allocated before the second
             // lookup.
             Marshal.FreeHGlobal(sid);
-            return me;
+            return errorCode;
         }
     }
 }
