@@ -42,14 +42,7 @@ namespace NETCommon.App
 
         public static bool Init(string[] args, string appTitle, string appName)
         {
-            if (commandLine != null)
-            {
-                commandLine = new CommandLine(args);
-            }
-            else
-            {
-                commandLine = new CommandLine(args);
-            }
+            commandLine = new CommandLine(args);
 
             AppMessageBox.Caption = appTitle;
             applicationName = appName;
@@ -57,7 +50,7 @@ namespace NETCommon.App
             // A missing section skips the prompt; only an existing section with an empty
             // ConfigFolder asks the user. On cancel nothing is saved, and false tells the caller
             // to stop starting up.
-            if ((appConfigSection != null) && ((appConfigSection.ConfigFolder == "")))
+            if (appConfigSection != null && appConfigSection.ConfigFolder == "")
             {
                 ConfigFolderForm dlg = new ConfigFolderForm("");
                 if (dlg.ShowDialog() != DialogResult.OK)

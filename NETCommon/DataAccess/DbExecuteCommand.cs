@@ -44,8 +44,7 @@ namespace NETCommon.DataAccess
                         string name = paramName.TrimStart(':');
                         // A null value is sent as DBNull, because a parameter holding a null
                         // reference is not sent as SQL NULL.
-                        OracleParameter par = new OracleParameter(name, paramValues[i] == null ? DBNull.Value : paramValues[i]);
-                        param = par;
+                        param = new OracleParameter(name, paramValues[i] == null ? DBNull.Value : paramValues[i]);
                     }
                     else
                     {

@@ -37,7 +37,7 @@ namespace NETCommon.Diag
         {
             try
             {
-                NETCommon.Diag.MEMORYSTATUSEX status = SystemDiagnostics.GetMemoryStatus();
+                MEMORYSTATUSEX status = SystemDiagnostics.GetMemoryStatus();
                 // Byte counts are divided by 1024 to show KB: 8,589,934,592 bytes of total memory
                 // shows as 8388608 KB. If reading the status fails, the memory text stays empty.
                 memStatus = string.Format("Usage: {0}%.\r\nWorking set: {1} KB.\r\n" +
@@ -165,7 +165,7 @@ namespace NETCommon.Diag
             path = Path.GetDirectoryName(path);
             logFilePath = Path.Combine(path, appName + "_debug.log");
 
-            queue = new System.Collections.Generic.Queue<DebugLogEntry>();
+            queue = new Queue<DebugLogEntry>();
             // The thread is only created here and starts on the first Enable. As a background
             // thread, it does not keep the process alive at exit.
             th = new Thread(LogWriter);
@@ -182,7 +182,7 @@ namespace NETCommon.Diag
             // A Thread can be started only once. A new thread with IsBackground set reports
             // Background plus Unstarted (4 + 8 = 12), so either unstarted state lets the existing
             // thread be used. After Disable has aborted it, a new thread is created instead.
-            if (th.ThreadState != ThreadState.Unstarted && th.ThreadState != ThreadState.Background + (int)ThreadState.Unstarted)
+            if (th.ThreadState != ThreadState.Unstarted && th.ThreadState != (ThreadState.Background | ThreadState.Unstarted))
             {
                 th = new Thread(LogWriter);
                 th.IsBackground = true;

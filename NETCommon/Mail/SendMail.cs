@@ -39,10 +39,10 @@ namespace NETCommon.Mail
 
                         // false because the block is new; there is no earlier structure there to
                         // release.
-                        Marshal.StructureToPtr(recipient, (IntPtr)p, false);
+                        Marshal.StructureToPtr(recipient, p, false);
                         // Each address is recorded so the strings marshaled into that element can
                         // be released later.
-                        recipientPointers.Add((IntPtr)p);
+                        recipientPointers.Add(p);
                         p += size;
                     }
                 }
@@ -64,8 +64,8 @@ namespace NETCommon.Mail
                         // attachment.
                         file.nPosition = 0xFFFFFFFF;
 
-                        Marshal.StructureToPtr(file, (IntPtr)p, false);
-                        filePointers.Add((IntPtr)p);
+                        Marshal.StructureToPtr(file, p, false);
+                        filePointers.Add(p);
                         p += size;
                     }
                 }

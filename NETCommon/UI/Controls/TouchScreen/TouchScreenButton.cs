@@ -55,7 +55,7 @@ namespace NETCommon.UI.Controls.TouchScreen
             // new one.
             using (Font f = new Font(this.Font, clicked ? FontStyle.Bold : FontStyle.Regular))
             {
-                g.DrawString(key.ToString(), f, Brushes.Black, clientRectangle, format);
+                g.DrawString(key, f, Brushes.Black, clientRectangle, format);
             }
             format.Dispose();
 
