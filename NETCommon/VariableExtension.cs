@@ -61,14 +61,14 @@ namespace NETCommon
                 {
                     // Name and Value both start as the item text, e.g. "%DATE%"; a subscriber may
                     // change Value or set Cancel.
-                    VariableExtensionEventArgs x = new VariableExtensionEventArgs(e.ClickedItem.Text);
-                    OnVariableSelected(x);
-                    if (x.Cancel)
+                    VariableExtensionEventArgs args = new VariableExtensionEventArgs(e.ClickedItem.Text);
+                    OnVariableSelected(args);
+                    if (args.Cancel)
                     {
                         return;
                     }
 
-                    string text = x.Value;
+                    string text = args.Value;
 
                     // With a selection, the text replaces it; otherwise it is appended at the end
                     // of the text, not at the caret. The caret then moves to the end and focus

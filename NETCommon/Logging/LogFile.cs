@@ -51,7 +51,7 @@ namespace NETCommon.Logging
         //secondary separator char & width (eg. ---------... )
         private static char secondarySeparatorChar = '-';
         //separator width
-        private static int sepatatorCount = 100;
+        private static int separatorCount = 100;
 
         /// <summary>
         /// Static, so every LogFile shares the same separators and the timestamp setting.
@@ -119,7 +119,7 @@ namespace NETCommon.Logging
         {
             StringBuilder bMain = new StringBuilder();
             StringBuilder bSec = new StringBuilder();
-            for (int i = 0; i < sepatatorCount; i++)
+            for (int i = 0; i < separatorCount; i++)
             {
                 bMain.Append(mainSeparatorChar);
                 bSec.Append(secondarySeparatorChar);

@@ -21,7 +21,7 @@ namespace NETCommon.UI.Controls
         {
             InitializeComponent();
 
-            btnPAM.Click += new EventHandler((a, c) => 
+            btnPAM.Click += new EventHandler((sender, e) => 
             {
                 try
                 {
@@ -37,8 +37,8 @@ namespace NETCommon.UI.Controls
                 }
             });
 
-            lnkSupportEmail.Click += new EventHandler((a, c) => { ProcessLink(lnkSupportEmail); });
-            lnkSupportPage.Click += new EventHandler((a, c) => { ProcessLink(lnkSupportPage); });
+            lnkSupportEmail.Click += new EventHandler((sender, e) => { ProcessLink(lnkSupportEmail); });
+            lnkSupportPage.Click += new EventHandler((sender, e) => { ProcessLink(lnkSupportPage); });
         }
 
         private void ProcessLink(LinkLabel link)

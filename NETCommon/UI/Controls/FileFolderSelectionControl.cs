@@ -18,7 +18,7 @@ namespace NETCommon.UI.Controls
         public FileFolderSelectionControl()
         {
             InitializeComponent();
-            btnBrowse.Click += new EventHandler((a, c) =>
+            btnBrowse.Click += new EventHandler((sender, e) =>
             {
                 if (isFolder)
                 {

@@ -23,7 +23,7 @@ namespace NETCommon.UI.Utils
             commands = new List<Command>();
             // The handler is attached once per registry and runs whenever the message loop goes
             // idle; a throwing update handler is swallowed so the remaining commands still update.
-            Application.Idle += new EventHandler((a, b) => {
+            Application.Idle += new EventHandler((sender, e) => {
                 foreach (Command c in commands)
                 {
                     if (c.updateHandler != null)
@@ -146,7 +146,7 @@ namespace NETCommon.UI.Utils
                 {
                     // The Command, not the clicked item, is passed as sender; each construction
                     // adds a new subscription to the items.
-                    tsi.Click += new EventHandler((a, b) => { handler(this, b); });
+                    tsi.Click += new EventHandler((sender, e) => { handler(this, e); });
                 }
             }
         }
