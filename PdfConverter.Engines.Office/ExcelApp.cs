@@ -86,7 +86,6 @@ namespace PdfConverter.Engines.Office
 		public override void Shutdown(bool force)
 		{
 			// prepare required objects for Close and Quit methods
-			object oCloseTrue = true;
 			object oCloseFalse = false;
 			object oMissing = System.Type.Missing;
 
@@ -128,31 +127,31 @@ namespace PdfConverter.Engines.Office
                 Excel.Worksheet ws = ApplicationCOMObject.Workbooks.Add(oMissing).Worksheets.Add(oMissing, oMissing, oMissing, oMissing) as Excel.Worksheet;
                 
                 // fill the CSV into the sheet
-                Excel.QueryTable query = ((Excel._Worksheet)ws).QueryTables.Add(
-                	string.Format("TEXT;{0}", filePath), ((Excel._Worksheet)ws).get_Range("A1", oMissing), oMissing);
+                Excel.QueryTable query = ws.QueryTables.Add(
+                	string.Format("TEXT;{0}", filePath), ws.get_Range("A1", oMissing), oMissing);
                 
-                ((Excel._QueryTable)query).Name = "sheet1";
-                ((Excel._QueryTable)query).FieldNames = true;
-                ((Excel._QueryTable)query).RowNumbers = true;
-                ((Excel._QueryTable)query).FillAdjacentFormulas = true;
-                ((Excel._QueryTable)query).PreserveFormatting = true;
-                ((Excel._QueryTable)query).RefreshOnFileOpen = true;
-                ((Excel._QueryTable)query).RefreshStyle = Excel.XlCellInsertionMode.xlInsertDeleteCells;
-                ((Excel._QueryTable)query).SavePassword = false;
-                ((Excel._QueryTable)query).SaveData = true;
-                ((Excel._QueryTable)query).AdjustColumnWidth = false;
-                ((Excel._QueryTable)query).RefreshPeriod = 0;
-                ((Excel._QueryTable)query).TextFilePromptOnRefresh = false;
-                ((Excel._QueryTable)query).TextFilePlatform = 1252;
-                ((Excel._QueryTable)query).TextFileStartRow = 1;
-                ((Excel._QueryTable)query).TextFileParseType = Excel.XlTextParsingType.xlDelimited;
-                ((Excel._QueryTable)query).TextFileTextQualifier = Excel.XlTextQualifier.xlTextQualifierNone;
-                ((Excel._QueryTable)query).TextFileConsecutiveDelimiter = false;
-                ((Excel._QueryTable)query).TextFileTabDelimiter = false;
-                ((Excel._QueryTable)query).TextFileSemicolonDelimiter = true;
-                ((Excel._QueryTable)query).TextFileCommaDelimiter = false;
-                ((Excel._QueryTable)query).TextFileSpaceDelimiter = false;
-                ((Excel._QueryTable)query).Refresh(false);
+                query.Name = "sheet1";
+                query.FieldNames = true;
+                query.RowNumbers = true;
+                query.FillAdjacentFormulas = true;
+                query.PreserveFormatting = true;
+                query.RefreshOnFileOpen = true;
+                query.RefreshStyle = Excel.XlCellInsertionMode.xlInsertDeleteCells;
+                query.SavePassword = false;
+                query.SaveData = true;
+                query.AdjustColumnWidth = false;
+                query.RefreshPeriod = 0;
+                query.TextFilePromptOnRefresh = false;
+                query.TextFilePlatform = 1252;
+                query.TextFileStartRow = 1;
+                query.TextFileParseType = Excel.XlTextParsingType.xlDelimited;
+                query.TextFileTextQualifier = Excel.XlTextQualifier.xlTextQualifierNone;
+                query.TextFileConsecutiveDelimiter = false;
+                query.TextFileTabDelimiter = false;
+                query.TextFileSemicolonDelimiter = true;
+                query.TextFileCommaDelimiter = false;
+                query.TextFileSpaceDelimiter = false;
+                query.Refresh(false);
                 
                 // The workbook added above is the active one, so it becomes the document to print.
                 DocumentCOMObject = ApplicationCOMObject.ActiveWorkbook;
@@ -177,34 +176,34 @@ namespace PdfConverter.Engines.Office
 			try {
 	            // Each object kind is checked in its own try so an unsupported collection does not
 	            // stop the later checks.
-	            Excel.DrawingObjects drawings = ((Excel._Worksheet)ws).DrawingObjects(oMissing) as Excel.DrawingObjects;
+	            Excel.DrawingObjects drawings = ws.DrawingObjects(oMissing) as Excel.DrawingObjects;
 	            if (drawings != null && drawings.Count > 0)
 	                return false;
 			} catch {
 			}
 			
 			try {
-				Excel.ChartObjects charts = ((Excel._Worksheet)ws).ChartObjects(oMissing) as Excel.ChartObjects;
+				Excel.ChartObjects charts = ws.ChartObjects(oMissing) as Excel.ChartObjects;
 				if (charts != null && charts.Count > 0)
 				    return false;
 			} catch {
 			}
 			
 			try {
-				Excel.OLEObjects embeds = ((Excel._Worksheet)ws).OLEObjects(oMissing) as Excel.OLEObjects;
+				Excel.OLEObjects embeds = ws.OLEObjects(oMissing) as Excel.OLEObjects;
 				if (embeds != null && embeds.Count > 0)
 				    return false;
 			} catch {
 			}
 			
 			// detect single hidden cell with '0' value
-			if (((Excel._Worksheet)ws).UsedRange.Rows.Count <= 1 &&
-			    ((Excel._Worksheet)ws).UsedRange.Columns.Count <= 1) {
+			if (ws.UsedRange.Rows.Count <= 1 &&
+			    ws.UsedRange.Columns.Count <= 1) {
 				try {
-					Excel.Range rng = ((Excel._Worksheet)ws).UsedRange.Cells[1, 1] as Excel.Range;
+					Excel.Range rng = ws.UsedRange.Cells[1, 1] as Excel.Range;
 					// Only an empty cell or an empty string counts as empty; a number is data.
-					string v = System.Convert.ToString(rng.Value2);
-					if (string.IsNullOrEmpty(v))
+					string value = System.Convert.ToString(rng.Value2);
+					if (string.IsNullOrEmpty(value))
 						return true;
 				} catch {
 				}
@@ -242,7 +241,7 @@ namespace PdfConverter.Engines.Office
                     }
             	} else {
 	            	// handle EXCEL by printing non-empty sheets separately
-	            	int num = 0;
+	            	int printedSheets = 0;
 	                // Each sheet becomes its own temporary PDF so empty sheets can be left out;
 	                // the pieces are merged below.
 	                foreach (Excel.Worksheet ws in this.DocumentCOMObject.Sheets) {
@@ -273,7 +272,7 @@ namespace PdfConverter.Engines.Office
 	                            throw;
 	                        }
 	                    
-	                        num++;
+	                        printedSheets++;
 	                    } finally {
 	                        if (eDoc != null )
 	                            eDoc.Dispose();
