@@ -69,7 +69,6 @@ namespace PdfConverter.Engines.Office
 		public override void Shutdown(bool force)
 		{
 			// prepare required objects for Close and Quit methods
-			object oCloseTrue = true;
 			object oCloseFalse = false;
 			object oMissing = System.Type.Missing;
 
@@ -108,23 +107,23 @@ namespace PdfConverter.Engines.Office
 		{
             try {
                 PdfConverterEngineManager.AppendDebugLog("OpenDocument", null);
-                object fileName = (object)filePath;
+                object fileName = filePath;
                 object oMissing = System.Type.Missing;
-                object oTrue = (object)true;
-                object oFalse = (object)false;
+                object oTrue = true;
+                object oFalse = false;
                 // Second argument false opens the file without the format conversion prompt; the
                 // fourth false leaves it out of the recent files list; the fifteenth true opens it
                 // without the encoding dialog.
-                object doc2 = ApplicationCOMObject.Documents.Open(
+                object openedDocument = ApplicationCOMObject.Documents.Open(
                           ref fileName, ref oFalse, ref oMissing, ref oFalse, ref oMissing, ref oMissing,
                           ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                           ref oMissing, ref oMissing, ref oTrue, ref oMissing);
-                if (doc2 != null) {
+                if (openedDocument != null) {
                     PdfConverterEngineManager.AppendDebugLog("the result is not null, if not casted!", null);
                 }
                 // A failed cast leaves DocumentCOMObject null; this is only logged, so
                 // PrintDocument then fails when it calls PrintOut.
-                DocumentCOMObject = doc2 as Word.Document;
+                DocumentCOMObject = openedDocument as Word.Document;
                 if (null == DocumentCOMObject)
                     PdfConverterEngineManager.AppendDebugLog("Failed to open documen!!!!!", null);
                 PdfConverterEngineManager.AppendDebugLog("OpenDOcument finished", null);
