@@ -200,10 +200,10 @@ namespace PdfConverter.Engines.Office
 									{
 										if(Settings.OutlReplaceErrPage)
 										{
-											string error = CreateErrorPage(att.AttachmentFileName);
-											if(string.IsNullOrEmpty(error))
+											string errorPage = CreateErrorPage(att.AttachmentFileName);
+											if(string.IsNullOrEmpty(errorPage))
 												throw new Exception("One or more attachments are not covnverted to PDF. Failed to create error page.");
-											files.Add(error);
+											files.Add(errorPage);
 											bookmarks.Add(attName);
 											continue;
 										}
@@ -217,10 +217,10 @@ namespace PdfConverter.Engines.Office
 									{
 										if(Settings.OutlReplaceErrPage)
 										{
-											string error = CreateErrorPage(att.AttachmentFileName);
-											if(string.IsNullOrEmpty(error))
+											string errorPage = CreateErrorPage(att.AttachmentFileName);
+											if(string.IsNullOrEmpty(errorPage))
 												throw new Exception("One or more attachments are not covnverted to PDF. Failed to create error page.");
-											files.Add(error);
+											files.Add(errorPage);
 											bookmarks.Add(attName);
 											// The errors are cleared so the replaced attachment
 											// does not make the outer conversion count as failed.
@@ -374,8 +374,8 @@ namespace PdfConverter.Engines.Office
 				MAPIUtilsClass util = new MAPIUtilsClass();
 				try
 				{
-					const int PR_ATTACH_CONTENT_ID_ = 0x3712001E;
-					object id = util.HrGetOneProp(mapiObject, PR_ATTACH_CONTENT_ID_);
+					const int PR_ATTACH_CONTENT_ID = 0x3712001E;
+					object id = util.HrGetOneProp(mapiObject, PR_ATTACH_CONTENT_ID);
 					if (id == null)
 						return "";
 					return id.ToString();
@@ -431,7 +431,7 @@ namespace PdfConverter.Engines.Office
 
 				att.SaveAsFile(attPath);
 				// The position is stored but the attachments keep the collection order.
-				int position = (int)att.Position;
+				int position = att.Position;
 				result.Add(new OutlAtt()
 							{
 								Extension = ext,
