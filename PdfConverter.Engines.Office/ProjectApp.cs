@@ -50,8 +50,7 @@ namespace PdfConverter.Engines.Office
 			object filename = filePath;
 			object missing = Type.Missing;
 			object readOnly = true;
-			object addToMRU = false;
-			// The file opens read-only and out of the recent list; the result decides whether
+			// The file opens read-only, its resource pool too; the result decides whether
 			// Shutdown closes it.
 			this.opened = ApplicationCOMObject.FileOpen(filename, 
 				readOnly, missing, missing, missing, missing, missing, missing, missing, missing, missing, 
@@ -60,8 +59,7 @@ namespace PdfConverter.Engines.Office
 		public override void PrintDocument(string outputFilePath, bool pdfa)
 		{
 			object missing = Type.Missing;
-			object back = true;
-			object front = false;
+			object off = false;
 			using (Printer printer = new Printer(Settings.eDocPrinter))
 			{
 				printer.Initialize(outputFilePath, pdfa);
@@ -69,7 +67,7 @@ namespace PdfConverter.Engines.Office
 				// The false arguments are passed as they are to FilePrint; the printer was
 				// initialized first so the job lands in outputFilePath.
 				ApplicationCOMObject.FilePrint(missing, missing,
-					missing, missing, missing, missing, missing, front, front, missing, front);
+					missing, missing, missing, missing, missing, off, off, missing, off);
 				printer.WaitForEnd(Settings.PrintingTimeout * 1000);
 			}
 

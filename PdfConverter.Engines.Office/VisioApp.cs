@@ -51,9 +51,9 @@ namespace PdfConverter.Engines.Office
 						System.Threading.Thread.Sleep(80);
 						try
 						{
-							object obj = Marshal.GetActiveObject("Visio.Application");
-							if(obj != null)
-								return obj;
+							object application = Marshal.GetActiveObject("Visio.Application");
+							if(application != null)
+								return application;
 						}
 						catch
 						{}
@@ -67,11 +67,11 @@ namespace PdfConverter.Engines.Office
 		{
 			try
 			{
-				object obj = StartApp();
+				object application = StartApp();
 				// A null result is turned into an exception so every failure ends as the same
 				// COMException. The running object is a plain COM object, which casts to the
 				// application's interface and not to its class.
-				ApplicationCOMObject = (Visio.Application)obj;
+				ApplicationCOMObject = (Visio.Application)application;
 				if(ApplicationCOMObject == null)
 					throw new Exception();
 
