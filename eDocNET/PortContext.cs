@@ -30,7 +30,7 @@ namespace eDocNET
 
 			timer = new System.Windows.Forms.Timer();
 			timer.Interval = 10;
-			timer.Tick += new EventHandler(t_Tick);
+			timer.Tick += new EventHandler(timer_Tick);
 			timer.Start();
 
 			eventCreated.Set();

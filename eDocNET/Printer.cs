@@ -193,7 +193,7 @@ namespace eDocNET
 			return addonManagers[printerName];
 		}
 
-		static Thread th;
+		static Thread portThread;
 		static PortContext current;
 
 		public PortContext()
@@ -231,7 +231,7 @@ namespace eDocNET
 			}
 		}
 
-		static void Thread()
+		static void RunPortThread()
 		{
 			current = new PortContext();
 			current.Run();
@@ -254,12 +254,12 @@ namespace eDocNET
 						// "pdf/a" entry is handled.
 						if (itemName.ToLower() == "pdf/a")
 						{
-							for (short ax = 0; ax < item.GetPropertyCount(); ax++)
+							for (short propertyIndex = 0; propertyIndex < item.GetPropertyCount(); propertyIndex++)
 							{
-								if (item.GetPropertyName(ax).ToLower() == "show")
-									item.SetPropertyValue(ax, "0",printerName);
-								else if (item.GetPropertyName(ax).ToLower() == "edit")
-									item.SetPropertyValue(ax, "0",printerName);
+								if (item.GetPropertyName(propertyIndex).ToLower() == "show")
+									item.SetPropertyValue(propertyIndex, "0",printerName);
+								else if (item.GetPropertyName(propertyIndex).ToLower() == "edit")
+									item.SetPropertyValue(propertyIndex, "0",printerName);
 							}
 							return true;
 						}
@@ -284,7 +284,7 @@ namespace eDocNET
 			}
 		}
 
-		private void t_Tick(object sender, EventArgs e)
+		private void timer_Tick(object sender, EventArgs e)
 		{
 			System.Windows.Forms.Timer t = sender as System.Windows.Forms.Timer;
 			// The timer is stopped while a request runs so that Tick cannot re-enter, and the
@@ -371,13 +371,13 @@ namespace eDocNET
 		public static PortContext Current
 		{
 			get {
-				if (th == null)
+				if (portThread == null)
 				{
 
-					th = new Thread(new ThreadStart(Thread));
-					th.SetApartmentState(ApartmentState.STA);
-					th.IsBackground = true;
-					th.Start();
+					portThread = new Thread(new ThreadStart(RunPortThread));
+					portThread.SetApartmentState(ApartmentState.STA);
+					portThread.IsBackground = true;
+					portThread.Start();
 					// Spins with 1 ms waits until the STA thread signals eventCreated, which
 					// frm_Load does once the port is created there.
 					while (!eventCreated.WaitOne(1, true))
@@ -411,7 +411,7 @@ namespace eDocNET
 		}
 		static string printerName = "eDocPrintPro";
 		static string savedSettings = "";
-		public void SaveSettings(string pn)
+		public void SaveSettings(string printer)
 		{
 			try
 			{
@@ -423,7 +423,7 @@ namespace eDocNET
 			{
 			}
 			printingStarted = false;
-			printerName = pn;
+			printerName = printer;
 			CallMethod(0);
 		}
 
@@ -449,11 +449,11 @@ namespace eDocNET
 
 		static string destinationFilePath = "";
 		static bool pdfa = false;
-		public void Configure(string pn, string destFile, bool ispdfa)
+		public void Configure(string printer, string destFile, bool ispdfa)
 		{
 			WriteLog("----------------------");
-			WriteLog("Configure '{0}','{1}','{2}'",pn,destFile,ispdfa);
-			printerName = pn;
+			WriteLog("Configure '{0}','{1}','{2}'",printer,destFile,ispdfa);
+			printerName = printer;
 			destinationFilePath = destFile;
 			pdfa = ispdfa;
 			// the late end of an earlier job must not end the wait for this one
