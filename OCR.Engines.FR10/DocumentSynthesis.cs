@@ -96,35 +96,35 @@ namespace OCR.Engines.FR10
         public override void WriteToXml(XmlWriter writer, bool writeElement)
         {
             // The "DocumentSynthesis" wrapper element is written only when writeElement is true.
-            using (ElementRW writer2 = new ElementRW(writer, writeElement ? "DocumentSynthesis" : ""))
+            using (ElementRW elementWriter = new ElementRW(writer, writeElement ? "DocumentSynthesis" : ""))
             {
-                writer2.WriteBool("DetectDocumentStructure", detectDocumentStructure);
-                writer2.WriteBool("DetectFontFormatting", detectFontFormatting);
-                writer2.WriteBool("LowMemoryMode", lowMemoryMode);
-                writer2.WriteInt32("PagePoolSize", pagePoolSize);
+                elementWriter.WriteBool("DetectDocumentStructure", detectDocumentStructure);
+                elementWriter.WriteBool("DetectFontFormatting", detectFontFormatting);
+                elementWriter.WriteBool("LowMemoryMode", lowMemoryMode);
+                elementWriter.WriteInt32("PagePoolSize", pagePoolSize);
 
-                writer2.WriteBool("ClassifySeparators", classifySeparators);
-                writer2.WriteBool("DetectCaptions", detectCaptions);
-                writer2.WriteBool("DetectColumns", detectColumns);
-                writer2.WriteBool("DetectFootnotes", detectFootnotes);
-                writer2.WriteBool("DetectHeadlines", detectHeadlines);
-                writer2.WriteBool("DetectLists", detectLists);
-                writer2.WriteBool("DetectOverflowingParagraphs", detectOverflowingParagraphs);
-                writer2.WriteBool("DetectRunningTitles", detectRunningTitles);
-                writer2.WriteBool("DetectTOC", detectTOC);
-                writer2.WriteBool("DetectBold", detectBold);
-                writer2.WriteBool("DetectDropCaps", detectDropCaps);
-                writer2.WriteBool("DetectFontFamily", detectFontFamily);
-                writer2.WriteBool("DetectFontSize", detectFontSize);
-                writer2.WriteBool("DetectItalic", detectItalic);
-                writer2.WriteBool("DetectMonospace", detectMonospace);
-                writer2.WriteBool("DetectScaling", detectScaling);
-                writer2.WriteBool("DetectSerifs", detectSerifs);
-                writer2.WriteBool("DetectSmallCaps", detectSmallCaps);
-                writer2.WriteBool("DetectSpacing", detectSpacing);
-                writer2.WriteBool("DetectSubsSuper", detectSubsSuper);
-                writer2.WriteBool("DetectUnderStrike", detectUnderStrike);
-                writer2.WriteInt32("MonospaceDetectMode", monospaceDetectMode);
+                elementWriter.WriteBool("ClassifySeparators", classifySeparators);
+                elementWriter.WriteBool("DetectCaptions", detectCaptions);
+                elementWriter.WriteBool("DetectColumns", detectColumns);
+                elementWriter.WriteBool("DetectFootnotes", detectFootnotes);
+                elementWriter.WriteBool("DetectHeadlines", detectHeadlines);
+                elementWriter.WriteBool("DetectLists", detectLists);
+                elementWriter.WriteBool("DetectOverflowingParagraphs", detectOverflowingParagraphs);
+                elementWriter.WriteBool("DetectRunningTitles", detectRunningTitles);
+                elementWriter.WriteBool("DetectTOC", detectTOC);
+                elementWriter.WriteBool("DetectBold", detectBold);
+                elementWriter.WriteBool("DetectDropCaps", detectDropCaps);
+                elementWriter.WriteBool("DetectFontFamily", detectFontFamily);
+                elementWriter.WriteBool("DetectFontSize", detectFontSize);
+                elementWriter.WriteBool("DetectItalic", detectItalic);
+                elementWriter.WriteBool("DetectMonospace", detectMonospace);
+                elementWriter.WriteBool("DetectScaling", detectScaling);
+                elementWriter.WriteBool("DetectSerifs", detectSerifs);
+                elementWriter.WriteBool("DetectSmallCaps", detectSmallCaps);
+                elementWriter.WriteBool("DetectSpacing", detectSpacing);
+                elementWriter.WriteBool("DetectSubsSuper", detectSubsSuper);
+                elementWriter.WriteBool("DetectUnderStrike", detectUnderStrike);
+                elementWriter.WriteInt32("MonospaceDetectMode", monospaceDetectMode);
             }
         }
         #endregion overrides

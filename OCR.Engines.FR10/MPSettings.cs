@@ -39,12 +39,12 @@ namespace OCR.Engines.FR10
         /// </summary>
         public override void WriteToXml(XmlWriter writer, bool writeElement)
         {
-            using (ElementRW writer2 = new ElementRW(writer, writeElement ? "MultiProc" : ""))
+            using (ElementRW elementWriter = new ElementRW(writer, writeElement ? "MultiProc" : ""))
             {
 
-                writer2.WriteInt32("MPMode", mpMode);
-                writer2.WriteInt32("RecProcCount", recProcessesCount);
-                writer2.WriteBool("UsePhysicalCPUs", usePhysicalCPUs);
+                elementWriter.WriteInt32("MPMode", mpMode);
+                elementWriter.WriteInt32("RecProcCount", recProcessesCount);
+                elementWriter.WriteBool("UsePhysicalCPUs", usePhysicalCPUs);
             }
         }
         #endregion overrides

@@ -70,26 +70,26 @@ namespace OCR.Engines.FR10
         public override void WriteToXml(XmlWriter writer, bool writeElement)
         {
             // The "PdfExport" wrapper element is written only when writeElement is true.
-            using (ElementRW writer2 = new ElementRW(
+            using (ElementRW elementWriter = new ElementRW(
                 writer, writeElement ? "PdfExport" : ""))
             {
-                writer2.WriteBool("EmbedFonts", this.embedFonts);
-                writer2.WriteInt32("PdfExportMode", this.pdfExportMode);
-                writer2.WriteBool("KeepTextBackColor", this.keepTextBackColor);
-                writer2.WriteInt32("ColorPictureFormat", this.colorPictureFormat);
-                writer2.WriteInt32("GrayPictureFormat", this.grayPictureFormat);
-                writer2.WriteInt32("BwPictureFormat", this.bwPictureFormat);
-                writer2.WriteInt32("PdfPictureResolution", this.pictureResolution);
-                writer2.WriteBool("KeepOrigRes", this.keepOrigRes);
-                writer2.WriteInt32("JpegQuality", this.jpegQuality);
-                writer2.WriteBool("ReplaceWordsWithImages", this.replaceUncertainWordsWithImages);
-                writer2.WriteBool("WriteLinks", this.writeLinks);
-                writer2.WriteBool("PDFA", this.pdfA);
-                writer2.WriteInt32("PdfScenario", this.scenario);
-                writer2.WriteInt32("Colority", this.colority);
-                writer2.WriteBool("WriteXmp", this.writeXmp);
-                writer2.WriteBool("WriteTagged", this.writeTagged);
-                writer2.WriteInt32("MCR", this.mcr);
+                elementWriter.WriteBool("EmbedFonts", this.embedFonts);
+                elementWriter.WriteInt32("PdfExportMode", this.pdfExportMode);
+                elementWriter.WriteBool("KeepTextBackColor", this.keepTextBackColor);
+                elementWriter.WriteInt32("ColorPictureFormat", this.colorPictureFormat);
+                elementWriter.WriteInt32("GrayPictureFormat", this.grayPictureFormat);
+                elementWriter.WriteInt32("BwPictureFormat", this.bwPictureFormat);
+                elementWriter.WriteInt32("PdfPictureResolution", this.pictureResolution);
+                elementWriter.WriteBool("KeepOrigRes", this.keepOrigRes);
+                elementWriter.WriteInt32("JpegQuality", this.jpegQuality);
+                elementWriter.WriteBool("ReplaceWordsWithImages", this.replaceUncertainWordsWithImages);
+                elementWriter.WriteBool("WriteLinks", this.writeLinks);
+                elementWriter.WriteBool("PDFA", this.pdfA);
+                elementWriter.WriteInt32("PdfScenario", this.scenario);
+                elementWriter.WriteInt32("Colority", this.colority);
+                elementWriter.WriteBool("WriteXmp", this.writeXmp);
+                elementWriter.WriteBool("WriteTagged", this.writeTagged);
+                elementWriter.WriteInt32("MCR", this.mcr);
             }
         }
 

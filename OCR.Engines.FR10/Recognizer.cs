@@ -63,21 +63,21 @@ namespace OCR.Engines.FR10
         /// </summary>
         public override void WriteToXml(XmlWriter writer, bool writeElement)
         {
-            using (ElementRW writer2 = new ElementRW(writer, writeElement ? "Recognizer" : ""))
+            using (ElementRW elementWriter = new ElementRW(writer, writeElement ? "Recognizer" : ""))
             {
-                writer2.WriteBool("BalancedMode", balancedMode);
-                writer2.WriteBool("FastMode", fastMode);
-                writer2.WriteBool("OneLinePerBlock", oneLinePerBlock);
-                writer2.WriteBool("OneWordPerLine", oneWordPerLine);
-                writer2.WriteBool("ProhibitHypenation", prohibitHypenation);
-                writer2.WriteBool("ProhibitInterblockHypenation", prohibitInterblockHypenation);
+                elementWriter.WriteBool("BalancedMode", balancedMode);
+                elementWriter.WriteBool("FastMode", fastMode);
+                elementWriter.WriteBool("OneLinePerBlock", oneLinePerBlock);
+                elementWriter.WriteBool("OneWordPerLine", oneWordPerLine);
+                elementWriter.WriteBool("ProhibitHypenation", prohibitHypenation);
+                elementWriter.WriteBool("ProhibitInterblockHypenation", prohibitInterblockHypenation);
 
-                writer2.WriteBool("ProhibitItalic", prohibitItalic);
-                writer2.WriteBool("ProhibitSubscript", prohibitSubscript);
-                writer2.WriteBool("ProhibitSuperscript", prohibitSuperscript);
-                writer2.WriteInt32("TextType", textType);
-                writer2.WriteString("RecLang", language);
-                writer2.WriteBool("IntelliProcessing", intelliProcessing);
+                elementWriter.WriteBool("ProhibitItalic", prohibitItalic);
+                elementWriter.WriteBool("ProhibitSubscript", prohibitSubscript);
+                elementWriter.WriteBool("ProhibitSuperscript", prohibitSuperscript);
+                elementWriter.WriteInt32("TextType", textType);
+                elementWriter.WriteString("RecLang", language);
+                elementWriter.WriteBool("IntelliProcessing", intelliProcessing);
             }
         }
         #endregion overrides

@@ -31,9 +31,9 @@ namespace OCR.Engines.FR10
         /// </summary>
         public override void WriteToXml(XmlWriter writer, bool writeElement)
         {
-            using (ElementRW writer2 = new ElementRW(writer, writeElement ? "TextExport" : ""))
+            using (ElementRW elementWriter = new ElementRW(writer, writeElement ? "TextExport" : ""))
             {
-                writer2.WriteInt32("TextEncoding", textEncoding);
+                elementWriter.WriteInt32("TextEncoding", textEncoding);
             }
         }
         #endregion overrides 

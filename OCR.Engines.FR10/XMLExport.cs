@@ -39,15 +39,15 @@ namespace OCR.Engines.FR10
         /// </summary>
         public override void WriteToXml(XmlWriter writer, bool writeElement)
         {
-            using (ElementRW writer2 = new ElementRW(writer, writeElement ? "XMLExport" : ""))
+            using (ElementRW elementWriter = new ElementRW(writer, writeElement ? "XMLExport" : ""))
             {
 
-                writer2.WriteInt32("WriteCharAttributesEx", this.writeCharAttributes);
-                writer2.WriteBool("WriteEnhancedCharAttributes", this.writeEnhacedCharAttributes);
-                writer2.WriteBool("WriteOriginalCoordonates", this.writeOriginalCoordonates);
-                writer2.WriteBool("WriteCharFormats", this.writeCharFormats);
-                writer2.WriteBool("WriteCharRecVariants", this.writeCharRecognitionVariants);
-                writer2.WriteBool("WriteWordRecVariants", this.writeWordRecVariants);
+                elementWriter.WriteInt32("WriteCharAttributesEx", this.writeCharAttributes);
+                elementWriter.WriteBool("WriteEnhancedCharAttributes", this.writeEnhacedCharAttributes);
+                elementWriter.WriteBool("WriteOriginalCoordonates", this.writeOriginalCoordonates);
+                elementWriter.WriteBool("WriteCharFormats", this.writeCharFormats);
+                elementWriter.WriteBool("WriteCharRecVariants", this.writeCharRecognitionVariants);
+                elementWriter.WriteBool("WriteWordRecVariants", this.writeWordRecVariants);
             }
         }
         #endregion overrides
