@@ -14,8 +14,14 @@ export MONO_IOMAP=all
 mkdir -p "$HOME/Desktop"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 set +e
-(cd bin && xvfb-run -a mono "$runner" Tests.dll -parallel none -noshadow) | tee /tmp/xunit.out
-rc=${PIPESTATUS[0]}
+for attempt in 1 2; do
+  (cd bin && xvfb-run -a mono "$runner" Tests.dll -parallel none -noshadow) | tee /tmp/xunit.out
+  rc=${PIPESTATUS[0]}
+  # Mono's X11 driver now and then dies in native code (SIGSEGV, seen in HideCaret's XDrawLine while the
+  # printer's port thread painted its hidden form); a run that ends by a signal is run once more.
+  [ "$rc" -ge 128 ] && [ "$attempt" = 1 ] || break
+  echo "the test run ended by signal $((rc - 128)); running it again"
+done
 line=$(grep -E 'Total: [0-9]+' /tmp/xunit.out | tail -1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$line")
 errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$line")
